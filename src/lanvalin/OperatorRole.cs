@@ -1,0 +1,8 @@
+namespace lanvalin
+{
+    public enum OperatorRole
+    {
+        管理员,
+        操作员
+    }
+}

@@ -1,0 +1,8 @@
+namespace lanvalin
+{
+    public enum em_AddMode
+    {
+        add,
+        edit
+    }
+}
