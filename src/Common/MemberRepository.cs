@@ -10,7 +10,6 @@ namespace Common
     using lanvalin.ui;
     using lanvalin.ui.login;
     using lanvalin.ui.setting;
-    using lanvalin.ui.vip_MD;
     using lanvalin.ui.vip_Mg;
     using lanvalin.ui.vip_recharge;
     using lanvalin.ui.vip_Sell;
@@ -86,6 +85,23 @@ namespace Common
                 bookList.pd_编号 = record.pd_编号;
                 bookList.pd_商品名称 = record.pd_商品名称;
                 bookList.pd_单价 = record.pd_单价;
+                Common.DatabaseHelper.GetContext().SaveChanges();
+                return true;
+            }
+            return false;
+        }
+
+        internal bool UpdateCpds(string code, pd_cpdsTable record)
+        {
+            pd_cpdsTable cpds = Common.DatabaseHelper.GetContext().pd_cpdsTableSet.FirstOrDefault<pd_cpdsTable>(x => x.pd_编号.Equals(code));
+            if (cpds != null)
+            {
+                // Looked up by the old code, so the code can be changed too.
+                cpds.pd_编号 = record.pd_编号;
+                cpds.pd_商品名称 = record.pd_商品名称;
+                cpds.pd_单价 = record.pd_单价;
+                cpds.pd_可用次数 = record.pd_可用次数;
+                cpds.pd_积分 = record.pd_积分;
                 Common.DatabaseHelper.GetContext().SaveChanges();
                 return true;
             }

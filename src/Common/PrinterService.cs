@@ -62,7 +62,7 @@ namespace Common
             }
             else
             {
-                Microsoft.Windows.Controls.MessageBox.Show(lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250636940), lanvalin.ui.login.StringDecoder.DecodeString(1250637017), MessageBoxButton.OK);
+                MessageBox.Show(lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250636940), lanvalin.ui.login.StringDecoder.DecodeString(1250637017), MessageBoxButton.OK);
             }
         }
 

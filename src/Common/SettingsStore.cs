@@ -16,6 +16,7 @@ namespace Common
             // This lazy creation is not locked, so two threads could each build an instance.
             return _instance ?? (_instance = new SettingsStore());
         }
+        internal static SettingsStore GetInstance() { return Instance(); }
 
         /// <summary>
         ///根据系统变量取得值
@@ -38,6 +39,9 @@ namespace Common
             }
             return null;
         }
+        internal string GetSetting(em_set_系统设置 system) { return GetXTNames(system); }
+        internal string GetValue(em_set_系统设置 system) { return GetXTNames(system); }
+        internal bool SetValue(em_set_系统设置 system, string value) { return SetXTNames(system, value); }
         internal bool SetXTNames(em_set_系统设置 system, string value)
         {
             var keyName = system.ToString();
@@ -67,6 +71,8 @@ namespace Common
             }
             return false;
         }
+        internal bool Save() { return SaveData(); }
+        internal void ResetDefaults() { InitData(); }
         /// <summary>
         /// Deletes every stored setting and writes the defaults back in one SaveChanges. Flags are
         /// stored as Boolean.ToString() text such as "True" or "False", and text settings start
@@ -81,6 +87,7 @@ namespace Common
             DatabaseHelper.GetContext().settingsSet.AddObject(FormatStUnit(em_set_系统设置.会员自动编号.ToString(), true.ToString()));
             DatabaseHelper.GetContext().settingsSet.AddObject(FormatStUnit(em_set_系统设置.退出系统自动备份数据库.ToString(), false.ToString()));
             DatabaseHelper.GetContext().settingsSet.AddObject(FormatStUnit(em_set_系统设置.消费结束时自动打印小票.ToString(), false.ToString()));
+            DatabaseHelper.GetContext().settingsSet.AddObject(FormatStUnit(em_set_系统设置.充值打印小票.ToString(), false.ToString()));
             DatabaseHelper.GetContext().settingsSet.AddObject(FormatStUnit(em_set_系统设置.消费时禁止模糊查询.ToString(), false.ToString()));
             DatabaseHelper.GetContext().settingsSet.AddObject(FormatStUnit(em_set_系统设置.消费完自动使用无卡客账号.ToString(), false.ToString()));
             DatabaseHelper.GetContext().settingsSet.AddObject(FormatStUnit(em_set_系统设置.小票标题二.ToString(), string.Empty));
@@ -106,5 +113,7 @@ namespace Common
         /// unreadable setting leaves the box unchecked.
         /// </summary>
         internal void Set会员消费结束时自动打印小票(CheckBox checkBox) { checkBox.IsChecked = this.GetXTNames(em_set_系统设置.消费结束时自动打印小票) == true.ToString(); }
+        internal void ApplyCheckState(CheckBox checkBox) { Set会员消费结束时自动打印小票(checkBox); }
+        internal void ApplyTo(CheckBox checkBox) { checkBox.IsChecked = this.GetXTNames(em_set_系统设置.充值打印小票) == true.ToString(); }
     }
 }

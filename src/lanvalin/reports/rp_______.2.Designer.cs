@@ -31,7 +31,7 @@ namespace lanvalin.reports
             this.components = new System.ComponentModel.Container();
             Microsoft.Reporting.WinForms.ReportDataSource reportDataSource1 = new Microsoft.Reporting.WinForms.ReportDataSource();
             this.dt_会员交费明细BindingSource = new System.Windows.Forms.BindingSource(this.components);
-            this.dataSet_Reports = new lanvalin.DataSet_Reports();
+            this.dataSet_Reports = new lanvalin.reports.DataSet_Reports();
             this.reportViewer1 = new Microsoft.Reporting.WinForms.ReportViewer();
             ((System.ComponentModel.ISupportInitialize)(this.dt_会员交费明细BindingSource)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataSet_Reports)).BeginInit();

@@ -8,7 +8,6 @@ using Microsoft.Reporting.WinForms;
 using Common;
 using lanvalin.ui.setting;
 using lanvalin.ui.vip_recharge;
-using lanvalin.ui.backup;
 using lanvalin.ui.login;
 using lanvalin.ui;
 

@@ -81,6 +81,54 @@ namespace lanvalin.ui.account
             if (action == em_统计动作.排行)
                 this.BuildRanking(grid);
         }
+        /// <summary>
+        /// 按月(本月, 上月)
+        /// </summary>
+        private void Ⴀ(em_统计查询类别 queryType, em_统计动作 action, DataGrid grid)
+        {
+            DateTime month = queryType == em_统计查询类别.上月 ? DateTime.Now.AddMonths(-1) : DateTime.Now;
+            this.LoadRecords(d => d.Year == month.Year && d.Month == month.Month, grid, action);
+        }
+        /// <summary>
+        /// 按时间条件, both dates whole days and the end day included
+        /// </summary>
+        private void Ⴀ(DateTime from, DateTime to, em_统计动作 action, DataGrid grid)
+        {
+            this.LoadRecords(d => d.Date >= from.Date && d.Date <= to.Date, grid, action);
+        }
+        /// <summary>
+        /// 按天: today is day 0 and yesterday day 1; 七天 takes days 0 to 5 and 三十天 days 0 to 28,
+        /// as the sales statistics do.
+        /// </summary>
+        private void Ⴐ(em_统计查询类别 queryType, em_统计动作 action, DataGrid grid)
+        {
+            this.LoadRecords(d =>
+            {
+                double days = DateTime.Now.Date.Subtract(d.Date).TotalDays;
+                return (queryType == em_统计查询类别.今天 && days >= 0d && days < 1d)
+                    || (queryType == em_统计查询类别.昨天 && days >= 1d && days < 2d)
+                    || (queryType == em_统计查询类别.前天 && days >= 2d && days < 3d)
+                    || (queryType == em_统计查询类别.七天 && days >= 0d && days < 6d)
+                    || (queryType == em_统计查询类别.三十天 && days >= 0d && days < 29d);
+            }, grid, action);
+        }
+        /// <summary>
+        /// The period loaders: only the records whose date passes the test, shown as LoadRecords
+        /// shows all of them.
+        /// </summary>
+        private void LoadRecords(Func<DateTime, bool> inPeriod, DataGrid grid, em_统计动作 action)
+        {
+            rechargeRecords = new List<rechargeTable>();
+            foreach (var item in Common.DatabaseHelper.GetContext().rechargeTableSet)
+            {
+                if (inPeriod(item.rc_充值日期))
+                    rechargeRecords.Add(item);
+            }
+            if (action == em_统计动作.明细)
+                grid.ItemsSource = rechargeRecords;
+            else if (action == em_统计动作.排行)
+                this.BuildRanking(grid);
+        }
         #region 交费排行
         private void bt_排行_打印_Click(object sender, System.Windows.RoutedEventArgs e)
         {
@@ -95,7 +143,7 @@ namespace lanvalin.ui.account
                 s.Add(item as rechargeTable_交费排行);
             // The title's date span comes from all loaded records, not from the filtered rows
             // being printed.
-            Common.AppState.GetInstance().memberPaymentRankReportWindow.Ⴀ(s, rechargeRecords.Min(r => r.rc_充值日期).ToShortDateString() + reports.StringDecoder.DecryptString(1250637022) + rechargeRecords.Max(r => r.rc_充值日期).ToShortDateString());
+            Common.AppState.GetInstance().memberPaymentRankReportWindow.Show会员交费排行(s, rechargeRecords.Min(r => r.rc_充值日期).ToShortDateString() + reports.StringDecoder.DecryptString(1250637022) + rechargeRecords.Max(r => r.rc_充值日期).ToShortDateString());
             Common.AppState.SetOwnerWindow(Common.AppState.GetInstance().memberPaymentRankReportWindow, App.Current.MainWindow);
             Common.AppState.GetInstance().memberPaymentRankReportWindow.ShowDialog();
         }

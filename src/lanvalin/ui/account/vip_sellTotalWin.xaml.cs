@@ -920,6 +920,26 @@ namespace lanvalin.ui.account
                 UpdateChartPeriodText(queryType, null);
         }
 
+        /// <summary>
+        /// Both dates are whole days, the end day included.
+        /// </summary>
+        private void LoadByDateRange(DateTime from, DateTime to, em_统计动作 action, DataGrid grid)
+        {
+            sales = new List<sellTable>();
+            foreach (sellTable sale in DatabaseHelper.GetContext().sellTableSet)
+            {
+                if (sale.sl_消费时间.Date >= from.Date && sale.sl_消费时间.Date <= to.Date)
+                    sales.Add(sale);
+            }
+
+            if (action == em_统计动作.明细)
+                grid.ItemsSource = sales;
+            else if (action == em_统计动作.排行)
+                BuildRanking(grid);
+            else if (action == em_统计动作.只取数据)
+                UpdateChartPeriodText(em_统计查询类别.时间条件, new List<DateTime> { from, to });
+        }
+
         private void bt_消费排行_打印_Click(object sender, RoutedEventArgs e)
         {
             if (RankingDataGrid.Items.Count <= 0)

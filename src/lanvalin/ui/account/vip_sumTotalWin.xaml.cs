@@ -447,6 +447,55 @@ namespace lanvalin.ui.account
         }
 
         /// <summary>
+        /// 主查询优化(按时间条件): both dates are whole days, the end day included.
+        /// </summary>
+        private void query(DateTime from, DateTime to, string operatorName)
+        {
+            dateString = from.ToShortDateString() + "至" + to.ToShortDateString();
+            load(d => d.Date >= from.Date && d.Date <= to.Date, operatorName);
+        }
+
+        /// <summary>
+        /// 主查询优化(本月, 上月)
+        /// </summary>
+        private void queryMonth(em_统计查询类别 type, string operatorName)
+        {
+            DateTime month = type == em_统计查询类别.上月 ? DateTime.Now.AddMonths(-1) : DateTime.Now;
+            dateString = month.Year + "年" + month.Month + "月";
+            load(d => d.Year == month.Year && d.Month == month.Month, operatorName);
+        }
+
+        /// <summary>
+        /// 主查询优化(所有)
+        /// </summary>
+        private void queryAll(string operatorName)
+        {
+            dateString = "所有";
+            load(d => true, operatorName);
+        }
+
+        /// <summary>
+        /// Fills tbl1 and tbl2 as the day-window query does, with the period given as a test on
+        /// the date.
+        /// </summary>
+        private void load(Func<DateTime, bool> inPeriod, string operatorName)
+        {
+            bool allOperators = operatorName == "所有";
+            tbl1 = new List<sellTable>();
+            foreach (var sell in DatabaseHelper.GetContext().sellTableSet)
+            {
+                if (inPeriod(sell.sl_消费时间) && (allOperators || sell.operatorTable.ot_用户名.Equals(operatorName)))
+                    tbl1.Add(sell);
+            }
+            tbl2 = new List<rechargeTable>();
+            foreach (var recharge in DatabaseHelper.GetContext().rechargeTableSet)
+            {
+                if (inPeriod(recharge.rc_充值日期) && (allOperators || recharge.operatorTable.ot_用户名.Equals(operatorName)))
+                    tbl2.Add(recharge);
+            }
+        }
+
+        /// <summary>
         /// Day windows count whole calendar days back from today, where 0 is today and 1 is
         /// yesterday. 七天 accepts 0 to 5, which is today plus five earlier days, and 三十天 accepts 0
         /// to 28. Any other type, including 本月, 上月, 所有 and 时间条件, matches nothing here.

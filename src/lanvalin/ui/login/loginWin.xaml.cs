@@ -4,12 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using lanvalin.Class.bll;
-using lanvalin.Class.mode;
 using System.ComponentModel;
-using lanvalin.Class;
-using lanvalin.Class.bll.ts_bll;
-using lanvalin.Class.mode.ts_mode;
 
 namespace lanvalin.ui.login
 {

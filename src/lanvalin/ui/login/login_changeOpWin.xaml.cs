@@ -99,6 +99,15 @@ namespace lanvalin.ui.login
             this.CreateSum();
 		}
 		
+		/// <summary>
+		/// 取该操作员在时间段内的消费和充值, 供 total_clac 统计
+		/// </summary>
+		void CreateGroup(DateTime from, DateTime to, string operatorName)
+		{
+			this.lt_sell = DatabaseHelper.GetContext().sellTableSet.Where(s => s.sl_消费时间 >= from && s.sl_消费时间 <= to && s.operatorTable.ot_用户名 == operatorName).ToList();
+			this.lt_recharge = DatabaseHelper.GetContext().rechargeTableSet.Where(r => r.rc_充值日期 >= from && r.rc_充值日期 <= to && r.operatorTable.ot_用户名 == operatorName).ToList();
+		}
+		
 		void CreateSum()
 		{
 			this.ContentGrid.DataContext = total_clac();

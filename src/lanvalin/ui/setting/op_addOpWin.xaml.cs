@@ -21,7 +21,7 @@ public partial class op_addOpWin : Window
 #pragma warning disable
     internal string AddProcedureName = lanvalin.reports.StringDecoder.DecryptString(1250637039);
 #pragma warning restore
-    internal em_AddMode Mode = em_AddMode.Add;
+    internal em_AddMode Mode = em_AddMode.add;
     /// <summary>
     /// Set only after the store reports success, so the caller can tell a save from a plain close.
     /// </summary>
@@ -66,7 +66,7 @@ public partial class op_addOpWin : Window
                 }
             }
 
-            if (this.Mode == em_AddMode.Add)
+            if (this.Mode == em_AddMode.add)
             {
                 if (Lookup.OperatorManager.GetInstance().AddOperator(m_opTb, m_rls))
                 {
@@ -74,7 +74,7 @@ public partial class op_addOpWin : Window
                     this.Close();
                 }
             }
-            else if (this.Mode == em_AddMode.Edit)
+            else if (this.Mode == em_AddMode.edit)
             {
                 if (Lookup.OperatorManager.GetInstance().UpdateOperator(this.AddProcedureName, m_opTb, m_rls))
                 {

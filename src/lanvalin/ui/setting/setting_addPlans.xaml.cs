@@ -3,11 +3,9 @@ namespace lanvalin.ui.setting
     using System.Windows;
     using System.Windows.Controls;
     using DataGridThemes;
-    using lanvalin.ui.bus_home;
     using System.Windows.Input;
     using System.Windows.Markup;
     using lanvalin.ui.vip_Sell;
-    using lanvalin.ui.vip_member;
 
     using lanvalin.ui.login;
     using Common;

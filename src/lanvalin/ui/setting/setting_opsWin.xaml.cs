@@ -6,7 +6,7 @@ using System.Data.Objects;
 using lanvalin.ui.login;
 using lanvalin.ui.vip_Sell;
 using Common;
-using ResourceIds;
+using Lookup;
 
 
 namespace lanvalin.ui.setting

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Data.Objects;
 using lanvalin.ui.vip_Sell;
 using Common;
-using ResourceIds;
+using Lookup;
 
 
 namespace lanvalin.ui.setting

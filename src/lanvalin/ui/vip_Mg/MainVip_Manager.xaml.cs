@@ -156,12 +156,12 @@ namespace lanvalin.ui.vip_Mg
                     AppState.GetInstance().rechargeWindow = new rechargeWin();
                     AppState.GetInstance().rechargeWindow.Owner = Application.Current.MainWindow;
                     AppState.GetInstance().rechargeWindow.Closed += new EventHandler(rw_Closed);
-                    AppState.GetInstance().rechargeWindow.SetUser(vipUser);
+                    AppState.GetInstance().rechargeWindow.CurrentUser = vipUser;
                     AppState.GetInstance().WireCheckBoxClick();
                     // Count items are loaded before the label is filled, so the total reflects the
                     // database and not only what is already cached.
-                    AppState.GetInstance().rechargeWindow.CurrentUser().vip_countProductTable.Load();
-                    AppState.GetInstance().rechargeWindow.amountLabel.Text = AppState.GetInstance().rechargeWindow.CurrentUser().vip_countProductTable.Sum(p => p.p_可用次数).ToString() + "次";
+                    AppState.GetInstance().rechargeWindow.CurrentUser.vip_countProductTable.Load();
+                    AppState.GetInstance().rechargeWindow.amountLabel.Text = AppState.GetInstance().rechargeWindow.CurrentUser.vip_countProductTable.Sum(p => p.p_可用次数).ToString() + "次";
                     AppState.GetInstance().rechargeWindow.ShowDialog();
                 }
             }
@@ -232,6 +232,42 @@ namespace lanvalin.ui.vip_Mg
             // The level and the name are always applied together. When the level is "全部", that
             // text is passed as the level value.
             selVipForData(LevelComboBox.SelectedValue.ToString(), NameTextBox.Text);
+        }
+
+        /// <summary>
+        /// 加载所有会员
+        /// </summary>
+        void initData()
+        {
+            vipSel = DatabaseHelper.GetContext().vip_UserTableSet.ToList().Select(setVipSelectData).ToList();
+            showVipAll();
+        }
+
+        /// <summary>
+        /// 按会员等级和姓名查询会员
+        /// </summary>
+        void selVipForData(string level, string name)
+        {
+            vipSel = DatabaseHelper.GetContext().vip_UserTableSet.ToList()
+                .Where(p => (level == "全部" || p.vip_planTable.p_等级名称 == level) && (p.vip_姓名 ?? string.Empty).Contains(name))
+                .Select(setVipSelectData).ToList();
+            showVipAll();
+        }
+
+        /// <summary>
+        /// 打印会员信息
+        /// </summary>
+        void bt_打印_Click(object sender, RoutedEventArgs e)
+        {
+            if (!Lookup.OperatorManager.GetInstance().HasPermission(qcList.打印会员信息.ToString()))
+            {
+                AppState.GetInstance().ShowAbout();
+                return;
+            }
+            AppState.GetInstance().memberInfoReportWindow = new lanvalin.reports.rp_会员基本信息Win();
+            AppState.GetInstance().memberInfoReportWindow.LoadReport((MemberGrid.ItemsSource as IEnumerable<vipSelectData>).ToList());
+            AppState.SetOwnerWindow(AppState.GetInstance().memberInfoReportWindow, Application.Current.MainWindow);
+            AppState.GetInstance().memberInfoReportWindow.ShowDialog();
         }
 
         /// <summary>

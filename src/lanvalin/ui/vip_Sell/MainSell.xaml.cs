@@ -125,7 +125,7 @@ namespace lanvalin.ui.vip_Sell
             // edited member.
             if (avw.saveSucceeded)
             {
-                this.memberSearchBox.Text = avw.GetMember().vip_会员编号;
+                this.memberSearchBox.Text = avw.GetCurrentMember().vip_会员编号;
                 this.LoadMember(this.memberSearchBox.Text);
                 this.memberSearchBox.Focus();
             }
@@ -278,9 +278,9 @@ namespace lanvalin.ui.vip_Sell
             Common.AppState.GetInstance().ctOrderWindow.keepOpenCheckBox.Click += (s, en) =>
             {
                 if (Common.AppState.GetInstance().ctOrderWindow.keepOpenCheckBox.IsChecked == true)
-                    Common.SettingsStore.Instance().SetValue(em_set_系统设置.最后使用积分兑换状态保存, true.ToString());
+                    Common.SettingsStore.Instance().SetValue(em_set_系统设置.消费结束时自动打印小票, true.ToString());
                 else
-                    Common.SettingsStore.Instance().SetValue(em_set_系统设置.最后使用积分兑换状态保存, false.ToString());
+                    Common.SettingsStore.Instance().SetValue(em_set_系统设置.消费结束时自动打印小票, false.ToString());
 
                 Common.SettingsStore.Instance().Save();
             };
@@ -438,8 +438,8 @@ namespace lanvalin.ui.vip_Sell
             Common.AppState.GetInstance().sellOrderWindow = new ui.vip_Sell.vip_sellOrderWin();
             Common.AppState.GetInstance().sellOrderWindow.Owner = Application.Current.MainWindow;
 
-            Common.AppState.GetInstance().sellOrderWindow.CurrentSale().sl_消费类型 = em_消费类型.普通或储值消费.ToString();
-            Common.AppState.GetInstance().sellOrderWindow.CurrentMember(vi);
+            Common.AppState.GetInstance().sellOrderWindow.CurrentSale.sl_消费类型 = em_消费类型.普通或储值消费.ToString();
+            Common.AppState.GetInstance().sellOrderWindow.CurrentMember = vi;
 
             // For every member except one fixed account, whether points can be edited in the sale
             // depends on a system setting.
@@ -450,9 +450,9 @@ namespace lanvalin.ui.vip_Sell
             Common.AppState.GetInstance().sellOrderWindow.PrintCheckBox.Click += (s, en) =>
             {
                 if (Common.AppState.GetInstance().sellOrderWindow.PrintCheckBox.IsChecked == true)
-                    Common.SettingsStore.Instance().SetValue(em_set_系统设置.最后使用积分兑换状态保存, true.ToString());
+                    Common.SettingsStore.Instance().SetValue(em_set_系统设置.消费结束时自动打印小票, true.ToString());
                 else
-                    Common.SettingsStore.Instance().SetValue(em_set_系统设置.最后使用积分兑换状态保存, false.ToString());
+                    Common.SettingsStore.Instance().SetValue(em_set_系统设置.消费结束时自动打印小票, false.ToString());
 
                 Common.SettingsStore.Instance().Save();
             };
@@ -477,7 +477,7 @@ namespace lanvalin.ui.vip_Sell
             if (Common.SettingsStore.Instance().GetValue(em_set_系统设置.消费完自动使用无卡客账号) == true.ToString())
                 this.LoadMember(StringDecryptor.DecodeString(1250636937));
             else 
-                this.LoadMember(vsw.CurrentMember().vip_会员编号);
+                this.LoadMember(vsw.CurrentMember.vip_会员编号);
         }
         /// <summary>
         /// 显示查找会员
@@ -624,6 +624,32 @@ namespace lanvalin.ui.vip_Sell
         }
 
         /// <summary>
+        /// 设置显示消费明细统计
+        /// </summary>
+        private void setTextBlockByDgSellProducts()
+        {
+            // Like the sale totals, these follow the detail grid's current items.
+            int? n = 0;
+            decimal? a = 0;
+            int? u = 0;
+
+            foreach (sellDetails d in sellDetailsGrid.Items)
+            {
+                if (d.dt_数量 != null)
+                    n = n + d.dt_数量;
+                if (d.dt_小计 != null)
+                    a = a + d.dt_小计;
+                if (d.dt_使用次数 != null)
+                    u = u + d.dt_使用次数;
+            }
+
+            detailTotalLabel.Text = sellDetailsGrid.Items.Count.ToString();
+            detailCountLabel.Text = n.Value.ToString();
+            detailAmountLabel.Text = a.Value.ToString("F2");
+            detailPointsLabel.Text = u.Value.ToString();
+        }
+
+        /// <summary>
         /// 填充交费类型
         /// </summary>
         private void initCbb交费类型()
@@ -690,13 +716,13 @@ namespace lanvalin.ui.vip_Sell
             Common.AppState.GetInstance().rechargeWindow.Owner = Application.Current.MainWindow;
 
             Common.AppState.GetInstance().rechargeWindow.Closed += new System.EventHandler(rw_Closed);
-            Common.AppState.GetInstance().rechargeWindow.SetUser(vi);
+            Common.AppState.GetInstance().rechargeWindow.CurrentUser = vi;
             Common.AppState.GetInstance().WireCheckBoxClick();
             // Per-use products are loaded first so the window shows the current count of remaining
             // uses.
-            Common.AppState.GetInstance().rechargeWindow.CurrentUser().vip_countProductTable.Load();
+            Common.AppState.GetInstance().rechargeWindow.CurrentUser.vip_countProductTable.Load();
 
-            Common.AppState.GetInstance().rechargeWindow.amountLabel.Text = Common.AppState.GetInstance().rechargeWindow.CurrentUser().vip_countProductTable.Sum(x => x.p_可用次数).ToString(ui.vip_recharge.StringDecoder.Decode(1250636936)) + ui.setting.StringDecoder.DecodeString(1250636930);
+            Common.AppState.GetInstance().rechargeWindow.amountLabel.Text = Common.AppState.GetInstance().rechargeWindow.CurrentUser.vip_countProductTable.Sum(x => x.p_可用次数).ToString(ui.vip_recharge.StringDecoder.Decode(1250636936)) + ui.setting.StringDecoder.DecodeString(1250636930);
             Common.AppState.GetInstance().rechargeWindow.ShowDialog();
         }
         void rw_Closed(object sender, System.EventArgs e)

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Data.SqlClient;
 using lanvalin.ui.login;
-using lanvalin.基本操作类;
 
 namespace lanvalin.ui.vip_Sell
 {

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 using Common;
-using lanvalin.Model;
 
 
 namespace lanvalin.ui.vip_Sell

@@ -173,7 +173,7 @@ namespace lanvalin.ui.vip_recharge
                     // next code comes from NextCpdsId, so repeated adds never reuse the code just
                     // saved.
                     CurrentItem = new pd_cpdsTable();
-                    CurrentItem.pd_编号 = AppState.GetInstance().NextCpdsId().ToString(ResourceIds.StringResolver.GetString(1250637014));
+                    CurrentItem.pd_编号 = AppState.GetInstance().NextCpdsId().ToString(Lookup.StringResolver.GetString(1250637014));
                     FirstInputBox.Focus();
                 }
                 else

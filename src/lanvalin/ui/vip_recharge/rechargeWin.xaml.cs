@@ -97,7 +97,7 @@ namespace lanvalin.ui.vip_recharge
             this.racp.CurrentItem = new pd_cpdsTable();
             // The next product id is formatted with a decoded format string before it is shown in
             // the add dialog.
-            this.racp.CurrentItem.pd_编号 = AppState.GetInstance().NextCpdsId().ToString(StringDecryptor.DecodeString(1250636976));
+            this.racp.CurrentItem.pd_编号 = AppState.GetInstance().NextCpdsId().ToString(Common.StringDecryptor.DecodeString(1250636976));
             this.racp.SetMode(em_AddMode.add);
             this.racp.Closed += new EventHandler(racp_Closed);
             this.racp.ShowDialog();
@@ -159,6 +159,18 @@ namespace lanvalin.ui.vip_recharge
             this.CurrentRecharge.rc_充值次数 = cpd.pd_可用次数;
         }
 
+        /// <summary>
+        /// 加载计次商品, 每项的 Tag 是商品记录
+        /// </summary>
+        private void RefreshProducts()
+        {
+            this.productComboBox.Items.Clear();
+            foreach (pd_cpdsTable cpd in DatabaseHelper.GetContext().pd_cpdsTableSet)
+            {
+                this.productComboBox.Items.Add(new ComboBoxItem { Content = cpd.pd_商品名称, Tag = cpd });
+            }
+        }
+
         void rechargeWin_Loaded(object sender, RoutedEventArgs e)
         {
             this.amountBox.Focus();           
@@ -173,7 +185,7 @@ namespace lanvalin.ui.vip_recharge
                 //退出;
                 return;
             }
-            this.totalLabel.Text = StringDecryptor.DecodeString(1250636977) +
+            this.totalLabel.Text = Common.StringDecryptor.DecodeString(1250636977) +
                 (decimal.Parse(this.amountBox.Text) + decimal.Parse(this.giftBox.Text)).ToString() +
                 lanvalin.ui.login.StringDecoder.DecodeString(1250637013);
         }

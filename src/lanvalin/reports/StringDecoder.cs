@@ -1,0 +1,11 @@
+namespace lanvalin.reports
+{
+    // The string table of this class is not part of this source, so every id reads as a blank entry.
+    internal sealed class StringDecoder
+    {
+        internal static string DecryptString(int id)
+        {
+            return string.Empty;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace lanvalin.ui.setting
+{
+    // The string table of this class is not part of this source, so every id reads as a blank entry.
+    internal sealed class StringDecoder
+    {
+        internal static string Decode(int id)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeString(int id)
+        {
+            return string.Empty;
+        }
+
+        internal static string ႤႣ(int id)
+        {
+            return string.Empty;
+        }
+    }
+}
