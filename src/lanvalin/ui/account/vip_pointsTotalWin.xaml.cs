@@ -8,36 +8,12 @@ namespace lanvalin.ui.account {
     /// <summary>
     /// vip_pointsTotalWin
     /// </summary>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-    public class vip_pointsTotalWin : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+    public partial class vip_pointsTotalWin : System.Windows.Window {
         /// <summary>
         /// This holds the last period result. The search filters it, and the print handler reads
         /// the date for the report title from it.
         /// </summary>
         private System.Collections.Generic.List<pointsTable> lst_积分兑换;
-        #pragma warning disable 649
-        internal System.Windows.Controls.MenuItem PeriodMenuItem1;
-        internal System.Windows.Controls.MenuItem PeriodMenuItem2;
-        internal System.Windows.Controls.MenuItem PeriodMenuItem3;
-        internal System.Windows.Controls.MenuItem PeriodMenuItem4;
-        internal System.Windows.Controls.MenuItem PeriodMenuItem5;
-        internal System.Windows.Controls.MenuItem PeriodMenuItem6;
-        internal System.Windows.Controls.MenuItem PeriodMenuItem7;
-        internal System.Windows.Controls.MenuItem PeriodMenuItem8;
-        internal lanvalin.uc_selectTheTime dateRangeSelector;
-        internal System.Windows.Controls.Button printButton;
-        internal System.Windows.Controls.Button actionButton;
-        internal System.Windows.Controls.Button exitButton;
-        internal System.Windows.Controls.TextBox searchTextBox;
-        internal System.Windows.Controls.Button searchButton;
-        internal System.Windows.Controls.DataGrid recordsGrid;
-        internal System.Windows.Controls.TextBlock countLabel;
-        internal System.Windows.Controls.TextBlock summaryLabel;
-        internal System.Windows.Controls.TextBlock detailLabel;
-        internal System.Windows.Controls.TextBlock noteLabel;
-        internal System.Windows.Controls.TextBlock totalText;
-        #pragma warning restore 649
-        private bool _contentLoaded;
 
         private void fun_vip_pay(System.Windows.Controls.DataGrid datagrid, em_统计动作 统计动作) {
             // A new list is made on every query, so fun_find always searches the result of the
@@ -209,7 +185,7 @@ namespace lanvalin.ui.account {
                 // The lambdas need a non-empty lst_积分兑换. The Count check above looks at the grid,
                 // which shows that list or a filtered subset of it, so a non-empty grid means a
                 // non-empty list.
-                Common.AppState.GetInstance().memberPointExchangeReportWindow.FillReport(lpt, this.lst_积分兑换.Max(积分兑换 => 积分兑换.pt_兑换时间).ToShortDateString() + lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250637010) + this.lst_积分兑换.Max(积分兑换 => 积分兑换.pt_兑换时间).ToShortDateString());
+                Common.AppState.GetInstance().memberPointExchangeReportWindow.FillReport(lpt, this.lst_积分兑换.Min(积分兑换 => 积分兑换.pt_兑换时间).ToShortDateString() + lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250637010) + this.lst_积分兑换.Max(积分兑换 => 积分兑换.pt_兑换时间).ToShortDateString());
                 System.Windows.Forms.Form form_vip_消费统计Win = Common.AppState.GetInstance().memberPointExchangeReportWindow;
                 System.Windows.Window MyOwner = System.Windows.Application.Current.MainWindow;
                 Common.AppState.SetOwnerWindow(form_vip_消费统计Win, MyOwner);
@@ -312,101 +288,6 @@ namespace lanvalin.ui.account {
                 }
             }
             this.totalText.Text = income.ToString();
-        }
-        
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250637014), System.UriKind.Relative);
-            
-            #line 1 "..\..\..\..\ui\account\vip_pointsTotalWin.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
-
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateEventDelegate(System.Type delegateType, string handler) {
-            return System.Delegate.CreateDelegate(delegateType, this, handler);
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.PeriodMenuItem1 = ((System.Windows.Controls.MenuItem)(target));
-            return;
-            case 2:
-            this.PeriodMenuItem2 = ((System.Windows.Controls.MenuItem)(target));
-            return;
-            case 3:
-            this.PeriodMenuItem3 = ((System.Windows.Controls.MenuItem)(target));
-            return;
-            case 4:
-            this.PeriodMenuItem4 = ((System.Windows.Controls.MenuItem)(target));
-            return;
-            case 5:
-            this.PeriodMenuItem5 = ((System.Windows.Controls.MenuItem)(target));
-            return;
-            case 6:
-            this.PeriodMenuItem6 = ((System.Windows.Controls.MenuItem)(target));
-            return;
-            case 7:
-            this.PeriodMenuItem7 = ((System.Windows.Controls.MenuItem)(target));
-            return;
-            case 8:
-            this.PeriodMenuItem8 = ((System.Windows.Controls.MenuItem)(target));
-            return;
-            case 9:
-            this.dateRangeSelector = ((lanvalin.uc_selectTheTime)(target));
-            return;
-            case 10:
-            this.printButton = ((System.Windows.Controls.Button)(target));
-            return;
-            case 11:
-            this.actionButton = ((System.Windows.Controls.Button)(target));
-            return;
-            case 12:
-            this.exitButton = ((System.Windows.Controls.Button)(target));
-            return;
-            case 13:
-            this.searchTextBox = ((System.Windows.Controls.TextBox)(target));
-            return;
-            case 14:
-            this.searchButton = ((System.Windows.Controls.Button)(target));
-            return;
-            case 15:
-            this.recordsGrid = ((System.Windows.Controls.DataGrid)(target));
-            return;
-            case 16:
-            this.countLabel = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            case 17:
-            this.summaryLabel = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            case 18:
-            this.detailLabel = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            case 19:
-            this.noteLabel = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            case 20:
-            this.totalText = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            }
-            this._contentLoaded = true;
         }
     }
 }

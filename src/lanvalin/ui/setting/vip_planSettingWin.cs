@@ -18,19 +18,9 @@ namespace lanvalin.ui.setting
     /// <summary>
     /// 会员级别设置窗口
     /// </summary>
-    [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-    public class vip_planSettingWin : Window, IComponentConnector
+    public partial class vip_planSettingWin : Window
     {
         private setting_addPlans addPlansWindow;
-        internal Button addPlanButton;
-        internal Button editPlanButton;
-        internal Button delPlanButton;
-        internal Button exitButton;
-        internal DataGrid planGrid;
-        /// <summary>
-        /// _contentLoaded
-        /// </summary>
-        private bool contentLoaded;
 
         /// <summary>
         /// 初始化 <see cref="vip_planSettingWin"/> 类的新实例。
@@ -163,75 +153,6 @@ namespace lanvalin.ui.setting
         {
             string excludedPlan = oc_vip_UserDict.普通会员.ToString();
             planGrid.ItemsSource = DatabaseHelper.GetContext().vip_planTableSet.Where(x => (x.p_等级名称 != excludedPlan));
-        }
-
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (contentLoaded)
-            {
-                return;
-            }
-
-            contentLoaded = true;
-            Uri resourceLocater = new Uri("/lanvalin;component/ui/setting/定义会员级别/vip_planSettingWin.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocater);
-        }
-
-        /// <summary>
-        /// Connect
-        /// </summary>
-        /// <param name="connectionId">
-        /// 连接标识
-        /// </param>
-        /// <param name="target">
-        /// 目标对象
-        /// </param>
-        [DebuggerNonUserCode]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    {
-                        this.addPlanButton = (Button)target;
-                        break;
-                    }
-
-                case 2:
-                    {
-                        this.editPlanButton = (Button)target;
-                        break;
-                    }
-
-                case 3:
-                    {
-                        this.delPlanButton = (Button)target;
-                        break;
-                    }
-
-                case 4:
-                    {
-                        this.exitButton = (Button)target;
-                        break;
-                    }
-
-                case 5:
-                    {
-                        this.planGrid = (DataGrid)target;
-                        break;
-                    }
-
-                default:
-                    {
-                        this.contentLoaded = true;
-                        break;
-                    }
-            }
         }
     }
 }
