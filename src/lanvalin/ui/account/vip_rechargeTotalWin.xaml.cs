@@ -97,20 +97,11 @@ namespace lanvalin.ui.account
             this.LoadRecords(d => d.Date >= from.Date && d.Date <= to.Date, grid, action);
         }
         /// <summary>
-        /// 按天: today is day 0 and yesterday day 1; 七天 takes days 0 to 5 and 三十天 days 0 to 28,
-        /// as the sales statistics do.
+        /// 按天: the day windows of the summary statistics.
         /// </summary>
         private void Ⴐ(em_统计查询类别 queryType, em_统计动作 action, DataGrid grid)
         {
-            this.LoadRecords(d =>
-            {
-                double days = DateTime.Now.Date.Subtract(d.Date).TotalDays;
-                return (queryType == em_统计查询类别.今天 && days >= 0d && days < 1d)
-                    || (queryType == em_统计查询类别.昨天 && days >= 1d && days < 2d)
-                    || (queryType == em_统计查询类别.前天 && days >= 2d && days < 3d)
-                    || (queryType == em_统计查询类别.七天 && days >= 0d && days < 6d)
-                    || (queryType == em_统计查询类别.三十天 && days >= 0d && days < 29d);
-            }, grid, action);
+            this.LoadRecords(d => vip_sumTotalWin.isInRange(queryType, (DateTime.Now.Date - d.Date).TotalDays), grid, action);
         }
         /// <summary>
         /// The period loaders: only the records whose date passes the test, shown as LoadRecords

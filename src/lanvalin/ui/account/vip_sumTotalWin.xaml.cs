@@ -500,7 +500,7 @@ namespace lanvalin.ui.account
         /// yesterday. 七天 accepts 0 to 5, which is today plus five earlier days, and 三十天 accepts 0
         /// to 28. Any other type, including 本月, 上月, 所有 and 时间条件, matches nothing here.
         /// </summary>
-        private static bool isInRange(em_统计查询类别 type, double days)
+        internal static bool isInRange(em_统计查询类别 type, double days)
         {
             return (type == em_统计查询类别.今天 && days >= 0 && days < 1)
                 || (type == em_统计查询类别.昨天 && days >= 1 && days < 2)
