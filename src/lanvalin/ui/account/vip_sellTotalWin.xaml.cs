@@ -68,6 +68,7 @@ namespace lanvalin.ui.account
             DetailSearchButton.Click += new RoutedEventHandler(bt_明细_编号或姓名_Click);
             DetailExitButton.Click += new RoutedEventHandler(bt_明细_退出_Click);
             DetailPrintButton.Click += new RoutedEventHandler(bt_明细_打印_Click);
+            DetailResetButton.Click += (s, en) => ResetDetailFilter();
             DetailTypeComboBox.SelectionChanged += new SelectionChangedEventHandler(cbb_明细_消费类型_SelectionChanged);
             DetailSearchTextBox.KeyDown += new KeyEventHandler(tb_明细_编号或姓名_KeyDown);
 

@@ -396,13 +396,13 @@ namespace lanvalin.ui.account
             if (type == em_统计查询类别.今天)
                 dateString = DateTime.Now.ToShortDateString();
             else if (type == em_统计查询类别.七天)
-                dateString = DateTime.Now.Year + "年" + (DateTime.Now.Month - 1) + "月" + (DateTime.Now.Day - 6) + "日至" + DateTime.Now.ToShortDateString();
+                dateString = DateTime.Now.AddDays(-6).ToShortDateString() + "至" + DateTime.Now.ToShortDateString();
             else if (type == em_统计查询类别.前天)
-                dateString = DateTime.Now.Year + "年" + (DateTime.Now.Month - 1) + "月" + (DateTime.Now.Day - 2) + "日至" + DateTime.Now.ToShortDateString();
+                dateString = DateTime.Now.AddDays(-2).ToShortDateString() + "至" + DateTime.Now.ToShortDateString();
             else if (type == em_统计查询类别.三十天)
-                dateString = DateTime.Now.Year + "年" + (DateTime.Now.Month - 1) + "月" + (DateTime.Now.Day - 29) + "日至" + DateTime.Now.ToShortDateString();
+                dateString = DateTime.Now.AddDays(-29).ToShortDateString() + "至" + DateTime.Now.ToShortDateString();
             else if (type == em_统计查询类别.昨天)
-                dateString = DateTime.Now.Year + "年" + (DateTime.Now.Month - 1) + "月" + (DateTime.Now.Day - 1) + "日至" + DateTime.Now.ToShortDateString();
+                dateString = DateTime.Now.AddDays(-1).ToShortDateString() + "至" + DateTime.Now.ToShortDateString();
 
             // The literal must match the first item that bindData adds to the operator list, or
             // every query would filter by an operator named 所有.
@@ -565,7 +565,7 @@ namespace lanvalin.ui.account
                 List<DateTime> dtis = (List<DateTime>)range;
 
                 if (StatTypeComboBox.SelectedIndex == 0)
-                    PeriodTitleText.Text = dtis[0].Date.Year + "月" + dtis[0].Date.Day + "日至" + dtis[1].Date.Year + "年" + dtis[1].Date.Month + "月";
+                    PeriodTitleText.Text = dtis[0].Date.Year + "年" + dtis[0].Date.Month + "月至" + dtis[1].Date.Year + "年" + dtis[1].Date.Month + "月";
                 else if (StatTypeComboBox.SelectedIndex == 1)
                     PeriodTitleText.Text = dtis[0].Date.ToShortDateString() + "至" + dtis[1].Date.ToShortDateString();
                 return;
