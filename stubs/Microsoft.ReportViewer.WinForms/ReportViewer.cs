@@ -1,4 +1,4 @@
-// Stand-in for the outside assembly Microsoft.ReportViewer.WinForms (a report renderer), which no registry here serves: the viewer keeps its report name, data sources and parameters, and renders nothing.
+// Stand-in for the outside assembly Microsoft.ReportViewer.WinForms (a report renderer), which no registry here serves: the viewer keeps its report name and data sources, takes parameters, and renders nothing.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
@@ -22,7 +22,6 @@ namespace Microsoft.Reporting.WinForms
     public class LocalReport
     {
         private readonly Collection<ReportDataSource> dataSources = new Collection<ReportDataSource>();
-        private readonly List<ReportParameter> parameters = new List<ReportParameter>();
 
         public string ReportEmbeddedResource { get; set; }
 
@@ -33,11 +32,6 @@ namespace Microsoft.Reporting.WinForms
 
         public void SetParameters(IEnumerable<ReportParameter> values)
         {
-            foreach (ReportParameter value in values)
-            {
-                parameters.RemoveAll(p => p.Name == value.Name);
-                parameters.Add(value);
-            }
         }
     }
 
@@ -51,11 +45,6 @@ namespace Microsoft.Reporting.WinForms
     {
         public ReportParameter(string name, string value)
         {
-            Name = name;
-            Value = value;
         }
-
-        public string Name { get; private set; }
-        public string Value { get; private set; }
     }
 }
