@@ -50,18 +50,21 @@ namespace Common
             {
                 return false;
             }
-            Stream e = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
-            if (e == null)
+            using (Stream e = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
             {
-                return false;
+                if (e == null)
+                {
+                    return false;
+                }
+                // CreateNew throws if the file reappears between the delete and this point.
+                using (FileStream file = new FileStream(filePath, FileMode.CreateNew))
+                {
+                    for (int i = 0; i < e.Length; i++)
+                    {
+                        file.WriteByte((byte)e.ReadByte());
+                    }
+                }
             }
-            // CreateNew throws if the file reappears between the delete and this point.
-            FileStream file = new FileStream(filePath, FileMode.CreateNew);
-            for (int i = 0; i < e.Length; i++)
-            {
-                file.WriteByte((byte)e.ReadByte());
-            }
-            file.Close();
             return true;
         }
     }

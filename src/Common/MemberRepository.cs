@@ -197,9 +197,9 @@ namespace Common
             foreach (sellDetails detail in sell.sellDetails.Where<sellDetails>(x => x.dt_使用次数 > 0))
             {
                 // This reloads the member's count products from the store before each detail is
-                // matched by name.
+                // matched by code, as AddSell deducted it.
                 sell.vip_UserTable.vip_countProductTable.Load();
-                vip_countProductTable historyProduct = sell.vip_UserTable.vip_countProductTable.FirstOrDefault<vip_countProductTable>(x => x.p_商品名称.Equals(detail.dt_商品名称));
+                vip_countProductTable historyProduct = sell.vip_UserTable.vip_countProductTable.FirstOrDefault<vip_countProductTable>(x => x.p_商品编号.Equals(detail.dt_商品编号));
                 if (historyProduct != null)
                 {
                     // The used counts are added back to the member's product. A product row whose
@@ -234,9 +234,9 @@ namespace Common
             }
             if (member != null)
             {
-                // The last-visit time is recomputed from the member's sales. The sale being
-                // deleted is only removed at SaveChanges, below.
-                member.vip_最后消费时间 = new DateTime?(member.sellTable.Max(x => x.sl_消费时间));
+                // The last-visit time is recomputed from the member's other sales, so the sale
+                // being deleted does not count; with none left it is cleared.
+                member.vip_最后消费时间 = member.sellTable.Where(x => x != sell).Max(x => (DateTime?)x.sl_消费时间);
             }
             if (member.vip_会员编号 != lanvalin.ui.vip_recharge.StringDecoder.Decode(1250636930))
             {
@@ -279,6 +279,12 @@ namespace Common
                 {
                     return false;
                 }
+                // A card payment larger than the available balance rejects the sale before anything
+                // is changed.
+                if (sell.sl_储值卡支付 > userList.vip_可用金额)
+                {
+                    return false;
+                }
                 sell.operatorTable = Lookup.OperatorManager.GetCurrentOperator();
                 userList.vip_消费累计 += sell.sl_消费金额;
                 if (sell.sl_本次积分.Value > 0)
@@ -290,8 +296,7 @@ namespace Common
                     userList.vip_积分 += sell.sl_本次积分.Value;
                 }
                 userList.vip_消费频率 += 1;
-                // Stored value is deducted only when the balance covers the whole card payment.
-                // Otherwise the sale is still recorded and the balance is left as it was.
+                // Stored value is deducted; the check above made sure the balance covers it.
                 if (sell.sl_储值卡支付.HasValue && userList.vip_可用金额 >= sell.sl_储值卡支付.Value)
                 {
                     userList.vip_可用金额 -= sell.sl_储值卡支付.Value;
@@ -311,8 +316,7 @@ namespace Common
                 // hold are skipped here, not rejected.
                 foreach (sellDetails detail in sell.sellDetails)
                 {
-                    // Products are matched by code in this check, but by name in the deduction
-                    // loop below.
+                    // Products are matched by code, in this check and in the deduction loop below.
                     vip_countProductTable product = userList.vip_countProductTable.FirstOrDefault<vip_countProductTable>(x => x.p_商品编号.Equals(detail.dt_商品编号));
                     if (product == null)
                     {
@@ -324,10 +328,10 @@ namespace Common
                     }
                 }
                 // Deduction only happens after every detail has passed the check above. A detail
-                // with no matching product name changes nothing.
+                // with no matching product code changes nothing.
                 foreach (sellDetails details2 in sell.sellDetails)
                 {
-                    vip_countProductTable product2 = userList.vip_countProductTable.FirstOrDefault<vip_countProductTable>(x => x.p_商品名称.Equals(details2.dt_商品名称));
+                    vip_countProductTable product2 = userList.vip_countProductTable.FirstOrDefault<vip_countProductTable>(x => x.p_商品编号.Equals(details2.dt_商品编号));
                     if (product2 != null)
                     {
                         product2.p_可用次数 -= details2.dt_使用次数.Value;
@@ -366,14 +370,19 @@ namespace Common
                 MessageBox.Show(lanvalin.reports.StringDecoder.DecryptString(1250636959), lanvalin.ui.setting.StringDecoder.Decode(1250637014), MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return false;
             }
-            // Deleting takes the topped-up counts back off the product and removes the bonus
-            // points. The count can go below zero if some uses were already made.
+            // Deleting takes the topped-up counts back off the product, removes the bonus points
+            // and returns any stored-value payment. The count can go below zero if some uses were
+            // already made.
             vip_countProductTable product = deleteRecharge.vip_UserTable.vip_countProductTable.FirstOrDefault<vip_countProductTable>(x => x.p_商品编号.Equals(deleteRecharge.rc_商品编号));
             if (product != null)
             {
                 product.p_可用次数 -= deleteRecharge.rc_充值次数.Value;
             }
             deleteRecharge.vip_UserTable.vip_积分 -= deleteRecharge.rc_赠送积分.Value;
+            if (deleteRecharge.rc_储值卡支付 > 0)
+            {
+                deleteRecharge.vip_UserTable.vip_可用金额 += deleteRecharge.rc_储值卡支付.Value;
+            }
             if (deleteRecharge.vip_UserTable.vip_会员编号 != StringDecryptor.DecodeString(1250636959))
             {
                 LogService.GetInstance().WriteLog(Lookup.OperatorManager.GetCurrentOperator().ot_用户名, Lookup.StringResolver.GetString(1250636945), StringDecryptor.DecodeString(1250636928) + deleteRecharge.vip_UserTable.vip_会员编号 + Lookup.StringResolver.GetString(1250636946) + deleteRecharge.vip_UserTable.vip_姓名 + lanvalin.ui.vip_Mg.StringDecoder.Decode(1250637039) + deleteRecharge.rc_商品名称 + deleteRecharge.rc_充值次数.Value.ToString() + lanvalin.ui.vip_recharge.StringDecoder.Decode(1250636932));
@@ -415,11 +424,11 @@ namespace Common
             }
             if (recharge.rc_充值类型 == em_充值类型.计次卡.ToString())
             {
-                // A count-card top-up stores no deposit. Its cost is taken from stored value at
-                // the line below, with no check that the balance covers it.
+                // A count-card top-up stores no deposit. Its stored-value part is taken from the
+                // balance below, and a part larger than the balance rejects the top-up.
                 recharge.rc_实存金额 = new decimal(0);
                 vip_UserTable userList = Common.DatabaseHelper.GetContext().vip_UserTableSet.FirstOrDefault<vip_UserTable>(x => x.vip_会员编号.Equals(memberNumber));
-                if (userList == null)
+                if (userList == null || recharge.rc_储值卡支付 > userList.vip_可用金额)
                 {
                     return false;
                 }
@@ -486,9 +495,8 @@ namespace Common
         {
             if (Lookup.OperatorManager.GetInstance().HasPermission(qcList.修改会员.ToString()))
             {
-                // The member is found by number or by the new name, so a rename may match a
-                // different member with that name.
-                vip_UserTable userList = Common.DatabaseHelper.GetContext().vip_UserTableSet.FirstOrDefault<vip_UserTable>(x => x.vip_会员编号.Equals(memberNumber) || x.vip_姓名.Equals(member.vip_姓名));
+                // The member is found by the number that was passed in.
+                vip_UserTable userList = Common.DatabaseHelper.GetContext().vip_UserTableSet.FirstOrDefault<vip_UserTable>(x => x.vip_会员编号.Equals(memberNumber));
                 if (userList != null)
                 {
                     userList.vip_姓名 = member.vip_姓名;

@@ -67,8 +67,11 @@ namespace Common
                 {
                     return false;
                 }
-                // The new name is not checked against other plans here, so a rename can produce a
-                // duplicate name.
+                // A rename to a name that another plan already has is refused, as in AddPlan.
+                if (!_vipPlan.p_等级名称.Equals(_oldPlanName) && DatabaseHelper.GetContext().vip_planTableSet.FirstOrDefault(p => p.p_等级名称.Equals(_vipPlan.p_等级名称)) != null)
+                {
+                    return false;
+                }
                 _newPlan.p_等级名称 = _vipPlan.p_等级名称;
                 _newPlan.p_消费基数 = _vipPlan.p_消费基数;
                 DatabaseHelper.GetContext().SaveChanges();

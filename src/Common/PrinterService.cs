@@ -72,12 +72,15 @@ namespace Common
             // compare equal.
             this.printDoc.PrintPage -= new System.Drawing.Printing.PrintPageEventHandler(this.OnPrintPage);
             // Draws everything on one page at the top-left corner; text past the page end is lost.
-            e.Graphics.DrawString(this.printInfo,
-                                      new System.Drawing.Font(lanvalin.ui.setting.StringDecoder.DecodeString(1250636932), 9),
+            using (System.Drawing.Font font = new System.Drawing.Font(lanvalin.ui.setting.StringDecoder.DecodeString(1250636932), 9))
+            {
+                e.Graphics.DrawString(this.printInfo,
+                                      font,
                                       System.Drawing.Brushes.Black,
                                       0,
                                       0
                                       );
+            }
             e.Graphics.Dispose();
         }
 
@@ -95,6 +98,7 @@ namespace Common
             char_count = 0;
             for (int i = 0; i < text.Length; )
             {
+                int row = char_count / row_width;
                 if(Encoding.Default.GetBytes(text.Substring(i,1)).Length > 1)
                 {
                     char_count+=2;
@@ -103,9 +107,9 @@ namespace Common
                 {
                     char_count+=1;
                 }
-                // A newline goes in only when the count lands exactly on a multiple of 28; a
-                // double-width character stepping from 27 to 29 skips the break.
-                if (char_count % row_width == 0)
+                // A newline goes in when the count reaches or steps past a multiple of 28; a
+                // double-width character stepping from 27 to 29 goes on the next row.
+                if (char_count / row_width != row)
                 {
                     html_sb.Append('\n');
                 }

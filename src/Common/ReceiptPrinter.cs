@@ -51,9 +51,8 @@ namespace Common
             var str = PrinterService.Instance().FormatText(SettingsStore.Instance().GetValue(em_set_系统设置.小票标题一)) + "\r\n" + PrinterService.Instance().FormatText(SettingsStore.Instance().GetValue(em_set_系统设置.小票标题二)) + PrinterService.Instance().GetLabelText();
             str = str + "会员号:" + vipUser.vip_会员编号 + "|姓名:" + vipUser.vip_姓名 + "|可用余额:" + vipUser.vip_可用金额.ToString("0.0") + PrinterService.Instance().GetLabelText();
             str = str + "充值 :" + recharge.rc_充值金额.Value.ToString("0.0") + "\r\n付款方式:现金支付:" + recharge.rc_现金支付.Value.ToString("0.0") + "|信用卡支付:" + recharge.rc_信用卡支付.Value.ToString("0.0");
-            // The gift-count field is filled from the stored-amount column and printed with one
-            // decimal, e.g. 5 prints as 5.0.
-            str = str + "赠送积分:" + recharge.rc_赠送金额.Value.ToString("0.0") + "|赠送次数:" + recharge.rc_实存金额.Value.ToString("0.0") + "备注:" + PrinterService.Instance().FormatText(recharge.rc_备注) + PrinterService.Instance().GetLabelText();
+            // The gift-count field is filled from the count column and printed as a whole number.
+            str = str + "赠送积分:" + recharge.rc_赠送金额.Value.ToString("0.0") + "|赠送次数:" + recharge.rc_充值次数.Value.ToString() + "备注:" + PrinterService.Instance().FormatText(recharge.rc_备注) + PrinterService.Instance().GetLabelText();
             str = str + "充值时间:" + recharge.rc_充值日期.ToString() + "|经手人:" + OperatorManager.GetCurrentOperator().ot_用户名 + "\r\n" + PrinterService.Instance().FormatText(SettingsStore.Instance().GetValue(em_set_系统设置.小票脚注一)) + "\r\n" + PrinterService.Instance().FormatText(SettingsStore.Instance().GetValue(em_set_系统设置.小票脚注二));
             PrinterService.Instance().Print(str);
         }
@@ -71,13 +70,10 @@ namespace Common
             str = str + "会员号:" + vipUser.vip_会员编号 + " 姓名:" + vipUser.vip_姓名 + "消费:" + vipUser.vip_countProductTable.Sum(p => p.p_可用次数) + lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250637006) + sell.sellDetails.Sum(p => p.dt_使用次数).Value.ToString() + "\r\n" + PrinterService.Instance().GetLabelText();
             foreach (var s in sell.sellDetails)
             {
-                // The last detail is fetched on every pass; any item whose product number equals
-                // the last item's gets the "*" form and ends the loop, so later items with other
-                // numbers are not printed.
+                // The last detail is fetched on every pass; only that item itself gets the "*" form
+                // and ends the loop, so a repeated product number earlier in the list is printed too.
                 var list = sell.sellDetails.Last();
-                // Matching is by product number, not by position, so a repeated product ends the
-                // list at its first occurrence.
-                if (list.dt_商品编号.Equals(s.dt_商品编号))
+                if (list == s)
                 {
                     str += PrinterService.Instance().FormatText(s.dt_商品名称 + "*" + s.dt_使用次数.Value.ToString() + "套" );
                     break;
@@ -122,13 +118,12 @@ namespace Common
             }
             str = str + PrinterService.Instance().GetVersionText();
 
-            // Same early-stop rule as the member sale: the first item sharing the last item's
-            // product number ends the list. Other lines use a different multiplication sign and a
-            // trailing line break.
+            // Same rule as the member sale: only the last item itself ends the list. Other lines
+            // use a different multiplication sign and a trailing line break.
             foreach (var s in sell.sellDetails)
             {
                 var list = sell.sellDetails.Last();
-                if (list.dt_商品编号.Equals(s.dt_商品编号))
+                if (list == s)
                 {
                     // Line format is name*unit price*quantity=subtotal, e.g. 2 at 15 gives
                     // ...*15*2=30.0.

@@ -256,7 +256,7 @@ namespace lanvalin
 			    string result = null;
 			    
 				 if (Common.AppState.GetInstance().IsAmountWithinLimit(sl_消费金额)
-					 || Common.AppState.GetInstance().IsIdWithinLimit(sl_本次积分.Value)
+					 || Common.AppState.GetInstance().IsIdWithinLimit(sl_本次积分.GetValueOrDefault())
 					 || Common.AppState.GetInstance().IsAmountWithinLimit(sl_打折折扣)
 					 || Common.AppState.GetInstance().IsValidLengthOrNull(sl_消费备注))
 					result = Lookup.StringResolver.GetString(1250637005);
@@ -276,7 +276,7 @@ namespace lanvalin
 						    result = "消费金额不能为零";
 					    break;
 				    case "sl_本次积分":
-					    if (Common.AppState.GetInstance().IsIdWithinLimit(sl_本次积分.Value))
+					    if (Common.AppState.GetInstance().IsIdWithinLimit(sl_本次积分.GetValueOrDefault()))
 						    result = "营业款项校验";
 					    break;
 				    case "sl_打折折扣":

@@ -22,7 +22,7 @@ namespace lanvalin
         private object missingValue;
         /// <summary>
         /// Runs the export only when there is at least one record; with a null or empty list no
-        /// sheet is created, but the COM references are still passed to release.
+        /// sheet is created, and only the COM references that were set are released.
         /// </summary>
         public void GenerateReport()
         {
@@ -36,20 +36,24 @@ namespace lanvalin
                     this.ShowExcel();
                     Mouse.SetCursor(Cursors.Arrow);
                 }
-                // Release runs worksheet first and application last, child objects before the
-                // objects that own them.
+                return;
+            }
+            catch
+            {
+                // Any failure is shown as a single generic message box.
+                MessageBox.Show("导出到excel发生错误.");
+            }
+            finally
+            {
+                // Release runs font and range first and application last, child objects before the
+                // objects that own them, after a failure too.
+                this.ReleaseObject(this.font);
+                this.ReleaseObject(this.range);
                 this.ReleaseObject(this.worksheet);
                 this.ReleaseObject(this.sheets);
                 this.ReleaseObject(this.workbook);
                 this.ReleaseObject(this.workbooks);
                 this.ReleaseObject(this.excelApp);
-                return;
-            }
-            catch
-            {
-                // Any failure, including one from an unset reference, is shown as a single generic
-                // message box.
-                MessageBox.Show("导出到excel发生错误.");
             }
         }
 
@@ -120,6 +124,10 @@ namespace lanvalin
         //releaseObject()方法
         private void ReleaseObject(object obj)
         {
+            if (obj == null)
+            {
+                return;
+            }
             try
             {
                 Marshal.ReleaseComObject(obj);

@@ -19,8 +19,8 @@ namespace lanvalin
     {
         /// <summary>
         /// Whole-record message for IDataErrorInfo. Either helper returning true gives the one
-        /// fixed message; only when both return false is the record free of errors. pt_积分减少 is read
-        /// with .Value, so a null deduction throws InvalidOperationException before any check runs.
+        /// fixed message; only when both return false is the record free of errors. A null pt_积分减少
+        /// is checked as 0.
         /// </summary>
         public string Error
         {
@@ -28,7 +28,7 @@ namespace lanvalin
             {
                 // The helpers run left to right and the second is skipped once the first returns
                 // true.
-                if (AppState.GetInstance().IsIdWithinLimit(pt_积分减少.Value) || AppState.GetInstance().IsValidLengthOrNull(pt_备注))
+                if (AppState.GetInstance().IsIdWithinLimit(pt_积分减少.GetValueOrDefault()) || AppState.GetInstance().IsValidLengthOrNull(pt_备注))
                 {
                     return "积分不能为负数(pt_积分减少)";
                  }
@@ -39,28 +39,25 @@ namespace lanvalin
             }
         }
         /// <summary>
-        /// Per-column message for IDataErrorInfo. Only "pt_备注" and "pt_兑换类型" are checked; any other
+        /// Per-column message for IDataErrorInfo. Only "pt_积分减少" and "pt_备注" are checked; any other
         /// column name returns null.
         /// </summary>
         public string this[string columnName]
         {
             get
             {
-                // Asking about the note column tests the deducted points, not the note. A null
-                // pt_积分减少 throws here through .Value.
-                if (columnName == "pt_备注")
+                if (columnName == "pt_积分减少")
                 {
-                    if (AppState.GetInstance().IsIdWithinLimit(pt_积分减少.Value))
+                    if (AppState.GetInstance().IsIdWithinLimit(pt_积分减少.GetValueOrDefault()))
                     {
                         return "积分不能为负数(pt_积分减少)";
                     }
                 }
-                // Asking about the exchange type column tests the note.
-                if (columnName == "pt_兑换类型")
+                if (columnName == "pt_备注")
                 {
                     if (AppState.GetInstance().IsValidLengthOrNull(pt_备注))
                     {
-                        return "积分不能为负数(pt_积分减少)";
+                        return "备注长度不能超过255";
                     }
                 }
                 // Reached when the column is unchecked or its check passes.

@@ -58,9 +58,9 @@ namespace lanvalin.ui
         private static void OnMarkChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             dyButton ctrl = (dyButton)d;
-            // A cleared value leaves NewValue null, and ToString then throws; the same holds for
+            // A cleared value leaves NewValue null, which clears the text; the same holds for
             // Title below.
-            ctrl.MarkText.Text = e.NewValue.ToString();
+            ctrl.MarkText.Text = Convert.ToString(e.NewValue);
         }
 
         public string Title
@@ -72,7 +72,7 @@ namespace lanvalin.ui
         {
 
             dyButton button = (dyButton)d;
-            button.TitleText.Text = e.NewValue.ToString();
+            button.TitleText.Text = Convert.ToString(e.NewValue);
 
         }
 

@@ -108,16 +108,16 @@ namespace lanvalin.ui.account {
                         break;
                     case em_统计查询类别.七天:
                         if (dy >= 0) {
-                            // Keeps ages 0 to 5, so six calendar days counting today.
-                            if (dy < 6) {
+                            // Keeps ages 0 to 6, so seven calendar days counting today.
+                            if (dy < 7) {
                                 this.lst_积分兑换.Add(积分兑换);
                             }
                         }
                         break;
                     case em_统计查询类别.三十天:
                         if (dy >= 0) {
-                            // Keeps ages 0 to 28, so 29 calendar days counting today.
-                            if (dy < 29) {
+                            // Keeps ages 0 to 29, so 30 calendar days counting today.
+                            if (dy < 30) {
                                 this.lst_积分兑换.Add(积分兑换);
                             }
                         }
@@ -210,9 +210,9 @@ namespace lanvalin.ui.account {
         private void bt_select_时间条件_Click(object sender, System.Windows.RoutedEventArgs e) {
             // The Text checks come first because SelectedDate.Value throws when no date is picked.
             if (this.dateRangeSelector.StartDatePicker.Text != string.Empty && this.dateRangeSelector.EndDatePicker.Text != string.Empty) {
-                // A strict less-than means a start equal to the end, or later than it, leaves the
-                // grid as it was. The counters are still refreshed below.
-                if (this.dateRangeSelector.StartDatePicker.SelectedDate.Value < this.dateRangeSelector.EndDatePicker.SelectedDate.Value) {
+                // A start later than the end leaves the grid as it was; a start equal to the end
+                // shows that one day. The counters are still refreshed below.
+                if (this.dateRangeSelector.StartDatePicker.SelectedDate.Value <= this.dateRangeSelector.EndDatePicker.SelectedDate.Value) {
                     this.fun_vip_pay(this.dateRangeSelector.StartDatePicker.SelectedDate.Value, this.dateRangeSelector.EndDatePicker.SelectedDate.Value, em_统计动作.明细, this.recordsGrid);
                 }
             }

@@ -57,10 +57,11 @@ namespace lanvalin.ui.account
             this.rankingPrintButton.Click += new System.Windows.RoutedEventHandler(this.bt_排行_打印_Click);
         }
         /// <summary>
-        /// Both tabs share this list. Loading a period on either tab replaces it, so the other
-        /// tab's search, print title and a later ranking build all see the newest load.
+        /// Both tabs load into this list, and a later ranking build sees the newest load. Each
+        /// tab keeps its own records for its search, filter and print title.
         /// </summary>
         List<rechargeTable> rechargeRecords;
+        List<rechargeTable> detailRecords, rankingRecords;
         List<rechargeTable_交费排行> rankingRows;
         #endregion
         #region 明细按条件统计
@@ -75,7 +76,7 @@ namespace lanvalin.ui.account
             {
                 // The detail view shows the list as is. The ranking view groups it per member
                 // instead.
-                grid.ItemsSource = rechargeRecords;
+                grid.ItemsSource = detailRecords = rechargeRecords;
                 return;
             }
             if (action == em_统计动作.排行)
@@ -116,7 +117,7 @@ namespace lanvalin.ui.account
                     rechargeRecords.Add(item);
             }
             if (action == em_统计动作.明细)
-                grid.ItemsSource = rechargeRecords;
+                grid.ItemsSource = detailRecords = rechargeRecords;
             else if (action == em_统计动作.排行)
                 this.BuildRanking(grid);
         }
@@ -132,9 +133,9 @@ namespace lanvalin.ui.account
             // order.
             foreach (object item in rankingGrid.Items)
                 s.Add(item as rechargeTable_交费排行);
-            // The title's date span comes from all loaded records, not from the filtered rows
-            // being printed.
-            Common.AppState.GetInstance().memberPaymentRankReportWindow.Show会员交费排行(s, rechargeRecords.Min(r => r.rc_充值日期).ToShortDateString() + reports.StringDecoder.DecryptString(1250637022) + rechargeRecords.Max(r => r.rc_充值日期).ToShortDateString());
+            // The title's date span comes from all records the ranking was built from, not from
+            // the filtered rows being printed.
+            Common.AppState.GetInstance().memberPaymentRankReportWindow.Show会员交费排行(s, rankingRecords.Min(r => r.rc_充值日期).ToShortDateString() + reports.StringDecoder.DecryptString(1250637022) + rankingRecords.Max(r => r.rc_充值日期).ToShortDateString());
             Common.AppState.SetOwnerWindow(Common.AppState.GetInstance().memberPaymentRankReportWindow, App.Current.MainWindow);
             Common.AppState.GetInstance().memberPaymentRankReportWindow.ShowDialog();
         }
@@ -182,9 +183,9 @@ namespace lanvalin.ui.account
         {
             if ((this.rankingTimeRange.StartDatePicker.Text != string.Empty) && (this.rankingTimeRange.EndDatePicker.Text != string.Empty))
             {
-                // The start must be strictly before the end. Equal or reversed dates are ignored
-                // without a message.
-                if (this.rankingTimeRange.StartDatePicker.SelectedDate.Value >= this.rankingTimeRange.EndDatePicker.SelectedDate.Value)
+                // The start must not be after the end; equal dates give that one day. Reversed
+                // dates are ignored without a message.
+                if (this.rankingTimeRange.StartDatePicker.SelectedDate.Value > this.rankingTimeRange.EndDatePicker.SelectedDate.Value)
                     return;
                 this.Ⴀ(this.rankingTimeRange.StartDatePicker.SelectedDate.Value, this.rankingTimeRange.EndDatePicker.SelectedDate.Value, em_统计动作.排行, this.rankingGrid);
                 // Clearing the search runs after the reload, so the totals count the new,
@@ -277,6 +278,7 @@ namespace lanvalin.ui.account
         private void BuildRanking(DataGrid grid)
         {
             rankingRows = new List<rechargeTable_交费排行>();
+            rankingRecords = rechargeRecords;
             List<vip_UserTable> 会员 = new List<vip_UserTable>();
             foreach (var item in rechargeRecords)
             {
@@ -296,7 +298,7 @@ namespace lanvalin.ui.account
                     rc_赠送积分 = rechargeRecords.Where(r => r.vip_UserTable.vip_会员编号.Equals(item.vip_会员编号)).Sum(x => x.rc_赠送积分),
                     rc_储值卡支付 = rechargeRecords.Where(r => r.vip_UserTable.vip_会员编号.Equals(item.vip_会员编号)).Sum(x => x.rc_储值卡支付),
                     rc_代金券支付 = rechargeRecords.Where(r => r.vip_UserTable.vip_会员编号.Equals(item.vip_会员编号)).Sum(x => x.rc_代金券支付),
-                    rc_充值次数 = rechargeRecords.Where(r => r.vip_UserTable.vip_会员编号.Equals(item.vip_会员编号)).Sum(x => x.rc_充值次数.Value),
+                    rc_充值次数 = rechargeRecords.Where(r => r.vip_UserTable.vip_会员编号.Equals(item.vip_会员编号)).Sum(x => x.rc_充值次数.GetValueOrDefault()),
                     rc_现金支付 = rechargeRecords.Where(r => r.vip_UserTable.vip_会员编号.Equals(item.vip_会员编号)).Sum(x => x.rc_现金支付),
                     rc_交费金额 = rechargeRecords.Where(r => r.vip_UserTable.vip_会员编号.Equals(item.vip_会员编号)).Sum(x => x.rc_充值金额),
                     rc_信用卡支付 = rechargeRecords.Where(r => r.vip_UserTable.vip_会员编号.Equals(item.vip_会员编号)).Sum(x => x.rc_信用卡支付),
@@ -351,9 +353,9 @@ namespace lanvalin.ui.account
             List<rechargeTable> s = new List<rechargeTable>();
             foreach (object item in detailGrid.Items)
                 s.Add(item as rechargeTable);
-            // Like the ranking report, the title spans the whole loaded set. The printed rows are
-            // only the ones shown in the grid.
-            Common.AppState.GetInstance().memberPaymentDetailReportWindow.LoadReport(s, rechargeRecords.Min(r => r.rc_充值日期).ToShortDateString() + vip_recharge.StringDecoder.Decode(1250637018) + rechargeRecords.Max(r => r.rc_充值日期).ToShortDateString());
+            // Like the ranking report, the title spans the whole set this tab loaded. The printed
+            // rows are only the ones shown in the grid.
+            Common.AppState.GetInstance().memberPaymentDetailReportWindow.LoadReport(s, detailRecords.Min(r => r.rc_充值日期).ToShortDateString() + vip_recharge.StringDecoder.Decode(1250637018) + detailRecords.Max(r => r.rc_充值日期).ToShortDateString());
             Common.AppState.SetOwnerWindow(Common.AppState.GetInstance().memberPaymentDetailReportWindow, App.Current.MainWindow);
             Common.AppState.GetInstance().memberPaymentDetailReportWindow.ShowDialog();
         }
@@ -365,11 +367,11 @@ namespace lanvalin.ui.account
             // Index 0 shows every record. Indexes 1 and 2 keep records whose type string equals
             // the enum member's name, so the stored text must match that name exactly.
             if (this.payTypeCombo.SelectedIndex == 0)
-                this.detailGrid.ItemsSource = rechargeRecords;
+                this.detailGrid.ItemsSource = detailRecords;
             else if (this.payTypeCombo.SelectedIndex == 1)
-                this.detailGrid.ItemsSource = rechargeRecords.Where(r => r.rc_充值类型.Equals(em_充值类型.储值卡.ToString()));
+                this.detailGrid.ItemsSource = detailRecords.Where(r => r.rc_充值类型.Equals(em_充值类型.储值卡.ToString()));
             else if (this.payTypeCombo.SelectedIndex == 2)
-                this.detailGrid.ItemsSource = rechargeRecords.Where(r => r.rc_充值类型.Equals(em_充值类型.计次卡.ToString()));
+                this.detailGrid.ItemsSource = detailRecords.Where(r => r.rc_充值类型.Equals(em_充值类型.计次卡.ToString()));
         }
         /// <summary>
         /// 退出
@@ -423,7 +425,7 @@ namespace lanvalin.ui.account
         {
             if (detailTimeRange.StartDatePicker.Text != string.Empty && detailTimeRange.EndDatePicker.Text != string.Empty)
             {
-                if (this.detailTimeRange.StartDatePicker.SelectedDate.Value >= this.detailTimeRange.EndDatePicker.SelectedDate.Value)
+                if (this.detailTimeRange.StartDatePicker.SelectedDate.Value > this.detailTimeRange.EndDatePicker.SelectedDate.Value)
                     return;
 
                 this.Ⴀ(this.detailTimeRange.StartDatePicker.SelectedDate.Value, this.detailTimeRange.EndDatePicker.SelectedDate.Value, em_统计动作.明细, this.detailGrid);
@@ -440,7 +442,7 @@ namespace lanvalin.ui.account
             {
                 // The search matches member number or name through the record's member, so every
                 // record needs a member loaded.
-                this.detailGrid.ItemsSource = this.rechargeRecords.Where(r => r.vip_UserTable.vip_会员编号.Contains(this.detailSearchBox.Text) || r.vip_UserTable.vip_姓名.Contains(detailSearchBox.Text));
+                this.detailGrid.ItemsSource = this.detailRecords.Where(r => r.vip_UserTable.vip_会员编号.Contains(this.detailSearchBox.Text) || r.vip_UserTable.vip_姓名.Contains(detailSearchBox.Text));
                 this.detailSearchBox.Focus();
                 this.detailSearchBox.SelectAll();
                 this.SumDetail();
@@ -466,9 +468,9 @@ namespace lanvalin.ui.account
         private void SumDetail()
         {
             detailCountText.Text = setting.StringDecoder.ႤႣ(1250636955) + this.detailGrid.Items.Count.ToString();
-            // Unlike the ranking totals, each payment field here is guarded before adding, so null
-            // items are skipped. The recharge amount is not guarded, so one null amount makes that
-            // total empty.
+            // Unlike the ranking totals, each payment field and the count here is guarded before
+            // adding, so null items are skipped. The recharge amount is not guarded, so one null
+            // amount makes that total empty.
             decimal? f充值金额 = 0, f储值卡支付 = 0, f现金支付 = 0, f信用卡支付 = 0;
             int? f充值次数 = 0, f赠送积分 = 0;
             decimal? f代金券支付 = 0;
@@ -476,7 +478,7 @@ namespace lanvalin.ui.account
             foreach (rechargeTable item in this.detailGrid.Items)
             {
                 f充值金额 = f充值金额 + item.rc_充值金额;
-                if (f充值次数 != null)
+                if (f充值次数 != null && item.rc_充值次数 != null)
                     f充值次数 += item.rc_充值次数;
                 if (f现金支付 != null && item.rc_现金支付 != null)
                     f现金支付 = f现金支付 + item.rc_现金支付;

@@ -26,11 +26,10 @@ namespace lanvalin.ui.account
         /// </summary>
         private List<vip_UserTable> recentUsers;
         /// <summary>
-        /// One shared purchase list for all tabs: every load replaces it. The ranking, chart and
-        /// detail views read whatever the most recent load left here, even if another tab made that
-        /// load.
+        /// Every load replaces this list. The detail, ranking and chart tabs each keep the list of
+        /// their own last load, and read that one.
         /// </summary>
-        private List<sellTable> sales;
+        private List<sellTable> sales, detailSales, rankingSales, chartSales;
         /// <summary>
         /// Per-member totals built from the purchases; the ranking filter and sort work on this
         /// list without reloading.
@@ -255,11 +254,11 @@ namespace lanvalin.ui.account
 
         private void bt_select_时间条件2_Click(object sender, RoutedEventArgs e)
         {
-            // Both dates must be set and the start must be strictly earlier than the end;
-            // otherwise nothing happens. The same start and end date is rejected.
+            // Both dates must be set and the start must not be after the end; otherwise nothing
+            // happens. The same start and end date gives that one day.
             if (ChartDateRange.StartDatePicker.Text == string.Empty || ChartDateRange.EndDatePicker.Text == string.Empty)
                 return;
-            if (!(ChartDateRange.StartDatePicker.SelectedDate.Value < ChartDateRange.EndDatePicker.SelectedDate.Value))
+            if (!(ChartDateRange.StartDatePicker.SelectedDate.Value <= ChartDateRange.EndDatePicker.SelectedDate.Value))
                 return;
 
             // No grid is given; the rows only fill the shared list for the chart.
@@ -331,6 +330,7 @@ namespace lanvalin.ui.account
         /// </summary>
         private void RefreshChart()
         {
+            sales = chartSales;
             switch (ChartTypeComboBox.SelectedIndex)
             {
                 case 0:
@@ -413,11 +413,11 @@ namespace lanvalin.ui.account
             }
             else if (queryType == em_统计查询类别.七天)
             {
-                ShowDaysPeriodText(7);
+                ShowDaysPeriodText(6);
             }
             else if (queryType == em_统计查询类别.三十天)
             {
-                ShowDaysPeriodText(30);
+                ShowDaysPeriodText(29);
             }
             else if (queryType == em_统计查询类别.上月)
             {
@@ -503,10 +503,11 @@ namespace lanvalin.ui.account
         private void ShowDaysPeriodText(int days)
         {
             // The caption start is today minus the given number of days. This text is built
-            // separately from the filter in LoadByDays.
+            // separately from the filter in LoadByDays. Yesterday and the day before are one day
+            // each, so their caption ends where it starts.
             DateTime from = DateTime.Now.Subtract(new TimeSpan(days, 0, 0, 0));
             string start = from.Date.ToShortDateString();
-            string end = DateTime.Now.ToShortDateString();
+            string end = days == 1 || days == 2 ? start : DateTime.Now.ToShortDateString();
             switch (ChartTypeComboBox.SelectedIndex)
             {
                 case 0:
@@ -687,7 +688,7 @@ namespace lanvalin.ui.account
 
             // Case-sensitive substring match on member number or name. The filter works on the
             // full purchase list, so it replaces any type filter set before.
-            DetailDataGrid.ItemsSource = sales.Where(s => s.vip_UserTable.vip_会员编号.Contains(DetailSearchTextBox.Text)
+            DetailDataGrid.ItemsSource = detailSales.Where(s => s.vip_UserTable.vip_会员编号.Contains(DetailSearchTextBox.Text)
                                                           || s.vip_UserTable.vip_姓名.Contains(DetailSearchTextBox.Text));
             DetailSearchTextBox.Focus();
             DetailSearchTextBox.SelectAll();
@@ -800,7 +801,7 @@ namespace lanvalin.ui.account
             // current rows.
             if (SummaryDateRange.StartDatePicker.Text != string.Empty && SummaryDateRange.EndDatePicker.Text != string.Empty)
             {
-                if (SummaryDateRange.StartDatePicker.SelectedDate.Value < SummaryDateRange.EndDatePicker.SelectedDate.Value)
+                if (SummaryDateRange.StartDatePicker.SelectedDate.Value <= SummaryDateRange.EndDatePicker.SelectedDate.Value)
                     LoadByDateRange(SummaryDateRange.StartDatePicker.SelectedDate.Value, SummaryDateRange.EndDatePicker.SelectedDate.Value, em_统计动作.明细, DetailDataGrid);
             }
             ResetDetailFilter();
@@ -822,11 +823,12 @@ namespace lanvalin.ui.account
             // The type is compared as the enum member's name, so the stored text must equal that
             // name exactly.
             if (DetailTypeComboBox.SelectedIndex == 0)
-                DetailDataGrid.ItemsSource = sales;
+                DetailDataGrid.ItemsSource = detailSales;
             else if (DetailTypeComboBox.SelectedIndex == 1)
-                DetailDataGrid.ItemsSource = sales.Where(s => s.sl_消费类型.Equals(em_消费类型.普通或储值消费.ToString()));
+                DetailDataGrid.ItemsSource = detailSales.Where(s => s.sl_消费类型.Equals(em_消费类型.普通或储值消费.ToString()));
             else if (DetailTypeComboBox.SelectedIndex == 2)
-                DetailDataGrid.ItemsSource = sales.Where(s => s.sl_消费类型.Equals(em_消费类型.计次消费.ToString()));
+                DetailDataGrid.ItemsSource = detailSales.Where(s => s.sl_消费类型.Equals(em_消费类型.计次消费.ToString()));
+            UpdateDetailTotals();
         }
 
         /// <summary>
@@ -839,11 +841,14 @@ namespace lanvalin.ui.account
                 sales.Add(sale);
 
             if (action == em_统计动作.明细)
-                grid.ItemsSource = sales;
+                grid.ItemsSource = detailSales = sales;
             else if (action == em_统计动作.排行)
                 BuildRanking(grid);
             else if (action == em_统计动作.只取数据)
+            {
+                chartSales = sales;
                 UpdateChartPeriodText(em_统计查询类别.所有, null);
+            }
         }
 
         private void LoadByMonth(em_统计查询类别 queryType, em_统计动作 action, DataGrid grid)
@@ -868,11 +873,14 @@ namespace lanvalin.ui.account
             }
 
             if (action == em_统计动作.明细)
-                grid.ItemsSource = sales;
+                grid.ItemsSource = detailSales = sales;
             else if (action == em_统计动作.排行)
                 BuildRanking(grid);
             else if (action == em_统计动作.只取数据)
+            {
+                chartSales = sales;
                 UpdateChartPeriodText(queryType, null);
+            }
         }
 
         private void LoadByDays(em_统计查询类别 queryType, em_统计动作 action, DataGrid grid)
@@ -901,24 +909,27 @@ namespace lanvalin.ui.account
                 }
                 else if (queryType == em_统计查询类别.七天)
                 {
-                    // Takes values 0 to 5, that is today and the five days before it.
-                    if (days >= 0d && days < 6d)
+                    // Takes values 0 to 6, that is today and the six days before it.
+                    if (days >= 0d && days < 7d)
                         sales.Add(sale);
                 }
                 else if (queryType == em_统计查询类别.三十天)
                 {
-                    // Takes values 0 to 28, that is today and the 28 days before it.
-                    if (days >= 0d && days < 29d)
+                    // Takes values 0 to 29, that is today and the 29 days before it.
+                    if (days >= 0d && days < 30d)
                         sales.Add(sale);
                 }
             }
 
             if (action == em_统计动作.明细)
-                grid.ItemsSource = sales;
+                grid.ItemsSource = detailSales = sales;
             else if (action == em_统计动作.排行)
                 BuildRanking(grid);
             else if (action == em_统计动作.只取数据)
+            {
+                chartSales = sales;
                 UpdateChartPeriodText(queryType, null);
+            }
         }
 
         /// <summary>
@@ -934,11 +945,14 @@ namespace lanvalin.ui.account
             }
 
             if (action == em_统计动作.明细)
-                grid.ItemsSource = sales;
+                grid.ItemsSource = detailSales = sales;
             else if (action == em_统计动作.排行)
                 BuildRanking(grid);
             else if (action == em_统计动作.只取数据)
+            {
+                chartSales = sales;
                 UpdateChartPeriodText(em_统计查询类别.时间条件, new List<DateTime> { from, to });
+            }
         }
 
         private void bt_消费排行_打印_Click(object sender, RoutedEventArgs e)
@@ -951,12 +965,11 @@ namespace lanvalin.ui.account
             foreach (object item in RankingDataGrid.Items)
                 rows.Add(item as sellTable_消费排行);
 
-            // The date span comes from the shared purchase list as the last load left it, which
-            // may have been made by another tab.
+            // The date span comes from the purchases the ranking was built from.
             AppState.GetInstance().memberSpendRankReportWindow.ShowSellRanking(rows,
-                sales.Min(s => s.sl_消费时间).ToShortDateString()
+                rankingSales.Min(s => s.sl_消费时间).ToShortDateString()
                 + ReportStrings.DecryptString(1250637022)
-                + sales.Max(s => s.sl_消费时间).ToShortDateString());
+                + rankingSales.Max(s => s.sl_消费时间).ToShortDateString());
             AppState.SetOwnerWindow(AppState.GetInstance().memberSpendRankReportWindow, Application.Current.MainWindow);
             AppState.GetInstance().memberSpendRankReportWindow.ShowDialog();
         }
@@ -1000,7 +1013,7 @@ namespace lanvalin.ui.account
         {
             if (RankingDateRange.StartDatePicker.Text == string.Empty || RankingDateRange.EndDatePicker.Text == string.Empty)
                 return;
-            if (RankingDateRange.StartDatePicker.SelectedDate.Value < RankingDateRange.EndDatePicker.SelectedDate.Value)
+            if (RankingDateRange.StartDatePicker.SelectedDate.Value <= RankingDateRange.EndDatePicker.SelectedDate.Value)
             {
                 LoadByDateRange(RankingDateRange.StartDatePicker.SelectedDate.Value, RankingDateRange.EndDatePicker.SelectedDate.Value, em_统计动作.排行, RankingDataGrid);
                 UpdateRankingTotals();
@@ -1108,6 +1121,7 @@ namespace lanvalin.ui.account
         private void BuildRanking(DataGrid grid)
         {
             rankings = new List<sellTable_消费排行>();
+            rankingSales = sales;
             List<vip_UserTable> users = new List<vip_UserTable>();
             foreach (sellTable sale in sales)
             {

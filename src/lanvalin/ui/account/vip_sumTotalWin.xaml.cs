@@ -112,10 +112,10 @@ namespace lanvalin.ui.account
         #region 根据选择的时间条件查询对应的统计(时间条件)
         private void bt_select_时间条件_Click(object sender, RoutedEventArgs e)
         {
-            // Both dates must be filled in and the start must be strictly before the end.
+            // Both dates must be filled in and the start must not be after the end.
             // Otherwise the grid is just rebound to the rows already loaded.
             if (this.TimeSelector.StartDatePicker.Text == string.Empty || this.TimeSelector.EndDatePicker.Text == string.Empty ||
-                this.TimeSelector.StartDatePicker.SelectedDate.Value >= this.TimeSelector.EndDatePicker.SelectedDate.Value)
+                this.TimeSelector.StartDatePicker.SelectedDate.Value > this.TimeSelector.EndDatePicker.SelectedDate.Value)
             {
                 this.autoText();
                 return;
@@ -230,7 +230,7 @@ namespace lanvalin.ui.account
             sum.rc_赠送金额 = tbl2.Sum(c => c.rc_赠送金额);
             sum.rc_交费合计 = sum.rc_现金交费 + sum.rc_信用卡交费;
             sum.total_现金收入 = sum.rc_现金交费 + sum.sell_现金消费;
-            sum.total_信用卡收入 = sum.rc_信用卡交费;
+            sum.total_信用卡收入 = sum.rc_信用卡交费 + sum.sell_信用卡消费;
             // The business amount counts money taken in: top-ups (cash plus credit) plus cash,
             // credit and coupon sales. Value card spending and gift amounts are left out. With
             // top-ups of 300 and 50, and sales of 100 cash, 50 credit and 20 coupon, the result is
@@ -398,11 +398,11 @@ namespace lanvalin.ui.account
             else if (type == em_统计查询类别.七天)
                 dateString = DateTime.Now.AddDays(-6).ToShortDateString() + "至" + DateTime.Now.ToShortDateString();
             else if (type == em_统计查询类别.前天)
-                dateString = DateTime.Now.AddDays(-2).ToShortDateString() + "至" + DateTime.Now.ToShortDateString();
+                dateString = DateTime.Now.AddDays(-2).ToShortDateString();
             else if (type == em_统计查询类别.三十天)
                 dateString = DateTime.Now.AddDays(-29).ToShortDateString() + "至" + DateTime.Now.ToShortDateString();
             else if (type == em_统计查询类别.昨天)
-                dateString = DateTime.Now.AddDays(-1).ToShortDateString() + "至" + DateTime.Now.ToShortDateString();
+                dateString = DateTime.Now.AddDays(-1).ToShortDateString();
 
             // The literal must match the first item that bindData adds to the operator list, or
             // every query would filter by an operator named 所有.
@@ -497,16 +497,16 @@ namespace lanvalin.ui.account
 
         /// <summary>
         /// Day windows count whole calendar days back from today, where 0 is today and 1 is
-        /// yesterday. 七天 accepts 0 to 5, which is today plus five earlier days, and 三十天 accepts 0
-        /// to 28. Any other type, including 本月, 上月, 所有 and 时间条件, matches nothing here.
+        /// yesterday. 七天 accepts 0 to 6, which is today plus six earlier days, and 三十天 accepts 0
+        /// to 29. Any other type, including 本月, 上月, 所有 and 时间条件, matches nothing here.
         /// </summary>
         internal static bool isInRange(em_统计查询类别 type, double days)
         {
             return (type == em_统计查询类别.今天 && days >= 0 && days < 1)
                 || (type == em_统计查询类别.昨天 && days >= 1 && days < 2)
                 || (type == em_统计查询类别.前天 && days >= 2 && days < 3)
-                || (type == em_统计查询类别.七天 && days >= 0 && days < 6)
-                || (type == em_统计查询类别.三十天 && days >= 0 && days < 29);
+                || (type == em_统计查询类别.七天 && days >= 0 && days < 7)
+                || (type == em_统计查询类别.三十天 && days >= 0 && days < 30);
         }
         #endregion
         #region 判断源

@@ -216,8 +216,8 @@ namespace lanvalin.ui.check_out
             {
                 VisualStateManager.GoToElementState(RootGrid, DisabledVisualState.Name, true);
             }
-
-
+            // The change is recomputed for the new mode, so OK never goes by the last mode's figure.
+            CalculateMoney();
         }
 
         private void bt_ok_Click(object sender, RoutedEventArgs e)

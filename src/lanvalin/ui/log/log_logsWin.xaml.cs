@@ -114,13 +114,13 @@ namespace lanvalin.ui.log
                 }
                 else if (em_ == em_统计查询类别.七天)
                 {
-                    // Accepts day differences 0 to 5, which is today and the five days before it.
-                    if (_day >= 0 && _day < 6) { logTable_list.Add(e); }
+                    // Accepts day differences 0 to 6, which is today and the six days before it.
+                    if (_day >= 0 && _day < 7) { logTable_list.Add(e); }
                 }
                 else if (em_ == em_统计查询类别.三十天)
                 {
-                    // Accepts day differences 0 to 28, which is today and the 28 days before it.
-                    if (_day >= 0 && _day < 29) { logTable_list.Add(e); }
+                    // Accepts day differences 0 to 29, which is today and the 29 days before it.
+                    if (_day >= 0 && _day < 30) { logTable_list.Add(e); }
                 }
             }
             dg.ItemsSource = this.logTable_list;
@@ -168,15 +168,18 @@ namespace lanvalin.ui.log
             { return; }
 
             List<logTable> list = new List<logTable>();
-            // This collects every row now shown in the grid, not just the selected rows. The
-            // selection count above only gates the action.
-            foreach (object item in this.dg_日志显示.Items)
+            // Only the selected rows are collected.
+            foreach (object item in this.dg_日志显示.SelectedItems)
             { list.Add(item as logTable); }
 
-            // The keyword is passed along with the rows. On success the grid is emptied, but
-            // logTable_list still holds the loaded entries until the next reload.
+            // The keyword is passed along with the rows. On success the deleted entries leave
+            // logTable_list and the grid shows the rest of it.
             if (LogService.GetInstance().DeleteLogRange(list, tb_查询_关键字.Text))
-            { this.dg_日志显示.ItemsSource = null; }
+            {
+                this.logTable_list.RemoveAll(list.Contains);
+                this.dg_日志显示.ItemsSource = null;
+                this.dg_日志显示.ItemsSource = this.logTable_list;
+            }
         }
 
         #region 操作按钮
@@ -212,9 +215,9 @@ namespace lanvalin.ui.log
             if (this.ut_selectTheTime.StartDatePicker.Text != string.Empty &&
                 this.ut_selectTheTime.EndDatePicker.Text != string.Empty)
             {
-                // The start date must be strictly before the end date. Picking the same day for
-                // both leaves the grid unchanged.
-                if (this.ut_selectTheTime.StartDatePicker.SelectedDate.Value < this.ut_selectTheTime.EndDatePicker.SelectedDate.Value)
+                // The start date must not be after the end date. Picking the same day for both
+                // shows that day.
+                if (this.ut_selectTheTime.StartDatePicker.SelectedDate.Value <= this.ut_selectTheTime.EndDatePicker.SelectedDate.Value)
                 {
                     this._freshenBasics(this.ut_selectTheTime.StartDatePicker.SelectedDate.Value,
                         this.ut_selectTheTime.EndDatePicker.SelectedDate.Value, this.dg_日志显示);

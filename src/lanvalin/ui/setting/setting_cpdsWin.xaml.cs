@@ -46,8 +46,9 @@ namespace lanvalin.ui.setting
             if (MessageBox.Show(sy_msg.询问删除当前所选内容,
                 sy_msg.窗口标题_提示, MessageBoxButton.OKCancel, MessageBoxImage.Question) == MessageBoxResult.OK)
             {
-                // The grid is not reloaded after the delete here.
-                MemberRepository.Instance().DeleteCpdsByCode((cpdGrid.SelectedItem as pd_cpdsTable).pd_编号);
+                // The grid is reloaded after a delete, so the removed row leaves it.
+                if (MemberRepository.Instance().DeleteCpdsByCode((cpdGrid.SelectedItem as pd_cpdsTable).pd_编号))
+                    this.setData();
                 return;
             }
             else

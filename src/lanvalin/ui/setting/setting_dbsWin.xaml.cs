@@ -124,16 +124,16 @@ namespace lanvalin.ui.setting
                 {
                     try
                     {
-                        // The database connection is closed before the file is overwritten. After
-                        // this point the app cannot keep working on the old connection, which is
-                        // why a restart follows.
-                        DatabaseHelper.CloseConnection();
-                        // A restore source that no longer exists returns silently, after the
-                        // connection is already closed.
+                        // A restore source that no longer exists returns silently, before the
+                        // connection is closed.
                         if (!File.Exists(restorePathBox.Text))
                         {
                             return;
                         }
+                        // The database connection is closed before the file is overwritten. After
+                        // this point the app cannot keep working on the old connection, which is
+                        // why a restart follows.
+                        DatabaseHelper.CloseConnection();
                         if(!Directory.Exists(lanvalin.ui.vip_Mg.StringDecoder.Decode(1250637038)))
                         {
                             Directory.CreateDirectory(lanvalin.ui.login.StringDecoder.DecodeString(1250636980));

@@ -68,7 +68,10 @@ namespace lanvalin.ui.setting
                 return;
             }
 
-            PlanRepository.Instance().DeletePlan((planGrid.SelectedItem as vip_planTable).p_等级名称);
+            if (PlanRepository.Instance().DeletePlan((planGrid.SelectedItem as vip_planTable).p_等级名称))
+            {
+                LoadPlans();
+            }
         }
 
         /// <summary>
@@ -92,6 +95,7 @@ namespace lanvalin.ui.setting
             this.addPlansWindow.SetCurrentPlan(planGrid.SelectedItem as vip_planTable);
             this.addPlansWindow.SetPlanName(this.addPlansWindow.GetCurrentPlan().p_等级名称);
             this.addPlansWindow.Owner = this;
+            this.addPlansWindow.Closed += this.apWin_Closed;
             this.addPlansWindow.ShowDialog();
         }
 

@@ -389,11 +389,12 @@ namespace lanvalin.ui.vip_Sell
             if (MessageBox.Show(ui.setting.StringDecoder.DecodeString(1250636931), vip_Mg.StringDecoder.Decode(1250637031), MessageBoxButton.OKCancel) != MessageBoxResult.OK)
                 return;
 
-            // The sale's effect on balance and points is left to the repository; only the grids
-            // are reloaded here, not the member labels.
-            Common.MemberRepository.Instance().DeleteSell(((sellTable)this.sellsGrid.SelectedItem).Id);
-
-            this.setDgSells();
+            // The sale's effect on balance and points is left to the repository; after a delete the
+            // member is reloaded, so the labels show the new balance, points and uses as well.
+            if (Common.MemberRepository.Instance().DeleteSell(((sellTable)this.sellsGrid.SelectedItem).Id) && this.vi != null)
+                this.LoadMember(vi.vip_会员编号);
+            else
+                this.setDgSells();
         }
         /// <summary>
         /// 添加会员消费
@@ -548,9 +549,9 @@ namespace lanvalin.ui.vip_Sell
                 this.setDgSells();
                 this.setCbb交费类型();
 
-                // Rebuilding the points list here drops any redeem-only filter while the checkbox
-                // may still show checked.
-                this.setDgPointsDatas();
+                // The points list is rebuilt through the checkbox handler, so a redeem-only filter
+                // stays applied while the checkbox shows checked.
+                this.cb_显示兑换积分记录_Click(null, null);
             }
             else
                 this.memberSearchBox.SelectAll();

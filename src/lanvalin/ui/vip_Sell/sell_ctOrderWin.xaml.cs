@@ -183,9 +183,9 @@ namespace lanvalin.ui.vip_Sell
             // detail collection after lines change.
             this.sellDetailsGrid.ItemsSource = this.GetSell().sellDetails.Select(k => k);
 
-            // Sum over nullable counts skips null entries. "c0" formats the total in the current
-            // culture's currency format with no decimals.
-            this.totalCountText.Text = this.GetSell().sellDetails.Sum(c => c.dt_使用次数).Value.ToString("c0");
+            // Sum over nullable counts skips null entries. The total is a count of uses, so it is
+            // shown as a plain number.
+            this.totalCountText.Text = this.GetSell().sellDetails.Sum(c => c.dt_使用次数).Value.ToString();
         }
 
         /// <summary>
@@ -244,6 +244,11 @@ namespace lanvalin.ui.vip_Sell
         /// <param name="e">触发类型</param>
         private void tb_数量_LostFocus(object sender, RoutedEventArgs e)
         {
+            // Text that is not a number is left as it is; the bound count keeps its value.
+            if (!AppState.GetInstance().IsDecimal(this.quantityBox.Text))
+            {
+                return;
+            }
             //转换为整型
             this.quantityBox.Text = ((int)decimal.Parse(this.quantityBox.Text)).ToString();
             // Refresh so the grid and the total show the count that was just edited.

@@ -96,8 +96,12 @@ namespace lanvalin.ui.vip_Sell
             if (cpdGrid.SelectedItems.Count == 1)
             {
                 // Rounds the typed quantity toward zero and writes it back, so the int.Parse calls
-                // below read a whole number; 2.7 becomes 2. An empty or non-numeric box throws
-                // here.
+                // below read a whole number; 2.7 becomes 2. An empty or non-numeric box adds
+                // nothing.
+                if (!Common.AppState.GetInstance().IsDecimal(quantityBox.Text))
+                {
+                    return;
+                }
                 quantityBox.Text = ((int)decimal.Parse(quantityBox.Text)).ToString();
                 vip_countProductTable cpds = cpdGrid.SelectedItem as vip_countProductTable;
                 // Assumes this control sits directly in a Grid whose parent is the order window;
@@ -127,9 +131,9 @@ namespace lanvalin.ui.vip_Sell
                 }
                 else
                 {
-                    // For a product not yet in the sale, only a zero or negative available count
-                    // is refused; the entered quantity is not compared with it here.
-                    if (cpds.p_可用次数 < 1)
+                    // For a product not yet in the sale, a zero or negative available count is
+                    // refused, and so is a quantity larger than the available count.
+                    if (cpds.p_可用次数 < 1 || cpds.p_可用次数 < int.Parse(quantityBox.Text))
                     {
                         System.Windows.MessageBox.Show(lanvalin.ui.login.StringDecoder.DecodeString(1250636937), SellStrings.ႨႳ(1250637008), System.Windows.MessageBoxButton.OK);
                     }

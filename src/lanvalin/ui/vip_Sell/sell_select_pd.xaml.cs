@@ -74,7 +74,11 @@ namespace lanvalin.ui.vip_Sell
             
 
                 // Truncates the quantity to a whole number, e.g. "2.7" becomes "2", so the
-                // int.Parse calls below succeed.
+                // int.Parse calls below succeed. An empty or non-numeric box adds nothing.
+                if (!Common.AppState.GetInstance().IsDecimal(QuantityTextBox.Text))
+                {
+                    return;
+                }
                 QuantityTextBox.Text = ((int)decimal.Parse(QuantityTextBox.Text)).ToString();
 
                 // The control must sit directly in a Grid whose parent is the sale window; any

@@ -156,7 +156,11 @@ namespace lanvalin.ui.vip_Sell
         {
             if (passwordBox.Password == confirmPasswordBox.Password)
             {
-                currentMember.vip_密码 = passwordBox.Password;
+                // In edit mode two empty boxes keep the member's password as it is.
+                if (GetMode() == em_AddMode.add || passwordBox.Password != string.Empty)
+                {
+                    currentMember.vip_密码 = passwordBox.Password;
+                }
                 return true;
             }
             else
@@ -215,6 +219,12 @@ namespace lanvalin.ui.vip_Sell
         /// </summary>
         private void InitMemberNo()
         {
+            // An edited member keeps its number.
+            if (GetMode() != em_AddMode.add)
+            {
+                return;
+            }
+
             if (SettingsStore.Instance().GetSetting(em_set_系统设置.会员自动编号) == true.ToString())
             {
                 currentMember.vip_会员编号 = (AppState.GetInstance().NextUserId()).ToString("D4");
@@ -345,7 +355,10 @@ namespace lanvalin.ui.vip_Sell
             window.Closed -= this.apWin_Closed;
             if (window.Saved)
             {
+                // The level chosen before stays chosen after the list is reloaded.
+                object chosen = planComboBox.SelectedItem == null ? null : (planComboBox.SelectedItem as ComboBoxItem).Tag;
                 LoadPlans();
+                planComboBox.SelectedItem = planComboBox.Items.Cast<ComboBoxItem>().FirstOrDefault(i => i.Tag == chosen) ?? planComboBox.SelectedItem;
             }
             else
             {
@@ -389,8 +402,9 @@ namespace lanvalin.ui.vip_Sell
             {
                 currentMember.vip_性别 = (genderComboBox.SelectedItem as ComboBoxItem).Content.ToString();
                 currentMember.vip_生日历法 = (calendarComboBox.SelectedItem as ComboBoxItem).Content.ToString();
-                vip_planTable plan = (planComboBox.SelectedItem as ComboBoxItem).Tag as vip_planTable;
-                if (MemberRepository.Instance().AddMember(plan.p_等级名称, currentMember) == false)
+                // With no level to choose, the member is saved with no level.
+                vip_planTable plan = planComboBox.SelectedItem == null ? null : (planComboBox.SelectedItem as ComboBoxItem).Tag as vip_planTable;
+                if (MemberRepository.Instance().AddMember(plan == null ? null : plan.p_等级名称, currentMember) == false)
                 {
                     return;
                 }
@@ -408,8 +422,8 @@ namespace lanvalin.ui.vip_Sell
             }
             else if (GetMode() == em_AddMode.edit)
             {
-                vip_planTable plan = (planComboBox.SelectedItem as ComboBoxItem).Tag as vip_planTable;
-                if (MemberRepository.Instance().UpdateMember(this.GetOriginalMemberNo(), plan.p_等级名称, currentMember) == false)
+                vip_planTable plan = planComboBox.SelectedItem == null ? null : (planComboBox.SelectedItem as ComboBoxItem).Tag as vip_planTable;
+                if (MemberRepository.Instance().UpdateMember(this.GetOriginalMemberNo(), plan == null ? null : plan.p_等级名称, currentMember) == false)
                 {
                     return;
                 }

@@ -90,7 +90,7 @@ namespace lanvalin.ui.vip_Sell
 
         void tb_pointPlay_扣减积分_TextChanged(object sender, TextChangedEventArgs e)//输入积分时同时进行计算
         {
-            if (!Common.AppState.GetInstance().IsDecimal(pointsDeductBox.Text))
+            if (!Common.AppState.GetInstance().IsInt(pointsDeductBox.Text))
             {
                 return;
             }

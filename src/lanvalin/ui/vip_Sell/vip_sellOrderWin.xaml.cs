@@ -141,7 +141,9 @@ namespace lanvalin.ui.vip_Sell
         private void tb_数量_LostFocus(object sender, RoutedEventArgs e)
         {
             // The quantity is cut to a whole number by truncation, so 2.7 becomes 2, not 3. Text
-            // that does not parse as a decimal throws here.
+            // that does not parse as a decimal is left as it is.
+            if (!AppState.GetInstance().IsDecimal(QuantityBox.Text))
+                return;
             QuantityBox.Text = ((int)decimal.Parse(QuantityBox.Text)).ToString();
             // The edited line is the row bound to QuantityBox by the grid selection. Its subtotal
             // is recomputed from the bound quantity.
@@ -205,8 +207,9 @@ namespace lanvalin.ui.vip_Sell
             if (!checkout.IsPaymentConfirmed)
                 return;
 
-            // A single payment mode copies only its own field. Any other mode is treated as mixed
-            // and copies all four amounts.
+            // A single payment mode copies only its own field, after the fields of an earlier
+            // attempt are cleared. Any other mode is treated as mixed and copies all four amounts.
+            CurrentSale.sl_储值卡支付 = CurrentSale.sl_代金券支付 = CurrentSale.sl_现金支付 = CurrentSale.sl_信用卡支付 = 0;
             if (checkout.GetSelectedMode() == em_coMode.储值卡)
             {
                 CurrentSale.sl_储值卡支付 = checkout.CurrentItem.co_储值卡;
@@ -273,11 +276,10 @@ namespace lanvalin.ui.vip_Sell
         private void tb_金额_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Points are the sale amount divided by the plan's base amount, truncated to a whole
-            // number. For example, 250 / 100 = 2.5 gives 2 points. A result of 1 or less leaves
-            // the previous value in place.
+            // number. For example, 250 / 100 = 2.5 gives 2 points. A result of 1 or less gives no
+            // points, so a lowered amount never keeps an earlier, higher value.
             decimal points = CurrentSale.sl_消费金额 / member.vip_planTable.p_消费基数;
-            if (points > 1)
-                CurrentSale.sl_本次积分 = (int)points;
+            CurrentSale.sl_本次积分 = points > 1 ? (int)points : 0;
         }
 
         private void ShowProductPicker(string filter)

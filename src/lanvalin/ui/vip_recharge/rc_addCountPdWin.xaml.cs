@@ -163,6 +163,8 @@ namespace lanvalin.ui.vip_recharge
                 {
                     return;
                 }
+                // Set on every stored product, keep-adding too, so the caller reloads its list.
+                Saved = true;
 
                 #region 是否充值
                 // IsChecked.Value throws if the box is ever in the indeterminate state; a plain
@@ -178,9 +180,6 @@ namespace lanvalin.ui.vip_recharge
                 }
                 else
                 {
-                    // Saved stays false on cancel, Escape, or after keep-adding saves, so callers
-                    // that refresh only when Saved is set skip those refreshes.
-                    Saved = true;
                     Close();
                 }
                 #endregion

@@ -237,6 +237,9 @@ namespace lanvalin.ui.vip_recharge
                             var cpd = (productComboBox.SelectedItem as ComboBoxItem).Tag as pd_cpdsTable;
                             CurrentRecharge.rc_商品名称 = cpd.pd_商品名称;
                             CurrentRecharge.rc_商品编号 = cpd.pd_编号;
+                            // The stored-value fields are zeroed because the same record may hold
+                            // them from an earlier stored-value attempt.
+                            CurrentRecharge.rc_实存金额 = CurrentRecharge.rc_赠送金额 = 0;
                             AppState.GetInstance().checkoutWindow = new checkoutWin();
                             AppState.GetInstance().checkoutWindow.Owner = this;
                             // The charge is read from the text box, which is bound to rc_充值金额 as
@@ -260,6 +263,8 @@ namespace lanvalin.ui.vip_recharge
             {
                 return;
             }
+            // The tender fields of an earlier attempt are cleared before this one's are filled in.
+            this.CurrentRecharge.rc_现金支付 = this.CurrentRecharge.rc_信用卡支付 = this.CurrentRecharge.rc_储值卡支付 = this.CurrentRecharge.rc_代金券支付 = 0;
             if (cow.GetSelectedMode() == em_coMode.现金)
             {
                 this.CurrentRecharge.rc_现金支付 = cow.CurrentItem.co_现金;
