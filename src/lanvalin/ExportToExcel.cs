@@ -36,7 +36,6 @@ namespace lanvalin
                     this.ShowExcel();
                     Mouse.SetCursor(Cursors.Arrow);
                 }
-                return;
             }
             catch
             {
@@ -66,17 +65,14 @@ namespace lanvalin
         //生成主题
         private void GenerateContent()
         {
-            object[] e;
-            e = this.CreateHeader();
-            this.FillData(e);
-            return;
+            this.FillData(this.CreateHeader());
         }
         //生成表格中内容
         private void FillData(object[] columns)
         {
             // One value per cell, sized rows by columns, so the whole block is written with a
             // single range assignment.
-            object[,] e = new object[this.dataToPrint.Count, columns.Length];
+            object[,] values = new object[this.dataToPrint.Count, columns.Length];
             for (int row = 0; row < this.dataToPrint.Count; row++)
             {
                 T item = this.dataToPrint[row];
@@ -87,27 +83,26 @@ namespace lanvalin
                     object value = typeof(T).InvokeMember(columns[col].ToString(), BindingFlags.GetProperty, null, item, null);
                     // Null becomes an empty string; all other values are written as their ToString
                     // text.
-                    e[row, col] = value == null ? "" : value.ToString();
+                    values[row, col] = value == null ? "" : value.ToString();
                 }
             }
             // Data starts on row 2 under the header; 10 records with 4 properties span a2 down 10
             // rows and across 4 columns.
-            this.FillRange("a2", this.dataToPrint.Count, columns.Length, e);
+            this.FillRange("a2", this.dataToPrint.Count, columns.Length, values);
             // The formatted area includes the header row, so its height is the record count plus
             // one.
             this.FormatRange("a1", this.dataToPrint.Count + 1, columns.Length);
-            return;
         }
         //生成表格中列
         private object[] CreateHeader()
         {
             // Only public instance properties become columns; a type with none would give an empty
             // header.
-            PropertyInfo[] e = typeof(T).GetProperties();
-            System.Collections.Generic.List<object> names = new System.Collections.Generic.List<object>();
-            for (int i = 0; i < e.Length; i++)
+            PropertyInfo[] properties = typeof(T).GetProperties();
+            List<object> names = new List<object>();
+            for (int i = 0; i < properties.Length; i++)
             {
-                names.Add(e[i].Name);
+                names.Add(properties[i].Name);
             }
             object[] cv = names.ToArray();
             this.FillRange("a1", 1, cv.Length, cv);
@@ -131,13 +126,10 @@ namespace lanvalin
             try
             {
                 Marshal.ReleaseComObject(obj);
-                // Clearing the parameter affects only this local copy, not the caller's field.
-                obj = null;
             }
             catch (Exception e)
             {
-                obj = null;
-                MessageBox.Show(e.Message.ToString());
+                MessageBox.Show(e.Message);
             }
             finally
             {
@@ -155,7 +147,6 @@ namespace lanvalin
             this.range = null;
             this.font = null;
             this.missingValue = Missing.Value;
-            return;
         }
 
 

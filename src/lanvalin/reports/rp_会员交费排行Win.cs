@@ -95,7 +95,7 @@ namespace lanvalin.reports
                 // Each nullable amount is read with .Value, so a row with any null payment, cash,
                 // card, voucher, bonus or net amount throws here and stops the report partway. The
                 // top-up count is cast to decimal to match the table column.
-                AppState.GetInstance().reportDataSet.dt_会员交费排行.Adddt_会员交费排行Row(q.vip_会员编号, q.vip_姓名, q.p_等级名称, q.rc_交费金额.Value, q.rc_现金支付.Value, q.rc_信用卡支付.Value, q.rc_代金券支付.Value, q.rc_赠送金额.Value, q.rc_实存金额.Value, (decimal)q.rc_充值次数);
+                AppState.GetInstance().reportDataSet.dt_会员交费排行.Adddt_会员交费排行Row(q.vip_会员编号, q.vip_姓名, q.p_等级名称, q.rc_交费金额.Value, q.rc_现金支付.Value, q.rc_信用卡支付.Value, q.rc_代金券支付.Value, q.rc_赠送金额.Value, q.rc_实存金额.Value, q.rc_充值次数);
             }
             // The binding source is pointed at the newly filled table after loading. Before this
             // it still refers to the empty designer data set.

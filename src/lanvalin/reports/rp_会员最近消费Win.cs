@@ -88,8 +88,7 @@ namespace lanvalin.reports
 
             foreach (vip_UserTable vip in vips)
             {
-                DataSet_Reports.dt_会员最近消费DataTable temp = Common.AppState.GetInstance().reportDataSet.dt_会员最近消费;
-                temp.Adddt_会员最近消费Row(
+                Common.AppState.GetInstance().reportDataSet.dt_会员最近消费.Adddt_会员最近消费Row(
                     vip.vip_会员编号,
                     vip.vip_姓名,
                     vip.vip_planTable.p_等级名称,

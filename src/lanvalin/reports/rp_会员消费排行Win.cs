@@ -92,8 +92,7 @@ namespace lanvalin.reports
 
             foreach (sellTable_消费排行 sell in sales)
             {
-                DataSet_Reports.dt_会员消费排行DataTable temp = Common.AppState.GetInstance().reportDataSet.dt_会员消费排行;
-                temp.Adddt_会员消费排行Row(
+                Common.AppState.GetInstance().reportDataSet.dt_会员消费排行.Adddt_会员消费排行Row(
                     sell.vip_会员编号,
                     sell.vip_姓名,
                     sell.p_等级名称,
@@ -103,7 +102,7 @@ namespace lanvalin.reports
                     sell.sl_信用卡支付.Value,
                     sell.sl_代金券支付.Value,
                     sell.sl_计次消费小计,
-                    (decimal)sell.vip_消费频率
+                    sell.vip_消费频率
                    );
 
 
