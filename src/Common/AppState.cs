@@ -113,7 +113,7 @@ namespace Common
         {
             // The checkbox is loaded from the stored setting before the handler is attached, so
             // loading it does not save it back.
-            SettingsStore.Instance().ApplyTo(GetInstance().rechargeWindow.printReceiptCheck);
+            SettingsStore.Instance().Set充值打印小票(GetInstance().rechargeWindow.printReceiptCheck);
             CheckBox checkBox = GetInstance().rechargeWindow.printReceiptCheck;
             checkBox.Click += OnPrintReceiptClick;
         }
@@ -179,25 +179,25 @@ namespace Common
             return int.TryParse(text, out value);
         }
 
-        internal bool IsAmountWithinLimit(decimal amount)
+        internal bool IsAmountOverLimit(decimal amount)
         {
             // Returns true only when the amount is greater than 999999.
-            return amount > new decimal(999999);
+            return amount > 999999;
         }
 
-        internal bool IsIdWithinLimit(int id)
+        internal bool IsCountOverLimit(int count)
         {
-            // Returns true only when the id is greater than 999999.
-            return id > 999999;
+            // Returns true only when the count is greater than 999999.
+            return count > 999999;
         }
 
-        internal bool IsValidLength(string text)
+        internal bool IsEmptyOrTooLong(string text)
         {
             // Returns true for null, empty or text longer than 255 characters.
             return string.IsNullOrEmpty(text) || text.Length > 255;
         }
 
-        internal bool IsValidLengthOrNull(string text)
+        internal bool IsTooLong(string text)
         {
             // Returns true only for non-null text longer than 255 characters, so null gives false.
             return text != null && text.Length > 255;

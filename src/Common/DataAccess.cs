@@ -24,12 +24,11 @@ namespace Common
         /// </summary>
         internal EntityConnection CreateConnection(string databaseName)
         {
-            EntityConnectionStringBuilder e = new EntityConnectionStringBuilder();
-            e.Metadata = string.Format(Lookup.StringResolver.GetString(1250637037), lanvalin.ui.vip_recharge.StringDecoder.Decode(1250636928));
-            e.Provider = lanvalin.ui.vip_Sell.SellStrings.ႨႳ(1250637031);
-            e.ProviderConnectionString = StringDecryptor.DecodeString(1250636954) + BaseConnectionString + lanvalin.ui.login.StringDecoder.DecodeString(1250636958) + databaseName;
-            EntityConnection s = new EntityConnection(e.ToString());
-            return s;
+            EntityConnectionStringBuilder builder = new EntityConnectionStringBuilder();
+            builder.Metadata = string.Format(Lookup.StringResolver.GetString(1250637037), lanvalin.ui.vip_recharge.StringDecoder.Decode(1250636928));
+            builder.Provider = lanvalin.ui.vip_Sell.SellStrings.ႨႳ(1250637031);
+            builder.ProviderConnectionString = StringDecryptor.DecodeString(1250636954) + BaseConnectionString + lanvalin.ui.login.StringDecoder.DecodeString(1250636958) + databaseName;
+            return new EntityConnection(builder.ToString());
         }
         /// <summary>
         /// Returns false when the target file cannot be removed or the resource is absent; an
@@ -50,18 +49,18 @@ namespace Common
             {
                 return false;
             }
-            using (Stream e = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
+            using (Stream resource = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
             {
-                if (e == null)
+                if (resource == null)
                 {
                     return false;
                 }
                 // CreateNew throws if the file reappears between the delete and this point.
                 using (FileStream file = new FileStream(filePath, FileMode.CreateNew))
                 {
-                    for (int i = 0; i < e.Length; i++)
+                    for (int i = 0; i < resource.Length; i++)
                     {
-                        file.WriteByte((byte)e.ReadByte());
+                        file.WriteByte((byte)resource.ReadByte());
                     }
                 }
             }

@@ -11,7 +11,6 @@ namespace Common
     /// </summary>
     internal sealed class DatabaseHelper
     {
-        internal static string EmptyText = string.Empty;
         static dataEntities context;
 
         /// <summary>
@@ -39,7 +38,7 @@ namespace Common
         /// <summary>
         /// Resets operators, plans, members and settings back to defaults, in that order.
         /// </summary>
-        internal static void ReleaseResources()
+        internal static void ResetToDefaults()
         {
             Lookup.OperatorManager.GetInstance().ResetToDefaultAdmin();
             PlanRepository.Instance().ResetPlans();
@@ -98,7 +97,7 @@ namespace Common
             else
             {
                 DataAccess.GetInstance().ExtractResource(Assembly.GetExecutingAssembly().GetName().Name + lanvalin.ui.login.StringDecoder.DecodeString(1250636939), DataAccess.BaseConnectionString);
-                ReleaseResources();
+                ResetToDefaults();
                 // Storing false after seeding keeps this setup branch from running on the next
                 // launch.
                 AppState.GetInstance().SaveAppSetting(lanvalin.ui.vip_Sell.SellStrings.GetString(1250636952), false.ToString());

@@ -10,18 +10,18 @@ namespace Common
 {
     internal sealed class LogService
     {
-        private static LogService NS_log;
+        private static LogService instance;
 
         /// <summary>
         /// Every caller shares one instance, created on first use.
         /// </summary>
         internal static LogService GetInstance()
         {
-            if (NS_log == null)
+            if (instance == null)
             {
-                NS_log = new LogService();
+                instance = new LogService();
             }
-            return NS_log;
+            return instance;
         }
         #region 运行日志记录功能
         // 1、写入记录
@@ -49,10 +49,10 @@ namespace Common
             // on an empty sequence.
             if (logs.Count > 0)
             {
-                foreach (logTable _compt_log in logs)
+                foreach (logTable log in logs)
                 {
 
-                    DatabaseHelper.GetContext().logTableSet.DeleteObject(_compt_log);
+                    DatabaseHelper.GetContext().logTableSet.DeleteObject(log);
                 }
                 // 写入一条日志记录
                 LogService.GetInstance().WriteLog(

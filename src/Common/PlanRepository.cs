@@ -11,18 +11,18 @@ namespace Common
     /// </summary>
     internal sealed class PlanRepository
     {
-        private static PlanRepository onlyvipPlanMg;
+        private static PlanRepository instance;
 
         /// <summary>
         /// Creates one shared instance on the first call and returns that same instance afterwards.
         /// </summary>
         internal static PlanRepository Instance()
         {
-            if (PlanRepository.onlyvipPlanMg == null)
+            if (PlanRepository.instance == null)
             {
-                PlanRepository.onlyvipPlanMg = new PlanRepository();
+                PlanRepository.instance = new PlanRepository();
             }
-            return PlanRepository.onlyvipPlanMg;
+            return PlanRepository.instance;
         }
 
 
@@ -62,8 +62,8 @@ namespace Common
             else {//修改会员方案信息
                 // The plan is looked up by its old name, because the incoming object may already
                 // carry the new name.
-                vip_planTable _newPlan = DatabaseHelper.GetContext().vip_planTableSet.FirstOrDefault(p => p.p_等级名称.Equals(_oldPlanName));
-                if (_newPlan == null)
+                vip_planTable _plan = DatabaseHelper.GetContext().vip_planTableSet.FirstOrDefault(p => p.p_等级名称.Equals(_oldPlanName));
+                if (_plan == null)
                 {
                     return false;
                 }
@@ -72,8 +72,8 @@ namespace Common
                 {
                     return false;
                 }
-                _newPlan.p_等级名称 = _vipPlan.p_等级名称;
-                _newPlan.p_消费基数 = _vipPlan.p_消费基数;
+                _plan.p_等级名称 = _vipPlan.p_等级名称;
+                _plan.p_消费基数 = _vipPlan.p_消费基数;
                 DatabaseHelper.GetContext().SaveChanges();
                 return true;
             }
@@ -90,19 +90,19 @@ namespace Common
             }
             else {//删除会员方案
 
-                vip_planTable _newPlan = DatabaseHelper.GetContext().vip_planTableSet.FirstOrDefault(p => p.p_等级名称.Equals(_vipPlanName));
-                if (_newPlan == null)
+                vip_planTable _plan = DatabaseHelper.GetContext().vip_planTableSet.FirstOrDefault(p => p.p_等级名称.Equals(_vipPlanName));
+                if (_plan == null)
                 {
                     return false;
                 }
                 // Linked members are loaded explicitly before the count, so a plan that still has
                 // members is never deleted.
-                _newPlan.vip_UserTable.Load();//加载关联会员数据集
-                if (_newPlan.vip_UserTable.Count != 0) {//不能含有已经存在的关联会员
+                _plan.vip_UserTable.Load();//加载关联会员数据集
+                if (_plan.vip_UserTable.Count != 0) {//不能含有已经存在的关联会员
                     System.Windows.MessageBox.Show(@"会员方案下已经绑定会员信息，无法删除！", "接触会员方案", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
                     return false;
                 }
-                DatabaseHelper.GetContext().vip_planTableSet.DeleteObject(_newPlan);
+                DatabaseHelper.GetContext().vip_planTableSet.DeleteObject(_plan);
                 DatabaseHelper.GetContext().SaveChanges();
 
                 return true;

@@ -31,7 +31,7 @@ namespace Common
             printers = new List<string>();
             foreach (string printer in System.Drawing.Printing.PrinterSettings.InstalledPrinters)
             {
-                printers.Add(printer.ToString());
+                printers.Add(printer);
             }
             return printers;
         }
@@ -94,8 +94,7 @@ namespace Common
             // ANSI code page counts as two cells.
             int row_width = 28;
             int char_count = 0;
-            StringBuilder html_sb = new StringBuilder();
-            char_count = 0;
+            StringBuilder sb = new StringBuilder();
             for (int i = 0; i < text.Length; )
             {
                 int row = char_count / row_width;
@@ -111,12 +110,12 @@ namespace Common
                 // double-width character stepping from 27 to 29 goes on the next row.
                 if (char_count / row_width != row)
                 {
-                    html_sb.Append('\n');
+                    sb.Append('\n');
                 }
-                html_sb.Append(text[i]);
+                sb.Append(text[i]);
                 i++;
             }
-            return html_sb.ToString();
+            return sb.ToString();
         }
 
         public string GetLabelText()

@@ -72,8 +72,8 @@ namespace Common
             {
                 // The last detail is fetched on every pass; only that item itself gets the "*" form
                 // and ends the loop, so a repeated product number earlier in the list is printed too.
-                var list = sell.sellDetails.Last();
-                if (list == s)
+                var last = sell.sellDetails.Last();
+                if (last == s)
                 {
                     str += PrinterService.Instance().FormatText(s.dt_商品名称 + "*" + s.dt_使用次数.Value.ToString() + "套" );
                     break;
@@ -122,8 +122,8 @@ namespace Common
             // use a different multiplication sign and a trailing line break.
             foreach (var s in sell.sellDetails)
             {
-                var list = sell.sellDetails.Last();
-                if (list == s)
+                var last = sell.sellDetails.Last();
+                if (last == s)
                 {
                     // Line format is name*unit price*quantity=subtotal, e.g. 2 at 15 gives
                     // ...*15*2=30.0.

@@ -16,12 +16,11 @@ namespace Common
             // This lazy creation is not locked, so two threads could each build an instance.
             return _instance ?? (_instance = new SettingsStore());
         }
-        internal static SettingsStore GetInstance() { return Instance(); }
 
         /// <summary>
         ///根据系统变量取得值
         /// </summary>
-        internal string GetXTNames(em_set_系统设置 system)
+        internal string GetValue(em_set_系统设置 system)
         {
             // Any database failure is swallowed here, so callers cannot tell a read error from a
             // missing key. Both return null.
@@ -39,15 +38,12 @@ namespace Common
             }
             return null;
         }
-        internal string GetSetting(em_set_系统设置 system) { return GetXTNames(system); }
-        internal string GetValue(em_set_系统设置 system) { return GetXTNames(system); }
-        internal bool SetValue(em_set_系统设置 system, string value) { return SetXTNames(system, value); }
-        internal bool SetXTNames(em_set_系统设置 system, string value)
+        internal bool SetValue(em_set_系统设置 system, string value)
         {
             var keyName = system.ToString();
             var ret = DatabaseHelper.GetContext().settingsSet.FirstOrDefault(e => e.key.Equals(keyName));
             // Only existing keys are updated and nothing is inserted. The change stays in the
-            // context until SaveData is called.
+            // context until Save is called.
             if (ret != null)
             {
                 ret.value = value;
@@ -59,7 +55,7 @@ namespace Common
         /// <summary>
         /// Returns false on any save failure, and the exception itself is discarded.
         /// </summary>
-        internal bool SaveData()
+        internal bool Save()
         {
             try
             {
@@ -71,14 +67,12 @@ namespace Common
             }
             return false;
         }
-        internal bool Save() { return SaveData(); }
-        internal void ResetDefaults() { InitData(); }
         /// <summary>
         /// Deletes every stored setting and writes the defaults back in one SaveChanges. Flags are
         /// stored as Boolean.ToString() text such as "True" or "False", and text settings start
         /// empty.
         /// </summary>
-        internal void InitData()
+        internal void ResetDefaults()
         {
             var lst = DatabaseHelper.GetContext().settingsSet.ToList();
             foreach (var item in lst)
@@ -109,11 +103,10 @@ namespace Common
         }
 
         /// <summary>
-        /// Compares against true.ToString(), which matches how InitData writes flags. A missing or
+        /// Compares against true.ToString(), which matches how ResetDefaults writes flags. A missing or
         /// unreadable setting leaves the box unchecked.
         /// </summary>
-        internal void Set会员消费结束时自动打印小票(CheckBox checkBox) { checkBox.IsChecked = this.GetXTNames(em_set_系统设置.消费结束时自动打印小票) == true.ToString(); }
-        internal void ApplyCheckState(CheckBox checkBox) { Set会员消费结束时自动打印小票(checkBox); }
-        internal void ApplyTo(CheckBox checkBox) { checkBox.IsChecked = this.GetXTNames(em_set_系统设置.充值打印小票) == true.ToString(); }
+        internal void Set会员消费结束时自动打印小票(CheckBox checkBox) { checkBox.IsChecked = this.GetValue(em_set_系统设置.消费结束时自动打印小票) == true.ToString(); }
+        internal void Set充值打印小票(CheckBox checkBox) { checkBox.IsChecked = this.GetValue(em_set_系统设置.充值打印小票) == true.ToString(); }
     }
 }

@@ -58,14 +58,14 @@ namespace lanvalin
         {
             // Backs up only when an operator is logged in and the setting's stored text equals
             // bool.ToString() of true, which is "True".
-            if (OperatorManager.GetCurrentOperator() != null && SettingsStore.GetInstance().GetSetting(em_set_系统设置.退出系统自动备份数据库) == true.ToString())
+            if (OperatorManager.GetCurrentOperator() != null && SettingsStore.Instance().GetValue(em_set_系统设置.退出系统自动备份数据库) == true.ToString())
             {
                 try
                 {
                     // BaseConnectionString is used as a file path here. The copy overwrites any
                     // file at the backup path.
                     if (File.Exists(DataAccess.BaseConnectionString))
-                        File.Copy(DataAccess.BaseConnectionString, SettingsStore.GetInstance().GetSetting(em_set_系统设置.自动备份路径), true);
+                        File.Copy(DataAccess.BaseConnectionString, SettingsStore.Instance().GetValue(em_set_系统设置.自动备份路径), true);
                 }
                 catch (Exception ex)//这里把异常信息显示出来
                 {

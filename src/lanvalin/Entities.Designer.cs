@@ -255,10 +255,10 @@ namespace lanvalin
 		    {
 			    string result = null;
 			    
-				 if (Common.AppState.GetInstance().IsAmountWithinLimit(sl_消费金额)
-					 || Common.AppState.GetInstance().IsIdWithinLimit(sl_本次积分.GetValueOrDefault())
-					 || Common.AppState.GetInstance().IsAmountWithinLimit(sl_打折折扣)
-					 || Common.AppState.GetInstance().IsValidLengthOrNull(sl_消费备注))
+				 if (Common.AppState.GetInstance().IsAmountOverLimit(sl_消费金额)
+					 || Common.AppState.GetInstance().IsCountOverLimit(sl_本次积分.GetValueOrDefault())
+					 || Common.AppState.GetInstance().IsAmountOverLimit(sl_打折折扣)
+					 || Common.AppState.GetInstance().IsTooLong(sl_消费备注))
 					result = Lookup.StringResolver.GetString(1250637005);
 			    return result;
 		    }
@@ -272,19 +272,19 @@ namespace lanvalin
 			    switch (columnName)
 			    {
 				    case "sl_消费金额":
-					    if (Common.AppState.GetInstance().IsAmountWithinLimit(sl_消费金额))
+					    if (Common.AppState.GetInstance().IsAmountOverLimit(sl_消费金额))
 						    result = "消费金额不能为零";
 					    break;
 				    case "sl_本次积分":
-					    if (Common.AppState.GetInstance().IsIdWithinLimit(sl_本次积分.GetValueOrDefault()))
+					    if (Common.AppState.GetInstance().IsCountOverLimit(sl_本次积分.GetValueOrDefault()))
 						    result = "营业款项校验";
 					    break;
 				    case "sl_打折折扣":
-					    if (Common.AppState.GetInstance().IsAmountWithinLimit(sl_打折折扣))
+					    if (Common.AppState.GetInstance().IsAmountOverLimit(sl_打折折扣))
 						    result = "设置折扣";
 					    break;
 				    case "sl_消费备注":
-					    if (Common.AppState.GetInstance().IsValidLengthOrNull(sl_消费备注))
+					    if (Common.AppState.GetInstance().IsTooLong(sl_消费备注))
 						    result = "刷卡交易已弃用";
 					    break;
 			    }

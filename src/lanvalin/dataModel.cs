@@ -329,7 +329,7 @@ namespace lanvalin
                 // Error reports one combined message when either the level name check or the
                 // threshold check is true, and null when neither is, so a binding sees the whole
                 // level as valid only if both checks come back false.
-                if (AppState.GetInstance().IsValidLength(p_等级名称) || AppState.GetInstance().IsAmountWithinLimit(p_消费基数))
+                if (AppState.GetInstance().IsEmptyOrTooLong(p_等级名称) || AppState.GetInstance().IsAmountOverLimit(p_消费基数))
                     return reports.StringDecoder.DecryptString(1250637042);
                 return null;
             }
@@ -349,14 +349,14 @@ namespace lanvalin
                 {
                     // The same check that Error uses for the name is repeated here so the message
                     // appears on the name field alone rather than on the whole row.
-                    if (AppState.GetInstance().IsValidLength(p_等级名称))
+                    if (AppState.GetInstance().IsEmptyOrTooLong(p_等级名称))
                         return ui.vip_recharge.StringDecoder.Decode(1250637034);
                 }
                 else if (columnName == ui.vip_Sell.StringDecryptor.DecodeString(1250636948))
                 {
                     // The threshold is checked against the current value of p_消费基数, so the result
                     // changes as soon as the setter stores a new amount.
-                    if (AppState.GetInstance().IsAmountWithinLimit(p_消费基数))
+                    if (AppState.GetInstance().IsAmountOverLimit(p_消费基数))
                         return ui.vip_Sell.SellStrings.GetString(1250637051);
                 }
                 return null;

@@ -144,23 +144,23 @@ namespace lanvalin
         {
             get
             {
-                if(AppState.GetInstance().IsValidLength(this. pd_编号))
+                if(AppState.GetInstance().IsEmptyOrTooLong(this. pd_编号))
                 {
                     return "输入的数据不完整！";
                 }
-                if(AppState.GetInstance().IsValidLength(this. pd_商品名称))
+                if(AppState.GetInstance().IsEmptyOrTooLong(this. pd_商品名称))
                 {
                     return "输入的数据不完整！";
                 }
-                if(AppState.GetInstance().IsAmountWithinLimit(this.pd_单价))
+                if(AppState.GetInstance().IsAmountOverLimit(this.pd_单价))
                 {
                     return "输入的数据不完整！";
                 }
-                if(AppState.GetInstance().IsIdWithinLimit(this.pd_可用次数))
+                if(AppState.GetInstance().IsCountOverLimit(this.pd_可用次数))
                 {
                     return "输入的数据不完整！";
                 }
-                if(AppState.GetInstance().IsIdWithinLimit(this.pd_积分))
+                if(AppState.GetInstance().IsCountOverLimit(this.pd_积分))
                 {
                     return "输入的数据不完整！";
                 }
@@ -175,7 +175,7 @@ namespace lanvalin
                 {
                     case "pd_商品名称":
                         {
-                            if (AppState.GetInstance().IsValidLength(this.pd_商品名称))
+                            if (AppState.GetInstance().IsEmptyOrTooLong(this.pd_商品名称))
                             {
                                 return "商品名称不能为空！";
                             }
@@ -183,7 +183,7 @@ namespace lanvalin
                         }
                     case "pd_单价":
                         {
-                            if (AppState.GetInstance().IsAmountWithinLimit(this.pd_单价))
+                            if (AppState.GetInstance().IsAmountOverLimit(this.pd_单价))
                             {
                                 return "单价不能为空！";
                             }
@@ -191,7 +191,7 @@ namespace lanvalin
                         }
                     case "pd_可用次数":
                         {
-                            if (AppState.GetInstance().IsIdWithinLimit(this.pd_可用次数))
+                            if (AppState.GetInstance().IsCountOverLimit(this.pd_可用次数))
                             {
                                 return "可用次数不能为空！";
                             }
@@ -199,7 +199,7 @@ namespace lanvalin
                         }
                     case "pd_编号":
                         {
-                            if (AppState.GetInstance().IsValidLength(this.pd_编号))
+                            if (AppState.GetInstance().IsEmptyOrTooLong(this.pd_编号))
                             {
                                 return "编号不能为空！";
                             }
@@ -207,7 +207,7 @@ namespace lanvalin
                         }
                     case "pd_积分":
                         {
-                            if (AppState.GetInstance().IsIdWithinLimit(this.pd_积分))
+                            if (AppState.GetInstance().IsCountOverLimit(this.pd_积分))
                             {
                                 return "可用积分不能为空！";
                             }
@@ -324,15 +324,15 @@ namespace lanvalin
         {
             get
             {
-                if(AppState.GetInstance().IsValidLength(this. pd_编号))
+                if(AppState.GetInstance().IsEmptyOrTooLong(this. pd_编号))
                 {
                     return "输入的数据不完整！";
                 }
-                if(AppState.GetInstance().IsValidLength(this. pd_商品名称))
+                if(AppState.GetInstance().IsEmptyOrTooLong(this. pd_商品名称))
                 {
                     return "输入的数据不完整！";
                 }
-                if(AppState.GetInstance().IsAmountWithinLimit(this.pd_单价))
+                if(AppState.GetInstance().IsAmountOverLimit(this.pd_单价))
                 {
                     return "输入的数据不完整！";
                 }
@@ -347,7 +347,7 @@ namespace lanvalin
                 {
                     case "pd_商品名称":
                         {
-                            if (AppState.GetInstance().IsValidLength(this.pd_商品名称))
+                            if (AppState.GetInstance().IsEmptyOrTooLong(this.pd_商品名称))
                             {
                                 return "商品名称不能为空！";
                             }
@@ -355,7 +355,7 @@ namespace lanvalin
                         }
                     case "pd_单价":
                         {
-                            if (AppState.GetInstance().IsAmountWithinLimit(this.pd_单价))
+                            if (AppState.GetInstance().IsAmountOverLimit(this.pd_单价))
                             {
                                 return "单价不能为空！";
                             }
@@ -363,7 +363,7 @@ namespace lanvalin
                         }
                     case "pd_编号":
                         {
-                            if (AppState.GetInstance().IsValidLength(this.pd_编号))
+                            if (AppState.GetInstance().IsEmptyOrTooLong(this.pd_编号))
                             {
                                 return "编号不能为空！";
                             }

@@ -28,7 +28,7 @@ namespace lanvalin
             {
                 // The helpers run left to right and the second is skipped once the first returns
                 // true.
-                if (AppState.GetInstance().IsIdWithinLimit(pt_积分减少.GetValueOrDefault()) || AppState.GetInstance().IsValidLengthOrNull(pt_备注))
+                if (AppState.GetInstance().IsCountOverLimit(pt_积分减少.GetValueOrDefault()) || AppState.GetInstance().IsTooLong(pt_备注))
                 {
                     return "积分不能为负数(pt_积分减少)";
                  }
@@ -48,14 +48,14 @@ namespace lanvalin
             {
                 if (columnName == "pt_积分减少")
                 {
-                    if (AppState.GetInstance().IsIdWithinLimit(pt_积分减少.GetValueOrDefault()))
+                    if (AppState.GetInstance().IsCountOverLimit(pt_积分减少.GetValueOrDefault()))
                     {
                         return "积分不能为负数(pt_积分减少)";
                     }
                 }
                 if (columnName == "pt_备注")
                 {
-                    if (AppState.GetInstance().IsValidLengthOrNull(pt_备注))
+                    if (AppState.GetInstance().IsTooLong(pt_备注))
                     {
                         return "备注长度不能超过255";
                     }

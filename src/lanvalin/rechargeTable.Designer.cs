@@ -20,13 +20,13 @@ namespace lanvalin
         {
             get
             {
-                if (global::Common.AppState.GetInstance().IsAmountWithinLimit(this.rc_充值金额.GetValueOrDefault())) return "充值金额不能小于0";
-                if (global::Common.AppState.GetInstance().IsAmountWithinLimit(this.rc_赠送金额.GetValueOrDefault())) return "赠送金额不能小于0";
-                if (global::Common.AppState.GetInstance().IsValidLengthOrNull(this.rc_备注)) return "备注长度不能超过20";
-                if (global::Common.AppState.GetInstance().IsAmountWithinLimit(this.rc_实存金额.GetValueOrDefault())) return "实存金额不能小于0";
+                if (global::Common.AppState.GetInstance().IsAmountOverLimit(this.rc_充值金额.GetValueOrDefault())) return "充值金额不能小于0";
+                if (global::Common.AppState.GetInstance().IsAmountOverLimit(this.rc_赠送金额.GetValueOrDefault())) return "赠送金额不能小于0";
+                if (global::Common.AppState.GetInstance().IsTooLong(this.rc_备注)) return "备注长度不能超过20";
+                if (global::Common.AppState.GetInstance().IsAmountOverLimit(this.rc_实存金额.GetValueOrDefault())) return "实存金额不能小于0";
 
-                if (global::Common.AppState.GetInstance().IsIdWithinLimit(this.rc_充值次数.GetValueOrDefault())) return "充值次数不能小于0";
-                if (global::Common.AppState.GetInstance().IsIdWithinLimit(this.rc_赠送积分.GetValueOrDefault())) return "赠送积分不能小于0";
+                if (global::Common.AppState.GetInstance().IsCountOverLimit(this.rc_充值次数.GetValueOrDefault())) return "充值次数不能小于0";
+                if (global::Common.AppState.GetInstance().IsCountOverLimit(this.rc_赠送积分.GetValueOrDefault())) return "赠送积分不能小于0";
 
                 return null;
             }
@@ -51,27 +51,27 @@ namespace lanvalin
                 switch (columnIndex)
                 {
                     case 0:
-                        if (global::Common.AppState.GetInstance().IsAmountWithinLimit(this.rc_充值金额.GetValueOrDefault()))
+                        if (global::Common.AppState.GetInstance().IsAmountOverLimit(this.rc_充值金额.GetValueOrDefault()))
                             return "充值金额不能小于0";
                         break;
                     case 1:
-                        if (global::Common.AppState.GetInstance().IsAmountWithinLimit(this.rc_赠送金额.GetValueOrDefault()))
+                        if (global::Common.AppState.GetInstance().IsAmountOverLimit(this.rc_赠送金额.GetValueOrDefault()))
                             return "赠送金额不能小于0";
                         break;
                     case 2:
-                        if (global::Common.AppState.GetInstance().IsValidLengthOrNull(this.rc_备注))
+                        if (global::Common.AppState.GetInstance().IsTooLong(this.rc_备注))
                             return "备注长度不能超过20";
                         break;
                     case 3:
-                        if (global::Common.AppState.GetInstance().IsAmountWithinLimit(this.rc_实存金额.GetValueOrDefault()))
+                        if (global::Common.AppState.GetInstance().IsAmountOverLimit(this.rc_实存金额.GetValueOrDefault()))
                             return "实存金额不能小于0";
                         break;
                     case 4:
-                        if (global::Common.AppState.GetInstance().IsIdWithinLimit(this.rc_充值次数.GetValueOrDefault()))
+                        if (global::Common.AppState.GetInstance().IsCountOverLimit(this.rc_充值次数.GetValueOrDefault()))
                             return "充值次数不能小于0";
                         break;
                     case 5:
-                        if (global::Common.AppState.GetInstance().IsIdWithinLimit(this.rc_赠送积分.GetValueOrDefault()))
+                        if (global::Common.AppState.GetInstance().IsCountOverLimit(this.rc_赠送积分.GetValueOrDefault()))
                             return "赠送积分不能小于0";
                         break;
                     default:

@@ -14,15 +14,15 @@ namespace lanvalin {
             get {
                 string result = null;
             
-                if (global::Common.AppState.GetInstance().IsValidLength(this.vip_会员编号)
-                    || global::Common.AppState.GetInstance().IsValidLength(this.vip_姓名)
-                    || global::Common.AppState.GetInstance().IsValidLengthOrNull(this.vip_联系电话)
-                    || global::Common.AppState.GetInstance().IsValidLengthOrNull(this.vip_联系地址)
-                    || global::Common.AppState.GetInstance().IsIdWithinLimit(this.vip_积分)
-                    || global::Common.AppState.GetInstance().IsAmountWithinLimit(this.vip_消费累计)
-                    || global::Common.AppState.GetInstance().IsAmountWithinLimit(this.vip_可用金额)
-                    || global::Common.AppState.GetInstance().IsValidLengthOrNull(this.vip_备注信息)
-                    || global::Common.AppState.GetInstance().IsValidLengthOrNull(this.vip_卡内号))
+                if (global::Common.AppState.GetInstance().IsEmptyOrTooLong(this.vip_会员编号)
+                    || global::Common.AppState.GetInstance().IsEmptyOrTooLong(this.vip_姓名)
+                    || global::Common.AppState.GetInstance().IsTooLong(this.vip_联系电话)
+                    || global::Common.AppState.GetInstance().IsTooLong(this.vip_联系地址)
+                    || global::Common.AppState.GetInstance().IsCountOverLimit(this.vip_积分)
+                    || global::Common.AppState.GetInstance().IsAmountOverLimit(this.vip_消费累计)
+                    || global::Common.AppState.GetInstance().IsAmountOverLimit(this.vip_可用金额)
+                    || global::Common.AppState.GetInstance().IsTooLong(this.vip_备注信息)
+                    || global::Common.AppState.GetInstance().IsTooLong(this.vip_卡内号))
                     result = "对象内有一个或多个属性红色标识，以提醒不要有空的值!";
             
                 return result;
@@ -55,39 +55,39 @@ namespace lanvalin {
                 if(columnName != null && global::Lookup.Tables.KeyIds.TryGetValue(columnName, out columnNumber)) {
                     switch(columnNumber) {
                         case 0:
-                            if (global::Common.AppState.GetInstance().IsValidLength(this.vip_会员编号))
+                            if (global::Common.AppState.GetInstance().IsEmptyOrTooLong(this.vip_会员编号))
                                 result = "vip_会员编号 对象颜色标识不能为空(红色).";
                             break;
                         case 1:
-                            if (global::Common.AppState.GetInstance().IsValidLength(this.vip_姓名))
+                            if (global::Common.AppState.GetInstance().IsEmptyOrTooLong(this.vip_姓名))
                                 result = "vip_姓名 对象颜色标识不能为空(红色).";
                             break;
                         case 2:
-                            if (global::Common.AppState.GetInstance().IsValidLengthOrNull(this.vip_联系电话))
+                            if (global::Common.AppState.GetInstance().IsTooLong(this.vip_联系电话))
                                 result = "vip_联系电话 对象颜色标识不能为空(红色).";
                             break;
                         case 3:
-                            if (global::Common.AppState.GetInstance().IsValidLengthOrNull(this.vip_联系地址))
+                            if (global::Common.AppState.GetInstance().IsTooLong(this.vip_联系地址))
                                 result = "vip_联系地址 对象颜色标识不能为空(红色).";
                             break;
                         case 4:
-                            if (global::Common.AppState.GetInstance().IsIdWithinLimit(this.vip_积分))
+                            if (global::Common.AppState.GetInstance().IsCountOverLimit(this.vip_积分))
                                 result = "vip_积分 对象颜色标识不能为空(红色).";
                             break;
                         case 5:
-                            if (global::Common.AppState.GetInstance().IsAmountWithinLimit(this.vip_消费累计))
+                            if (global::Common.AppState.GetInstance().IsAmountOverLimit(this.vip_消费累计))
                                 result = "vip_消费累计 对象颜色标识不能为空(红色).";
                             break;
                         case 6:
-                            if (global::Common.AppState.GetInstance().IsAmountWithinLimit(this.vip_可用金额))
+                            if (global::Common.AppState.GetInstance().IsAmountOverLimit(this.vip_可用金额))
                                 result = "vip_可用金额 对象颜色标识不能为空(红色).";
                             break;
                         case 7:
-                            if (global::Common.AppState.GetInstance().IsValidLengthOrNull(this.vip_备注信息))
+                            if (global::Common.AppState.GetInstance().IsTooLong(this.vip_备注信息))
                                 result = "vip_备注信息 对象颜色标识不能为空(红色).";
                             break;
                         case 8:
-                            if (global::Common.AppState.GetInstance().IsValidLengthOrNull(this.vip_卡内号))
+                            if (global::Common.AppState.GetInstance().IsTooLong(this.vip_卡内号))
                                 result = "vip_卡内号 对象颜色标识不能为空(红色).";
                             break;
                         default:

@@ -27,14 +27,14 @@ namespace lanvalin.ui.setting
             this.restoreCancelButton.Click += bt_恢复退出_Click;
             // The flag is stored as bool.ToString() text, so only an exact match with
             // true.ToString() counts as checked.
-            this.exitBackupCheckBox.IsChecked = SettingsStore.GetInstance().GetValue(em_set_系统设置.退出系统自动备份数据库) == true.ToString();
+            this.exitBackupCheckBox.IsChecked = SettingsStore.Instance().GetValue(em_set_系统设置.退出系统自动备份数据库) == true.ToString();
             this.exitBackupCheckBox.Click += cb_退出时自动备份_Click;
             this.Loaded += setting_dbsWin_Loaded;
         }
 
         private void setting_dbsWin_Loaded(object sender, RoutedEventArgs e)
         {
-            string path = SettingsStore.GetInstance().GetValue(em_set_系统设置.自动备份路径);
+            string path = SettingsStore.Instance().GetValue(em_set_系统设置.自动备份路径);
             // When no path is stored, the box stays empty, and backup or enabling auto-backup will
             // not proceed.
             if (!string.IsNullOrEmpty(path))
@@ -51,9 +51,9 @@ namespace lanvalin.ui.setting
             {
                 if (backupPathBox.Text != string.Empty)
                 {
-                    SettingsStore.GetInstance().SetValue(em_set_系统设置.自动备份路径, backupPathBox.Text);
-                    SettingsStore.GetInstance().SetValue(em_set_系统设置.退出系统自动备份数据库, true.ToString());
-                    if (SettingsStore.GetInstance().Save())
+                    SettingsStore.Instance().SetValue(em_set_系统设置.自动备份路径, backupPathBox.Text);
+                    SettingsStore.Instance().SetValue(em_set_系统设置.退出系统自动备份数据库, true.ToString());
+                    if (SettingsStore.Instance().Save())
                     {
                         // The confirmation appears only when Save succeeds. If Save fails, the
                         // checkbox keeps the state from the click and no message is shown.
@@ -73,8 +73,8 @@ namespace lanvalin.ui.setting
             {
                 // Turning it off clears only the flag. The stored path is kept and shown again
                 // next time.
-                SettingsStore.GetInstance().SetValue(em_set_系统设置.退出系统自动备份数据库, false.ToString());
-                if (SettingsStore.GetInstance().Save())
+                SettingsStore.Instance().SetValue(em_set_系统设置.退出系统自动备份数据库, false.ToString());
+                if (SettingsStore.Instance().Save())
                 {
                     MessageBox.Show(lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250636961), lanvalin.ui.login.StringDecoder.DecodeString(1250637017), MessageBoxButton.OK);
                 }

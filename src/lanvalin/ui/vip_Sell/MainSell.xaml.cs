@@ -272,7 +272,7 @@ namespace lanvalin.ui.vip_Sell
             Common.AppState.GetInstance().ctOrderWindow.GetSell().sl_消费类型 = em_消费类型.计次消费.ToString();
             Common.AppState.GetInstance().ctOrderWindow.SetUser(vi);
 
-            Common.SettingsStore.Instance().ApplyCheckState(Common.AppState.GetInstance().ctOrderWindow.keepOpenCheckBox);
+            Common.SettingsStore.Instance().Set会员消费结束时自动打印小票(Common.AppState.GetInstance().ctOrderWindow.keepOpenCheckBox);
             // The checkbox state is saved on every click so the next per-use sale window opens
             // with the same choice.
             Common.AppState.GetInstance().ctOrderWindow.keepOpenCheckBox.Click += (s, en) =>
@@ -447,7 +447,7 @@ namespace lanvalin.ui.vip_Sell
             if (vi.vip_会员编号 != Common.StringDecryptor.DecodeString(1250636959))
                 Common.AppState.GetInstance().sellOrderWindow.ReserveBox.IsReadOnly = !(Common.SettingsStore.Instance().GetValue(em_set_系统设置.会员消费时可修改积分) == true.ToString());
 
-            Common.SettingsStore.Instance().ApplyCheckState(Common.AppState.GetInstance().sellOrderWindow.PrintCheckBox);
+            Common.SettingsStore.Instance().Set会员消费结束时自动打印小票(Common.AppState.GetInstance().sellOrderWindow.PrintCheckBox);
             Common.AppState.GetInstance().sellOrderWindow.PrintCheckBox.Click += (s, en) =>
             {
                 if (Common.AppState.GetInstance().sellOrderWindow.PrintCheckBox.IsChecked == true)

@@ -209,7 +209,7 @@ namespace lanvalin.ui.vip_Sell
 
             // The setting is stored as text and compared with "True". When it is on, no selector
             // opens, and the search text is selected so it can be retyped.
-            if (SettingsStore.Instance().GetSetting(em_set_系统设置.消费时禁止模糊查询) == true.ToString())
+            if (SettingsStore.Instance().GetValue(em_set_系统设置.消费时禁止模糊查询) == true.ToString())
             {
                 this.searchBox.SelectAll();
 

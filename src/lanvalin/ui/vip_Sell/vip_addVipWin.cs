@@ -225,7 +225,7 @@ namespace lanvalin.ui.vip_Sell
                 return;
             }
 
-            if (SettingsStore.Instance().GetSetting(em_set_系统设置.会员自动编号) == true.ToString())
+            if (SettingsStore.Instance().GetValue(em_set_系统设置.会员自动编号) == true.ToString())
             {
                 currentMember.vip_会员编号 = (AppState.GetInstance().NextUserId()).ToString("D4");
                 memberNoBox.Focus();
