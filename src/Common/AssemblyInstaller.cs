@@ -65,21 +65,21 @@ namespace Common
         /// </summary>
         private static void UpdateConfigFile(string configPath, Assembly assembly)
         {
-            XElement xElement = XElement.Load(configPath);
+            XElement config = XElement.Load(configPath);
             // Throws if either parent element is missing, or if a child lacks the compared
             // attribute, since Value is read without a null check.
-            IEnumerable<XElement> enumerable = from element in xElement.Element(lanvalin.reports.StringDecoder.DecryptString(1250636941)).Element(StringDecryptor.DecodeString(1250636943)).Elements(lanvalin.ui.vip_Sell.SellStrings.GetString(1250636949))
+            IEnumerable<XElement> entries = from element in config.Element(lanvalin.reports.StringDecoder.DecryptString(1250636941)).Element(StringDecryptor.DecodeString(1250636943)).Elements(lanvalin.ui.vip_Sell.SellStrings.GetString(1250636949))
                                                where element.Attribute(lanvalin.ui.vip_Sell.SellStrings.GetString(1250636950)).Value.Equals(lanvalin.ui.setting.StringDecoder.DecodeString(1250636942))
                                                select element;
 
-            if (enumerable.Count() > 0)
+            if (entries.Count() > 0)
             {
                 // Removing matches first keeps repeated runs from piling up duplicate entries.
-                enumerable.Remove();
+                entries.Remove();
             }
 
-            xElement.Element(lanvalin.reports.StringDecoder.DecryptString(1250636941)).Element(StringDecryptor.DecodeString(1250636943)).Add(new XElement(lanvalin.ui.vip_Sell.SellStrings.GetString(1250636949), new XAttribute(lanvalin.ui.vip_recharge.StringDecoder.Decode(1250636980), lanvalin.ui.setting.StringDecoder.DecodeString(1250636942)), new XAttribute(lanvalin.reports.StringDecoder.DecryptString(1250636942), lanvalin.ui.vip_Mg.StringDecoder.Decode(1250636957)), new XAttribute(lanvalin.ui.setting.StringDecoder.DecodeString(1250636943), StringDecryptor.DecodeString(1250636976)), new XAttribute(lanvalin.ui.vip_Mg.StringDecoder.Decode(1250636958), lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250636981) + assembly.FullName)));
-            xElement.Save(configPath);
+            config.Element(lanvalin.reports.StringDecoder.DecryptString(1250636941)).Element(StringDecryptor.DecodeString(1250636943)).Add(new XElement(lanvalin.ui.vip_Sell.SellStrings.GetString(1250636949), new XAttribute(lanvalin.ui.vip_recharge.StringDecoder.Decode(1250636980), lanvalin.ui.setting.StringDecoder.DecodeString(1250636942)), new XAttribute(lanvalin.reports.StringDecoder.DecryptString(1250636942), lanvalin.ui.vip_Mg.StringDecoder.Decode(1250636957)), new XAttribute(lanvalin.ui.setting.StringDecoder.DecodeString(1250636943), StringDecryptor.DecodeString(1250636976)), new XAttribute(lanvalin.ui.vip_Mg.StringDecoder.Decode(1250636958), lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250636981) + assembly.FullName)));
+            config.Save(configPath);
         }
     }
 }
