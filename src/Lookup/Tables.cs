@@ -4,8 +4,8 @@ namespace Lookup
 {
     internal sealed class Tables
     {
-        internal static Dictionary<string, int> KeyIds;
+        internal static Dictionary<string, int> VipUserColumns;
 
-        internal static Dictionary<string, int> NameIds;
+        internal static Dictionary<string, int> RechargeColumns;
     }
 }

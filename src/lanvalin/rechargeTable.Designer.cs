@@ -42,12 +42,12 @@ namespace lanvalin
             {
                 if (columnName == null) return null;
 
-                if (global::Lookup.Tables.NameIds == null)
-                    global::Lookup.Tables.NameIds = new global::System.Collections.Generic.Dictionary<string, int>(6) { 
+                if (global::Lookup.Tables.RechargeColumns == null)
+                    global::Lookup.Tables.RechargeColumns = new global::System.Collections.Generic.Dictionary<string, int>(6) { 
                         { "rc_充值金额", 0 }, { "rc_赠送金额", 1 }, { "rc_备注", 2 }, { "rc_实存金额", 3 }, {"rc_充值次数", 4 }, {"rc_赠送积分", 5 } 
                     };
                 int columnIndex;
-                if (!global::Lookup.Tables.NameIds.TryGetValue(columnName, out columnIndex)) return null;
+                if (!global::Lookup.Tables.RechargeColumns.TryGetValue(columnName, out columnIndex)) return null;
                 switch (columnIndex)
                 {
                     case 0:

@@ -39,7 +39,7 @@ namespace lanvalin {
                 string result = null;
                 int columnNumber;
         
-                if (global::Lookup.Tables.KeyIds == null) {
+                if (global::Lookup.Tables.VipUserColumns == null) {
                     global::System.Collections.Generic.Dictionary<string, int> columnNames = new global::System.Collections.Generic.Dictionary<string, int>(9);
                     columnNames.Add("vip_会员编号", 0);
                     columnNames.Add("vip_姓名", 1);
@@ -50,9 +50,9 @@ namespace lanvalin {
                     columnNames.Add("vip_可用金额", 6);
                     columnNames.Add("vip_备注信息", 7);
                     columnNames.Add("vip_卡内号", 8);
-                    global::Lookup.Tables.KeyIds = columnNames;
+                    global::Lookup.Tables.VipUserColumns = columnNames;
                 }
-                if(columnName != null && global::Lookup.Tables.KeyIds.TryGetValue(columnName, out columnNumber)) {
+                if(columnName != null && global::Lookup.Tables.VipUserColumns.TryGetValue(columnName, out columnNumber)) {
                     switch(columnNumber) {
                         case 0:
                             if (global::Common.AppState.GetInstance().IsEmptyOrTooLong(this.vip_会员编号))
