@@ -10,6 +10,6 @@ namespace lanvalin
         /// <summary>
         /// 无卡客户(散客)的会员编号
         /// </summary>
-        internal readonly string xfxtkhzh = "散客";
+        internal readonly string 无卡客户编号 = "散客";
     }
 }

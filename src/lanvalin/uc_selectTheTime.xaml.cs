@@ -14,7 +14,6 @@ namespace lanvalin
         /// adds no behaviour.
         /// </summary>
         public uc_selectTheTime()
-            : base()
         {
             InitializeComponent();
         }

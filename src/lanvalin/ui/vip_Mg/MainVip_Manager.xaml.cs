@@ -149,9 +149,9 @@ namespace lanvalin.ui.vip_Mg
             {
                 var vipSelectData = MemberGrid.SelectedItem as vipSelectData;
                 vip_UserTable vipUser = DatabaseHelper.GetContext().vip_UserTableSet.FirstOrDefault(p => p.vip_会员编号.Equals(vipSelectData.vip_会员编号));
-                // The member whose number equals DShopSet.ds.xfxtkhzh cannot take a top-up. The
+                // The member whose number equals DShopSet.ds.无卡客户编号 cannot take a top-up. The
                 // check is repeated for viewing count items.
-                if (vipUser != null && !vipUser.vip_会员编号.Equals(DShopSet.ds.xfxtkhzh) )
+                if (vipUser != null && !vipUser.vip_会员编号.Equals(DShopSet.ds.无卡客户编号) )
                 {
                     AppState.GetInstance().rechargeWindow = new rechargeWin();
                     AppState.GetInstance().rechargeWindow.Owner = Application.Current.MainWindow;
@@ -193,7 +193,7 @@ namespace lanvalin.ui.vip_Mg
             {
                 var vipSelectData = MemberGrid.SelectedItem as vipSelectData;
                 vip_UserTable vipUser = DatabaseHelper.GetContext().vip_UserTableSet.FirstOrDefault(p => p.vip_会员编号.Equals(vipSelectData.vip_会员编号));
-                if (vipUser != null && !vipUser.vip_会员编号.Equals(DShopSet.ds.xfxtkhzh))
+                if (vipUser != null && !vipUser.vip_会员编号.Equals(DShopSet.ds.无卡客户编号))
                 {
                     AppState.GetInstance().lookCpdsWindow = new vip_lookCpdsWin();
                     AppState.GetInstance().lookCpdsWindow.Owner = Application.Current.MainWindow;
