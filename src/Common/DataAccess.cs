@@ -5,7 +5,7 @@ namespace Common
 {
     sealed class DataAccess
     {
-        internal static readonly string BaseConnectionString = lanvalin.ui.vip_Sell.SellStrings.ႨႳ(1250637032);
+        internal static readonly string BaseConnectionString = lanvalin.ui.vip_Sell.SellStrings.DecryptString(1250637032);
         static DataAccess instance;
         /// <summary>
         /// Lazy singleton without locking; concurrent first calls could create two instances.
@@ -26,7 +26,7 @@ namespace Common
         {
             EntityConnectionStringBuilder builder = new EntityConnectionStringBuilder();
             builder.Metadata = string.Format(Lookup.StringResolver.GetString(1250637037), lanvalin.ui.vip_recharge.StringDecoder.Decode(1250636928));
-            builder.Provider = lanvalin.ui.vip_Sell.SellStrings.ႨႳ(1250637031);
+            builder.Provider = lanvalin.ui.vip_Sell.SellStrings.DecryptString(1250637031);
             builder.ProviderConnectionString = StringDecryptor.DecodeString(1250636954) + BaseConnectionString + lanvalin.ui.login.StringDecoder.DecodeString(1250636958) + databaseName;
             return new EntityConnection(builder.ToString());
         }

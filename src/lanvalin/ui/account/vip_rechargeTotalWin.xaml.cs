@@ -85,7 +85,7 @@ namespace lanvalin.ui.account
         /// <summary>
         /// 按月(本月, 上月)
         /// </summary>
-        private void Ⴀ(em_统计查询类别 queryType, em_统计动作 action, DataGrid grid)
+        private void LoadByMonth(em_统计查询类别 queryType, em_统计动作 action, DataGrid grid)
         {
             DateTime month = queryType == em_统计查询类别.上月 ? DateTime.Now.AddMonths(-1) : DateTime.Now;
             this.LoadRecords(d => d.Year == month.Year && d.Month == month.Month, grid, action);
@@ -93,14 +93,14 @@ namespace lanvalin.ui.account
         /// <summary>
         /// 按时间条件, both dates whole days and the end day included
         /// </summary>
-        private void Ⴀ(DateTime from, DateTime to, em_统计动作 action, DataGrid grid)
+        private void LoadByDateRange(DateTime from, DateTime to, em_统计动作 action, DataGrid grid)
         {
             this.LoadRecords(d => d.Date >= from.Date && d.Date <= to.Date, grid, action);
         }
         /// <summary>
         /// 按天: the day windows of the summary statistics.
         /// </summary>
-        private void Ⴐ(em_统计查询类别 queryType, em_统计动作 action, DataGrid grid)
+        private void LoadByDays(em_统计查询类别 queryType, em_统计动作 action, DataGrid grid)
         {
             this.LoadRecords(d => vip_sumTotalWin.isInRange(queryType, (DateTime.Now.Date - d.Date).TotalDays), grid, action);
         }
@@ -153,24 +153,24 @@ namespace lanvalin.ui.account
             MenuItem s = sender as MenuItem;
             // All eight menu items share this handler. The item is picked by comparing its header
             // text with decoded strings, so a header must match exactly or no branch runs. Month
-            // periods go through Ⴀ, day periods through Ⴐ, and one item loads every record with no
+            // periods go through LoadByMonth, day periods through LoadByDays, and one item loads every record with no
             // date filter.
             if (s.Header.ToString().Equals(login.StringDecoder.DecodeString(1250636952)))
-                this.Ⴀ(em_统计查询类别.本月, em_统计动作.排行, this.rankingGrid);
-            else if (s.Header.ToString().Equals(vip_Sell.SellStrings.ႨႳ(1250637030)))
-                this.Ⴐ(em_统计查询类别.今天, em_统计动作.排行, this.rankingGrid);
+                this.LoadByMonth(em_统计查询类别.本月, em_统计动作.排行, this.rankingGrid);
+            else if (s.Header.ToString().Equals(vip_Sell.SellStrings.DecryptString(1250637030)))
+                this.LoadByDays(em_统计查询类别.今天, em_统计动作.排行, this.rankingGrid);
             else if (s.Header.ToString().Equals(Lookup.StringResolver.GetString(1250637035)))
-                this.Ⴐ(em_统计查询类别.七天, em_统计动作.排行, this.rankingGrid);
+                this.LoadByDays(em_统计查询类别.七天, em_统计动作.排行, this.rankingGrid);
             else if (s.Header.ToString().Equals(vip_recharge.StringDecoder.Decode(1250636959)))
-                this.Ⴐ(em_统计查询类别.前天, em_统计动作.排行, this.rankingGrid);
+                this.LoadByDays(em_统计查询类别.前天, em_统计动作.排行, this.rankingGrid);
             else if (s.Header.ToString().Equals(reports.StringDecoder.DecryptString(1250636952)))
-                this.Ⴐ(em_统计查询类别.三十天, em_统计动作.排行, this.rankingGrid);
-            else if (s.Header.ToString().Equals(setting.StringDecoder.ႤႣ(1250637018)))
-                this.Ⴀ(em_统计查询类别.上月, em_统计动作.排行, this.rankingGrid);
+                this.LoadByDays(em_统计查询类别.三十天, em_统计动作.排行, this.rankingGrid);
+            else if (s.Header.ToString().Equals(setting.StringDecoder.DecryptString(1250637018)))
+                this.LoadByMonth(em_统计查询类别.上月, em_统计动作.排行, this.rankingGrid);
             else if (s.Header.ToString().Equals(login.StringDecoder.DecodeString(1250636957)))
                 this.LoadRecords(rankingGrid, em_统计动作.排行);
             else if (s.Header.ToString().Equals(Lookup.StringResolver.GetString(1250637036)))
-                this.Ⴐ(em_统计查询类别.昨天, em_统计动作.排行, this.rankingGrid);
+                this.LoadByDays(em_统计查询类别.昨天, em_统计动作.排行, this.rankingGrid);
             // Totals are recomputed even when no header matched. In that case they just reflect
             // the unchanged grid.
             this.SumRanking();
@@ -187,7 +187,7 @@ namespace lanvalin.ui.account
                 // dates are ignored without a message.
                 if (this.rankingTimeRange.StartDatePicker.SelectedDate.Value > this.rankingTimeRange.EndDatePicker.SelectedDate.Value)
                     return;
-                this.Ⴀ(this.rankingTimeRange.StartDatePicker.SelectedDate.Value, this.rankingTimeRange.EndDatePicker.SelectedDate.Value, em_统计动作.排行, this.rankingGrid);
+                this.LoadByDateRange(this.rankingTimeRange.StartDatePicker.SelectedDate.Value, this.rankingTimeRange.EndDatePicker.SelectedDate.Value, em_统计动作.排行, this.rankingGrid);
                 // Clearing the search runs after the reload, so the totals count the new,
                 // unfiltered rows.
                 this.ClearRankingSearch();
@@ -338,7 +338,7 @@ namespace lanvalin.ui.account
         private void vip_rechargeTotalWin_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
             // The window opens showing today's detail records, then totals them.
-            this.Ⴐ(em_统计查询类别.今天, em_统计动作.明细, this.detailGrid);
+            this.LoadByDays(em_统计查询类别.今天, em_统计动作.明细, this.detailGrid);
             this.detailSearchBox.Focus();
             this.SumDetail();
         }
@@ -401,21 +401,21 @@ namespace lanvalin.ui.account
         {
             MenuItem s = sender as MenuItem;
             if (s.Header.ToString().Equals(vip_recharge.StringDecoder.Decode(1250637022)))
-                this.Ⴀ(em_统计查询类别.本月, em_统计动作.明细, this.detailGrid);
+                this.LoadByMonth(em_统计查询类别.本月, em_统计动作.明细, this.detailGrid);
             else if (s.Header.ToString().Equals(reports.StringDecoder.DecryptString(1250636995)))
-                this.Ⴐ(em_统计查询类别.今天, em_统计动作.明细, this.detailGrid);
-            else if (s.Header.ToString().Equals(setting.StringDecoder.ႤႣ(1250636993)))
-                this.Ⴐ(em_统计查询类别.七天, em_统计动作.明细, this.detailGrid);
+                this.LoadByDays(em_统计查询类别.今天, em_统计动作.明细, this.detailGrid);
+            else if (s.Header.ToString().Equals(setting.StringDecoder.DecryptString(1250636993)))
+                this.LoadByDays(em_统计查询类别.七天, em_统计动作.明细, this.detailGrid);
             else if (s.Header.ToString().Equals(vip_Mg.StringDecoder.Decode(1250637019)))
-                this.Ⴐ(em_统计查询类别.前天, em_统计动作.明细, this.detailGrid);
+                this.LoadByDays(em_统计查询类别.前天, em_统计动作.明细, this.detailGrid);
             else if (s.Header.ToString().Equals(Common.StringDecryptor.DecodeString(1250637023)))
-                this.Ⴐ(em_统计查询类别.三十天, em_统计动作.明细, this.detailGrid);
+                this.LoadByDays(em_统计查询类别.三十天, em_统计动作.明细, this.detailGrid);
             else if (s.Header.ToString().Equals(vip_Sell.StringDecryptor.DecodeString(1250636998)))
-                this.Ⴀ(em_统计查询类别.上月, em_统计动作.明细, this.detailGrid);
+                this.LoadByMonth(em_统计查询类别.上月, em_统计动作.明细, this.detailGrid);
             else if (s.Header.ToString().Equals(vip_recharge.StringDecoder.Decode(1250637023)))
                 this.LoadRecords(detailGrid, em_统计动作.明细);
-            else if (s.Header.ToString().Equals(setting.StringDecoder.ႤႣ(1250636994)))
-                this.Ⴐ(em_统计查询类别.昨天, em_统计动作.明细, this.detailGrid);
+            else if (s.Header.ToString().Equals(setting.StringDecoder.DecryptString(1250636994)))
+                this.LoadByDays(em_统计查询类别.昨天, em_统计动作.明细, this.detailGrid);
             this.ClearDetailSearch();
         }
         /// <summary>
@@ -428,7 +428,7 @@ namespace lanvalin.ui.account
                 if (this.detailTimeRange.StartDatePicker.SelectedDate.Value > this.detailTimeRange.EndDatePicker.SelectedDate.Value)
                     return;
 
-                this.Ⴀ(this.detailTimeRange.StartDatePicker.SelectedDate.Value, this.detailTimeRange.EndDatePicker.SelectedDate.Value, em_统计动作.明细, this.detailGrid);
+                this.LoadByDateRange(this.detailTimeRange.StartDatePicker.SelectedDate.Value, this.detailTimeRange.EndDatePicker.SelectedDate.Value, em_统计动作.明细, this.detailGrid);
                 this.ClearDetailSearch();
             }
         }
@@ -467,7 +467,7 @@ namespace lanvalin.ui.account
         /// </summary>
         private void SumDetail()
         {
-            detailCountText.Text = setting.StringDecoder.ႤႣ(1250636955) + this.detailGrid.Items.Count.ToString();
+            detailCountText.Text = setting.StringDecoder.DecryptString(1250636955) + this.detailGrid.Items.Count.ToString();
             // Unlike the ranking totals, each payment field and the count here is guarded before
             // adding, so null items are skipped. The recharge amount is not guarded, so one null
             // amount makes that total empty.

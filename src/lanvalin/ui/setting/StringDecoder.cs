@@ -13,7 +13,7 @@ namespace lanvalin.ui.setting
             return string.Empty;
         }
 
-        internal static string ႤႣ(int id)
+        internal static string DecryptString(int id)
         {
             return string.Empty;
         }

@@ -18,7 +18,7 @@ namespace lanvalin.ui.vip_Sell
             return string.Empty;
         }
 
-        internal static string ႨႳ(int id)
+        internal static string DecryptString(int id)
         {
             return string.Empty;
         }

@@ -135,7 +135,7 @@ namespace lanvalin.ui.vip_Sell
                     // refused, and so is a quantity larger than the available count.
                     if (cpds.p_可用次数 < 1 || cpds.p_可用次数 < int.Parse(quantityBox.Text))
                     {
-                        System.Windows.MessageBox.Show(lanvalin.ui.login.StringDecoder.DecodeString(1250636937), SellStrings.ႨႳ(1250637008), System.Windows.MessageBoxButton.OK);
+                        System.Windows.MessageBox.Show(lanvalin.ui.login.StringDecoder.DecodeString(1250636937), SellStrings.DecryptString(1250637008), System.Windows.MessageBoxButton.OK);
                     }
                     else
                     {

@@ -131,7 +131,7 @@ namespace lanvalin.ui.vip_recharge
             RadioButton rb = sender as RadioButton;
             // The branch is chosen by the radio caption's prefix, so changing the captions in XAML
             // changes which panel is enabled.
-            if (rb.Content.ToString().StartsWith(SellStrings.ႨႳ(1250636946)))
+            if (rb.Content.ToString().StartsWith(SellStrings.DecryptString(1250636946)))
             {
                 this.countCardPanel.IsEnabled = false;
                 this.storedValuePanel.IsEnabled = true;
