@@ -53,17 +53,17 @@ namespace lanvalin.ui.account
             this.Loaded += new RoutedEventHandler(vip_sellTotalWin_Loaded);
             MainTabControl.SelectionChanged += new SelectionChangedEventHandler(tc_main_SelectionChanged);
 
-            SummaryDateRange.ConfirmButton.Click += new RoutedEventHandler(bt_select_时间条件_Click);
+            DetailDateRange.ConfirmButton.Click += new RoutedEventHandler(bt_select_时间条件_Click);
             // All eight quick-period items share one handler, which tells them apart by header
             // text.
-            SummaryPeriodMenu3.Click += new RoutedEventHandler(mn_本月_Click);
-            SummaryPeriodMenu8.Click += new RoutedEventHandler(mn_本月_Click);
-            SummaryPeriodMenu5.Click += new RoutedEventHandler(mn_本月_Click);
-            SummaryPeriodMenu6.Click += new RoutedEventHandler(mn_本月_Click);
-            SummaryPeriodMenu4.Click += new RoutedEventHandler(mn_本月_Click);
-            SummaryPeriodMenu2.Click += new RoutedEventHandler(mn_本月_Click);
-            SummaryPeriodMenu1.Click += new RoutedEventHandler(mn_本月_Click);
-            SummaryPeriodMenu7.Click += new RoutedEventHandler(mn_本月_Click);
+            DetailPeriodMenu3.Click += new RoutedEventHandler(mn_本月_Click);
+            DetailPeriodMenu8.Click += new RoutedEventHandler(mn_本月_Click);
+            DetailPeriodMenu5.Click += new RoutedEventHandler(mn_本月_Click);
+            DetailPeriodMenu6.Click += new RoutedEventHandler(mn_本月_Click);
+            DetailPeriodMenu4.Click += new RoutedEventHandler(mn_本月_Click);
+            DetailPeriodMenu2.Click += new RoutedEventHandler(mn_本月_Click);
+            DetailPeriodMenu1.Click += new RoutedEventHandler(mn_本月_Click);
+            DetailPeriodMenu7.Click += new RoutedEventHandler(mn_本月_Click);
             DetailSearchButton.Click += new RoutedEventHandler(bt_明细_编号或姓名_Click);
             DetailExitButton.Click += new RoutedEventHandler(bt_明细_退出_Click);
             DetailPrintButton.Click += new RoutedEventHandler(bt_明细_打印_Click);
@@ -72,14 +72,14 @@ namespace lanvalin.ui.account
             DetailSearchTextBox.KeyDown += new KeyEventHandler(tb_明细_编号或姓名_KeyDown);
 
             RankingDateRange.ConfirmButton.Click += new RoutedEventHandler(bt_select_时间条件1_Click);
-            DetailPeriodMenu3.Click += new RoutedEventHandler(mn_本月1_Click);
-            DetailPeriodMenu8.Click += new RoutedEventHandler(mn_本月1_Click);
-            DetailPeriodMenu5.Click += new RoutedEventHandler(mn_本月1_Click);
-            DetailPeriodMenu6.Click += new RoutedEventHandler(mn_本月1_Click);
-            DetailPeriodMenu4.Click += new RoutedEventHandler(mn_本月1_Click);
-            DetailPeriodMenu2.Click += new RoutedEventHandler(mn_本月1_Click);
-            DetailPeriodMenu1.Click += new RoutedEventHandler(mn_本月1_Click);
-            DetailPeriodMenu7.Click += new RoutedEventHandler(mn_本月1_Click);
+            RankingPeriodMenu3.Click += new RoutedEventHandler(mn_本月1_Click);
+            RankingPeriodMenu8.Click += new RoutedEventHandler(mn_本月1_Click);
+            RankingPeriodMenu5.Click += new RoutedEventHandler(mn_本月1_Click);
+            RankingPeriodMenu6.Click += new RoutedEventHandler(mn_本月1_Click);
+            RankingPeriodMenu4.Click += new RoutedEventHandler(mn_本月1_Click);
+            RankingPeriodMenu2.Click += new RoutedEventHandler(mn_本月1_Click);
+            RankingPeriodMenu1.Click += new RoutedEventHandler(mn_本月1_Click);
+            RankingPeriodMenu7.Click += new RoutedEventHandler(mn_本月1_Click);
             RankingByAmountRadio.Click += new RoutedEventHandler(rb_按金额_Click);
             RankingByFrequencyRadio.Click += new RoutedEventHandler(rb_按金额_Click);
             RankingSearchButton.Click += new RoutedEventHandler(bt_消费排行_编号或姓名_Click);
@@ -799,10 +799,10 @@ namespace lanvalin.ui.account
         {
             // An invalid range skips the reload but still resets the filter and totals on the
             // current rows.
-            if (SummaryDateRange.StartDatePicker.Text != string.Empty && SummaryDateRange.EndDatePicker.Text != string.Empty)
+            if (DetailDateRange.StartDatePicker.Text != string.Empty && DetailDateRange.EndDatePicker.Text != string.Empty)
             {
-                if (SummaryDateRange.StartDatePicker.SelectedDate.Value <= SummaryDateRange.EndDatePicker.SelectedDate.Value)
-                    LoadByDateRange(SummaryDateRange.StartDatePicker.SelectedDate.Value, SummaryDateRange.EndDatePicker.SelectedDate.Value, em_统计动作.明细, DetailDataGrid);
+                if (DetailDateRange.StartDatePicker.SelectedDate.Value <= DetailDateRange.EndDatePicker.SelectedDate.Value)
+                    LoadByDateRange(DetailDateRange.StartDatePicker.SelectedDate.Value, DetailDateRange.EndDatePicker.SelectedDate.Value, em_统计动作.明细, DetailDataGrid);
             }
             ResetDetailFilter();
         }
