@@ -18,12 +18,12 @@ namespace lanvalin.ui.account
         /// Shown as the period on the printed summary. Only the day-window query updates it.
         /// </summary>
         private string dateString = "今日";
-        private em_统计查询类别 oriquery = em_统计查询类别.三十天;
+        private em_统计查询类别 lastQueryType = em_统计查询类别.三十天;
         /// <summary>
         /// These hold the rows of the last period query. Every total and chart in this window is
         /// computed from them.
         /// </summary>
-        private List<sellTable> tbl1; List<rechargeTable> tbl2; sum_统计 sum;
+        private List<sellTable> sales; List<rechargeTable> recharges; sum_统计 sum;
         public vip_sumTotalWin()
         {
             this.InitializeComponent();
@@ -60,7 +60,7 @@ namespace lanvalin.ui.account
         private void vip_sumTotalWin_Loaded(object sender, RoutedEventArgs e)
         {
             // bindData must run first so that SelectedValue is not null when it is read just
-            // below. The thirty-day start matches the initial value of oriquery.
+            // below. The thirty-day start matches the initial value of lastQueryType.
             bindData();
             query(em_统计查询类别.三十天, OperatorComboBox.SelectedValue.ToString());
             autoText();
@@ -125,7 +125,7 @@ namespace lanvalin.ui.account
             {
                 // The custom range is kept only when the chart tab is active, because only
                 // setEntryList reads TimeRange.
-                this.oriquery = em_统计查询类别.时间条件;
+                this.lastQueryType = em_统计查询类别.时间条件;
                 TimeRange = new List<DateTime>
                 {
                     this.TimeSelector.StartDatePicker.SelectedDate.Value,
@@ -150,42 +150,42 @@ namespace lanvalin.ui.account
                 // 本月 and 上月 go through queryMonth and 所有 through queryAll. The rest share the
                 // day-window query.
                 queryMonth(em_统计查询类别.本月, OperatorComboBox.SelectedValue.ToString());
-                this.oriquery = em_统计查询类别.本月;
+                this.lastQueryType = em_统计查询类别.本月;
             }
             else if (item.Header.ToString().Equals("三十天"))
             {
                 query(em_统计查询类别.三十天, OperatorComboBox.SelectedValue.ToString());
-                this.oriquery = em_统计查询类别.三十天;
+                this.lastQueryType = em_统计查询类别.三十天;
             }
             else if (item.Header.ToString().Equals("今天"))
             {
                 query(em_统计查询类别.今天, OperatorComboBox.SelectedValue.ToString());
-                this.oriquery = em_统计查询类别.今天;
+                this.lastQueryType = em_统计查询类别.今天;
             }
             else if (item.Header.ToString().Equals("七天"))
             {
                 query(em_统计查询类别.七天, OperatorComboBox.SelectedValue.ToString());
-                this.oriquery = em_统计查询类别.七天;
+                this.lastQueryType = em_统计查询类别.七天;
             }
             else if (item.Header.ToString().Equals("前天"))
             {
                 query(em_统计查询类别.前天, OperatorComboBox.SelectedValue.ToString());
-                this.oriquery = em_统计查询类别.前天;
+                this.lastQueryType = em_统计查询类别.前天;
             }
             else if (item.Header.ToString().Equals("上月"))
             {
                 queryMonth(em_统计查询类别.上月, OperatorComboBox.SelectedValue.ToString());
-                this.oriquery = em_统计查询类别.上月;
+                this.lastQueryType = em_统计查询类别.上月;
             }
             else if (item.Header.ToString().Equals("昨天"))
             {
                 query(em_统计查询类别.昨天, OperatorComboBox.SelectedValue.ToString());
-                this.oriquery = em_统计查询类别.昨天;
+                this.lastQueryType = em_统计查询类别.昨天;
             }
             else if (item.Header.ToString().Equals("所有"))
             {
                 queryAll(OperatorComboBox.SelectedValue.ToString());
-                this.oriquery = em_统计查询类别.所有;
+                this.lastQueryType = em_统计查询类别.所有;
             }
             autoText();
 
@@ -202,32 +202,32 @@ namespace lanvalin.ui.account
 
         private void autoText()
         {
-            this.ReportGrid.DataContext = qurier();
+            this.ReportGrid.DataContext = buildSum();
         }
         #region 优化查询后的数据显示
         /// <summary>
         /// 优化查询后的数据显示
         /// </summary>
-        private sum_统计 qurier()
+        private sum_统计 buildSum()
         {
-            // Rebuilds the shared sum from whatever tbl1 and tbl2 currently hold, so it must run
+            // Rebuilds the shared sum from whatever sales and recharges currently hold, so it must run
             // after a loader has filled both lists. Each total starts at zero when a list is
             // empty.
             sum = new sum_统计();
             sum.op_操作员 = OperatorComboBox.SelectedValue.ToString();
             sum.st_时间截 = dateString;
-            sum.sell_储值卡消费 = tbl1.Sum(c => c.sl_储值卡支付);
-            sum.sell_代金券消费 = tbl1.Sum(c => c.sl_代金券支付);
-            sum.sell_现金消费 = tbl1.Sum(c => c.sl_现金支付);
-            sum.sell_信用卡消费 = tbl1.Sum(c => c.sl_信用卡支付);
-            sum.sell_计次卡消费 = tbl1.Sum(c => c.sl_计次消费小计);
+            sum.sell_储值卡消费 = sales.Sum(c => c.sl_储值卡支付);
+            sum.sell_代金券消费 = sales.Sum(c => c.sl_代金券支付);
+            sum.sell_现金消费 = sales.Sum(c => c.sl_现金支付);
+            sum.sell_信用卡消费 = sales.Sum(c => c.sl_信用卡支付);
+            sum.sell_计次卡消费 = sales.Sum(c => c.sl_计次消费小计);
             // The consumption total leaves out 计次卡 even though that subtotal is shown. For
             // example, cash 100, credit 50, value card 30, coupon 20 and times card 10 give a
             // total of 200.
             sum.sell_消费合计 = sum.sell_储值卡消费 + sum.sell_代金券消费 + sum.sell_现金消费 + sum.sell_信用卡消费;
-            sum.rc_现金交费 = tbl2.Sum(c => c.rc_现金支付);
-            sum.rc_信用卡交费 = tbl2.Sum(c => c.rc_信用卡支付);
-            sum.rc_赠送金额 = tbl2.Sum(c => c.rc_赠送金额);
+            sum.rc_现金交费 = recharges.Sum(c => c.rc_现金支付);
+            sum.rc_信用卡交费 = recharges.Sum(c => c.rc_信用卡支付);
+            sum.rc_赠送金额 = recharges.Sum(c => c.rc_赠送金额);
             sum.rc_交费合计 = sum.rc_现金交费 + sum.rc_信用卡交费;
             sum.total_现金收入 = sum.rc_现金交费 + sum.sell_现金消费;
             sum.total_信用卡收入 = sum.rc_信用卡交费 + sum.sell_信用卡消费;
@@ -249,7 +249,7 @@ namespace lanvalin.ui.account
             // reaches beyond that period. This also replaces the shared sum, so the report grid
             // must be rebound through autoText before printing again.
             sum = new sum_统计();
-            sum.sell_储值卡消费 = tbl1.Where(c =>
+            sum.sell_储值卡消费 = sales.Where(c =>
             {
                 int year = c.sl_消费时间.Year;
                 if (!year.Equals(ym.Year))
@@ -257,7 +257,7 @@ namespace lanvalin.ui.account
                 int month = c.sl_消费时间.Month;
                 return month.Equals(ym.month);
             }).Sum(c => c.sl_储值卡支付);
-            sum.sell_代金券消费 = tbl1.Where(c =>
+            sum.sell_代金券消费 = sales.Where(c =>
             {
                 int year = c.sl_消费时间.Year;
                 if (!year.Equals(ym.Year))
@@ -265,7 +265,7 @@ namespace lanvalin.ui.account
                 int month = c.sl_消费时间.Month;
                 return month.Equals(ym.month);
             }).Sum(c => c.sl_代金券支付);
-            sum.sell_现金消费 = tbl1.Where(c =>
+            sum.sell_现金消费 = sales.Where(c =>
             {
                 int year = c.sl_消费时间.Year;
                 if (!year.Equals(ym.Year))
@@ -273,7 +273,7 @@ namespace lanvalin.ui.account
                 int month = c.sl_消费时间.Month;
                 return month.Equals(ym.month);
             }).Sum(c => c.sl_现金支付);
-            sum.sell_信用卡消费 = tbl1.Where(c =>
+            sum.sell_信用卡消费 = sales.Where(c =>
             {
                 int year = c.sl_消费时间.Year;
                 if (!year.Equals(ym.Year))
@@ -282,7 +282,7 @@ namespace lanvalin.ui.account
                 return month.Equals(ym.month);
             }).Sum(c => c.sl_信用卡支付);
             sum.sell_消费合计 = sum.sell_储值卡消费 + sum.sell_代金券消费 + sum.sell_现金消费 + sum.sell_信用卡消费;
-            sum.rc_现金交费 = tbl2.Where(c =>
+            sum.rc_现金交费 = recharges.Where(c =>
             {
                 int year = c.rc_充值日期.Year;
                 if (!year.Equals(ym.Year))
@@ -290,7 +290,7 @@ namespace lanvalin.ui.account
                 int month = c.rc_充值日期.Month;
                 return month.Equals(ym.month);
             }).Sum(c => c.rc_现金支付);
-            sum.rc_信用卡交费 = tbl2.Where(c =>
+            sum.rc_信用卡交费 = recharges.Where(c =>
             {
                 int year = c.rc_充值日期.Year;
                 if (!year.Equals(ym.Year))
@@ -313,7 +313,7 @@ namespace lanvalin.ui.account
             // This is the same as the month overload but matches year, month and day, and it also
             // replaces the shared sum.
             sum = new sum_统计();
-            sum.sell_储值卡消费 = tbl1.Where(c =>
+            sum.sell_储值卡消费 = sales.Where(c =>
             {
                 int year = c.sl_消费时间.Year;
                 if (!year.Equals(ym.Year))
@@ -324,7 +324,7 @@ namespace lanvalin.ui.account
                 int day = c.sl_消费时间.Day;
                 return day.Equals(ym.Day);
             }).Sum(c => c.sl_储值卡支付);
-            sum.sell_代金券消费 = tbl1.Where(c =>
+            sum.sell_代金券消费 = sales.Where(c =>
             {
                 int year = c.sl_消费时间.Year;
                 if (!year.Equals(ym.Year))
@@ -335,7 +335,7 @@ namespace lanvalin.ui.account
                 int day = c.sl_消费时间.Day;
                 return day.Equals(ym.Day);
             }).Sum(c => c.sl_代金券支付);
-            sum.sell_现金消费 = tbl1.Where(c =>
+            sum.sell_现金消费 = sales.Where(c =>
             {
                 int year = c.sl_消费时间.Year;
                 if (!year.Equals(ym.Year))
@@ -346,7 +346,7 @@ namespace lanvalin.ui.account
                 var day = c.sl_消费时间.Day;
                 return day.Equals(ym.Day);
             }).Sum(c => c.sl_现金支付);
-            sum.sell_信用卡消费 = tbl1.Where(c =>
+            sum.sell_信用卡消费 = sales.Where(c =>
             {
                 int year = c.sl_消费时间.Year;
                 if (!year.Equals(ym.Year))
@@ -358,7 +358,7 @@ namespace lanvalin.ui.account
                 return day.Equals(ym.Day);
             }).Sum(c => c.sl_信用卡支付);
             sum.sell_消费合计 = sum.sell_储值卡消费 + sum.sell_代金券消费 + sum.sell_现金消费 + sum.sell_信用卡消费;
-            sum.rc_现金交费 = tbl2.Where(c =>
+            sum.rc_现金交费 = recharges.Where(c =>
             {
                 int year = c.rc_充值日期.Year;
                 if (!year.Equals(ym.Year))
@@ -369,7 +369,7 @@ namespace lanvalin.ui.account
                 int day = c.rc_充值日期.Day;
                 return day.Equals(ym.Day);
             }).Sum(c => c.rc_现金支付);
-            sum.rc_信用卡交费 = tbl2.Where(c =>
+            sum.rc_信用卡交费 = recharges.Where(c =>
             {
                 int year = c.rc_充值日期.Year;
                 if (!year.Equals(ym.Year))
@@ -408,40 +408,40 @@ namespace lanvalin.ui.account
             // every query would filter by an operator named 所有.
             if (operatorName == "所有")
             {
-                tbl1 = new List<sellTable>();
+                sales = new List<sellTable>();
                 // This reads every row of the set and filters in memory by day distance, so the
                 // cost grows with the whole table, not with the chosen period.
                 foreach (var sell in DatabaseHelper.GetContext().sellTableSet)
                 {
                     double days = (DateTime.Now.Date - sell.sl_消费时间.Date).TotalDays;
                     if (isInRange(type, days))
-                        tbl1.Add(sell);
+                        sales.Add(sell);
                 }
-                tbl2 = new List<rechargeTable>();
+                recharges = new List<rechargeTable>();
                 foreach (var recharge in DatabaseHelper.GetContext().rechargeTableSet)
                 {
                     double days = (DateTime.Now.Date - recharge.rc_充值日期.Date).TotalDays;
                     if (isInRange(type, days))
-                        tbl2.Add(recharge);
+                        recharges.Add(recharge);
                 }
             }
             else
             {
-                tbl1 = new List<sellTable>();
+                sales = new List<sellTable>();
                 foreach (var sell in DatabaseHelper.GetContext().sellTableSet)
                 {
                     double days = (DateTime.Now.Date - sell.sl_消费时间.Date).TotalDays;
                     // The operator is matched through the related operatorTable's user name, with
                     // an exact, case-sensitive comparison.
                     if (isInRange(type, days) && sell.operatorTable.ot_用户名.Equals(operatorName))
-                        tbl1.Add(sell);
+                        sales.Add(sell);
                 }
-                tbl2 = new List<rechargeTable>();
+                recharges = new List<rechargeTable>();
                 foreach (var recharge in DatabaseHelper.GetContext().rechargeTableSet)
                 {
                     double days = (DateTime.Now.Date - recharge.rc_充值日期.Date).TotalDays;
                     if (isInRange(type, days) && recharge.operatorTable.ot_用户名.Equals(operatorName))
-                        tbl2.Add(recharge);
+                        recharges.Add(recharge);
                 }
             }
         }
@@ -475,23 +475,23 @@ namespace lanvalin.ui.account
         }
 
         /// <summary>
-        /// Fills tbl1 and tbl2 as the day-window query does, with the period given as a test on
+        /// Fills sales and recharges as the day-window query does, with the period given as a test on
         /// the date.
         /// </summary>
         private void load(Func<DateTime, bool> inPeriod, string operatorName)
         {
             bool allOperators = operatorName == "所有";
-            tbl1 = new List<sellTable>();
+            sales = new List<sellTable>();
             foreach (var sell in DatabaseHelper.GetContext().sellTableSet)
             {
                 if (inPeriod(sell.sl_消费时间) && (allOperators || sell.operatorTable.ot_用户名.Equals(operatorName)))
-                    tbl1.Add(sell);
+                    sales.Add(sell);
             }
-            tbl2 = new List<rechargeTable>();
+            recharges = new List<rechargeTable>();
             foreach (var recharge in DatabaseHelper.GetContext().rechargeTableSet)
             {
                 if (inPeriod(recharge.rc_充值日期) && (allOperators || recharge.operatorTable.ot_用户名.Equals(operatorName)))
-                    tbl2.Add(recharge);
+                    recharges.Add(recharge);
             }
         }
 
@@ -529,30 +529,30 @@ namespace lanvalin.ui.account
         {
             if (StatTypeComboBox.SelectedIndex == 0)
             {
-                query(getMonthList());
+                bindChart(getMonthList());
                 ReportChart.Title = "按月统计";
             }
             else if (StatTypeComboBox.SelectedIndex == 1)
             {
-                query(getDayList());
+                bindChart(getDayList());
                 ReportChart.Title = "按天统计";
             }
             // Preset periods need no range. Only the custom-date case passes the two dates kept in
             // TimeRange.
-            if (oriquery != em_统计查询类别.时间条件)
+            if (lastQueryType != em_统计查询类别.时间条件)
             {
-                showPeriod(oriquery, null);
+                showPeriod(lastQueryType, null);
                 return;
             }
-            showPeriod(oriquery, TimeRange);
+            showPeriod(lastQueryType, TimeRange);
         }
         #region 报表呈现数据
-        private void query(List<KeyValuePair<string, decimal>> data)
+        private void bindChart(List<KeyValuePair<string, decimal>> data)
         {
             // Clearing the source first makes the series drop its old points before the new list
             // is bound.
-            ColumnSeries.ItemsSource = (IEnumerable<KeyValuePair<string, decimal>>)null;
-            ColumnSeries.ItemsSource = (IEnumerable<KeyValuePair<string, decimal>>)data;
+            ColumnSeries.ItemsSource = null;
+            ColumnSeries.ItemsSource = data;
         }
         #endregion
         #region 呈现图表条件数据
@@ -572,27 +572,27 @@ namespace lanvalin.ui.account
             }
             if (type.Equals(em_统计查询类别.今天))
             {
-                query(0);
+                showDaysPeriod(0);
                 return;
             }
             if (type.Equals(em_统计查询类别.昨天))
             {
-                query(1);
+                showDaysPeriod(1);
                 return;
             }
             if (type.Equals(em_统计查询类别.前天))
             {
-                query(2);
+                showDaysPeriod(2);
                 return;
             }
             if (type.Equals(em_统计查询类别.七天))
             {
-                query(7);
+                showDaysPeriod(7);
                 return;
             }
             if (type.Equals(em_统计查询类别.三十天))
             {
-                query(30);
+                showDaysPeriod(30);
                 return;
             }
             if (type.Equals(em_统计查询类别.上月))
@@ -634,7 +634,7 @@ namespace lanvalin.ui.account
         /// 查询
         /// </summary>
         /// <param name="days">天数</param>
-        private void query(int days)
+        private void showDaysPeriod(int days)
         {
             // The chart title shows the span from the given number of days ago up to now. It only
             // sets text and does not filter data.
@@ -652,8 +652,8 @@ namespace lanvalin.ui.account
             List<ym_年月日> mon = new List<ym_年月日>();
             // Day keys come only from sale dates. A day with top-ups but no sales gets no bar,
             // although its top-ups still count on any day that does appear. Bars follow the order
-            // of tbl1, with no sorting.
-            foreach (var sell in tbl1)
+            // of sales, with no sorting.
+            foreach (var sell in sales)
             {
                 ym_年月日 ym_date = new ym_年月日() { Year = sell.sl_消费时间.Year, month = sell.sl_消费时间.Month, Day = sell.sl_消费时间.Day };
                 // The linear duplicate check makes this loop quadratic in the number of loaded
@@ -672,7 +672,7 @@ namespace lanvalin.ui.account
             List<KeyValuePair<string, decimal>> ret = new List<KeyValuePair<string, decimal>>();
             List<ym_年月> mon = new List<ym_年月>();
             // Month keys are likewise taken from sales only, in first-seen order.
-            foreach (var sell in tbl1)
+            foreach (var sell in sales)
             {
                 ym_年月 ym_date = new ym_年月() { Year = sell.sl_消费时间.Year, month = sell.sl_消费时间.Month };
                 if (mon.Where(d => d.Year == ym_date.Year && d.month == ym_date.month).Count() == 0)
