@@ -11,9 +11,9 @@ namespace lanvalin.ui.account
         /// Each statistics window is kept in a field only while its modal dialog runs; a new
         /// instance is built on every click.
         /// </summary>
-        private vip_sellTotalWin win;
-        private vip_rechargeTotalWin win2;
-        private vip_pointsTotalWin win3;
+        private vip_sellTotalWin sellTotalWin;
+        private vip_rechargeTotalWin rechargeTotalWin;
+        private vip_pointsTotalWin pointsTotalWin;
 
 
 
@@ -60,9 +60,9 @@ namespace lanvalin.ui.account
             // without reopening this screen.
             if (Lookup.OperatorManager.GetInstance().HasPermission(qcList.兑换积分统计.ToString()))
             {
-                win3 = new vip_pointsTotalWin();
-                win3.Owner = Application.Current.MainWindow;
-                win3.ShowDialog();
+                pointsTotalWin = new vip_pointsTotalWin();
+                pointsTotalWin.Owner = Application.Current.MainWindow;
+                pointsTotalWin.ShowDialog();
             }
             else
             {
@@ -76,9 +76,9 @@ namespace lanvalin.ui.account
         {
             if (Lookup.OperatorManager.GetInstance().HasPermission(qcList.会员交费统计.ToString()))
             {
-                win2 = new vip_rechargeTotalWin();
-                win2.Owner = Application.Current.MainWindow;
-                win2.ShowDialog();
+                rechargeTotalWin = new vip_rechargeTotalWin();
+                rechargeTotalWin.Owner = Application.Current.MainWindow;
+                rechargeTotalWin.ShowDialog();
             }
             else
             {
@@ -90,9 +90,9 @@ namespace lanvalin.ui.account
         {
             if (Lookup.OperatorManager.GetInstance().HasPermission(qcList.会员消费统计.ToString()))
             {
-                win = new vip_sellTotalWin();
-                win.Owner = Application.Current.MainWindow;
-                win.ShowDialog();
+                sellTotalWin = new vip_sellTotalWin();
+                sellTotalWin.Owner = Application.Current.MainWindow;
+                sellTotalWin.ShowDialog();
             }
             else
             {

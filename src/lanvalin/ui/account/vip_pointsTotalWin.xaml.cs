@@ -15,7 +15,7 @@ namespace lanvalin.ui.account {
         /// </summary>
         private System.Collections.Generic.List<pointsTable> lst_积分兑换;
 
-        private void fun_vip_pay(System.Windows.Controls.DataGrid datagrid, em_统计动作 统计动作) {
+        private void fun_积分兑换(System.Windows.Controls.DataGrid datagrid, em_统计动作 统计动作) {
             // A new list is made on every query, so fun_find always searches the result of the
             // latest period choice.
             this.lst_积分兑换 = new System.Collections.Generic.List<pointsTable>();
@@ -34,7 +34,7 @@ namespace lanvalin.ui.account {
         /// <summary>
         /// Only 本月 and 上月 are handled; any other value yields an empty list.
         /// </summary>
-        private void fun_vip_pay(em_统计查询类别 em_统计查询类别, em_统计动作 统计动作, System.Windows.Controls.DataGrid datagrid) {
+        private void fun_积分兑换(em_统计查询类别 em_统计查询类别, em_统计动作 统计动作, System.Windows.Controls.DataGrid datagrid) {
             this.lst_积分兑换 = new System.Collections.Generic.List<pointsTable>();
             string 兑换类型 = Lookup.StringResolver.GetString(1250637008);
             var query = from 积分兑换 in Common.DatabaseHelper.GetContext().pointsTableSet
@@ -69,7 +69,7 @@ namespace lanvalin.ui.account {
         /// <summary>
         /// Only the day-based values are handled; any other value yields an empty list.
         /// </summary>
-        private void fun_vip_pay_day(em_统计查询类别 em_统计查询类别, em_统计动作 统计动作, System.Windows.Controls.DataGrid datagrid) {
+        private void fun_积分兑换_day(em_统计查询类别 em_统计查询类别, em_统计动作 统计动作, System.Windows.Controls.DataGrid datagrid) {
             this.lst_积分兑换 = new System.Collections.Generic.List<pointsTable>();
             string 兑换类型 = lanvalin.reports.StringDecoder.DecryptString(1250637009);
             var query = from 积分兑换 in Common.DatabaseHelper.GetContext().pointsTableSet
@@ -128,7 +128,7 @@ namespace lanvalin.ui.account {
             datagrid.ItemsSource = this.lst_积分兑换;
         }
         
-        private void fun_vip_pay(System.DateTime BeginTime, System.DateTime EndTime, em_统计动作 统计动作, System.Windows.Controls.DataGrid datagrid) {
+        private void fun_积分兑换(System.DateTime BeginTime, System.DateTime EndTime, em_统计动作 统计动作, System.Windows.Controls.DataGrid datagrid) {
             this.lst_积分兑换 = new System.Collections.Generic.List<pointsTable>();
             string 兑换类型 = lanvalin.ui.vip_Mg.StringDecoder.Decode(1250637008);
             var query = from 积分兑换 in Common.DatabaseHelper.GetContext().pointsTableSet
@@ -168,7 +168,7 @@ namespace lanvalin.ui.account {
         private void vip_pointsTotalWin_Loaded(object sender, System.Windows.RoutedEventArgs e) {
             // On open the window shows today's records. The totals are computed after the grid is
             // filled, because fun_统计 reads the grid.
-            this.fun_vip_pay_day(em_统计查询类别.今天, em_统计动作.明细, this.recordsGrid);
+            this.fun_积分兑换_day(em_统计查询类别.今天, em_统计动作.明细, this.recordsGrid);
             this.searchTextBox.Focus();
             fun_统计();
         }
@@ -186,9 +186,7 @@ namespace lanvalin.ui.account {
                 // which shows that list or a filtered subset of it, so a non-empty grid means a
                 // non-empty list.
                 Common.AppState.GetInstance().memberPointExchangeReportWindow.FillReport(lpt, this.lst_积分兑换.Min(积分兑换 => 积分兑换.pt_兑换时间).ToShortDateString() + lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250637010) + this.lst_积分兑换.Max(积分兑换 => 积分兑换.pt_兑换时间).ToShortDateString());
-                System.Windows.Forms.Form form_vip_消费统计Win = Common.AppState.GetInstance().memberPointExchangeReportWindow;
-                System.Windows.Window MyOwner = System.Windows.Application.Current.MainWindow;
-                Common.AppState.SetOwnerWindow(form_vip_消费统计Win, MyOwner);
+                Common.AppState.SetOwnerWindow(Common.AppState.GetInstance().memberPointExchangeReportWindow, System.Windows.Application.Current.MainWindow);
                 Common.AppState.GetInstance().memberPointExchangeReportWindow.ShowDialog();
             }
         }
@@ -213,7 +211,7 @@ namespace lanvalin.ui.account {
                 // A start later than the end leaves the grid as it was; a start equal to the end
                 // shows that one day. The counters are still refreshed below.
                 if (this.dateRangeSelector.StartDatePicker.SelectedDate.Value <= this.dateRangeSelector.EndDatePicker.SelectedDate.Value) {
-                    this.fun_vip_pay(this.dateRangeSelector.StartDatePicker.SelectedDate.Value, this.dateRangeSelector.EndDatePicker.SelectedDate.Value, em_统计动作.明细, this.recordsGrid);
+                    this.fun_积分兑换(this.dateRangeSelector.StartDatePicker.SelectedDate.Value, this.dateRangeSelector.EndDatePicker.SelectedDate.Value, em_统计动作.明细, this.recordsGrid);
                 }
             }
             this.fun_clear();
@@ -228,21 +226,21 @@ namespace lanvalin.ui.account {
             // header that matches none of these strings only clears the search and refreshes the
             // counters.
             if (mn.Header.ToString().Equals(lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250637011))) {
-                this.fun_vip_pay(em_统计查询类别.本月, em_统计动作.明细, this.recordsGrid);
+                this.fun_积分兑换(em_统计查询类别.本月, em_统计动作.明细, this.recordsGrid);
             } else if (mn.Header.ToString().Equals(lanvalin.ui.login.StringDecoder.DecodeString(1250637012))) {
-                this.fun_vip_pay_day(em_统计查询类别.今天, em_统计动作.明细, this.recordsGrid);
+                this.fun_积分兑换_day(em_统计查询类别.今天, em_统计动作.明细, this.recordsGrid);
             } else if (mn.Header.ToString().Equals(lanvalin.ui.vip_Sell.SellStrings.GetString(1250637009))) {
-                this.fun_vip_pay_day(em_统计查询类别.七天, em_统计动作.明细, this.recordsGrid);
+                this.fun_积分兑换_day(em_统计查询类别.七天, em_统计动作.明细, this.recordsGrid);
             } else if (mn.Header.ToString().Equals(Lookup.StringResolver.GetString(1250637010))) {
-                this.fun_vip_pay_day(em_统计查询类别.前天, em_统计动作.明细, this.recordsGrid);
+                this.fun_积分兑换_day(em_统计查询类别.前天, em_统计动作.明细, this.recordsGrid);
             } else if (mn.Header.ToString().Equals(lanvalin.ui.vip_recharge.StringDecoder.Decode(1250637009))) {
-                this.fun_vip_pay_day(em_统计查询类别.三十天, em_统计动作.明细, this.recordsGrid);
+                this.fun_积分兑换_day(em_统计查询类别.三十天, em_统计动作.明细, this.recordsGrid);
             } else if (mn.Header.ToString().Equals(lanvalin.reports.StringDecoder.DecryptString(1250637010))) {
-                this.fun_vip_pay(em_统计查询类别.上月, em_统计动作.明细, this.recordsGrid);
+                this.fun_积分兑换(em_统计查询类别.上月, em_统计动作.明细, this.recordsGrid);
             } else if (mn.Header.ToString().Equals(lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250637012))) {
-                this.fun_vip_pay(this.recordsGrid, em_统计动作.明细);
+                this.fun_积分兑换(this.recordsGrid, em_统计动作.明细);
             } else if (mn.Header.ToString().Equals(lanvalin.ui.vip_Sell.SellStrings.GetString(1250637010))) {
-                this.fun_vip_pay_day(em_统计查询类别.昨天, em_统计动作.明细, this.recordsGrid);
+                this.fun_积分兑换_day(em_统计查询类别.昨天, em_统计动作.明细, this.recordsGrid);
             }
             // Each period change clears the search box, so the new list is shown unfiltered and
             // the counters match it.
