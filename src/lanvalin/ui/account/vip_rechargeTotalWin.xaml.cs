@@ -128,14 +128,14 @@ namespace lanvalin.ui.account
             if (rankingGrid.Items.Count <= 0)
                 return;
             Common.AppState.GetInstance().memberPaymentRankReportWindow = new rp_会员交费排行Win();
-            List<rechargeTable_交费排行> s = new List<rechargeTable_交费排行>();
+            List<rechargeTable_交费排行> rows = new List<rechargeTable_交费排行>();
             // The visible rows are copied, so the report keeps the current search filter and
             // order.
             foreach (object item in rankingGrid.Items)
-                s.Add(item as rechargeTable_交费排行);
+                rows.Add(item as rechargeTable_交费排行);
             // The title's date span comes from all records the ranking was built from, not from
             // the filtered rows being printed.
-            Common.AppState.GetInstance().memberPaymentRankReportWindow.Show会员交费排行(s, rankingRecords.Min(r => r.rc_充值日期).ToShortDateString() + reports.StringDecoder.DecryptString(1250637022) + rankingRecords.Max(r => r.rc_充值日期).ToShortDateString());
+            Common.AppState.GetInstance().memberPaymentRankReportWindow.Show会员交费排行(rows, rankingRecords.Min(r => r.rc_充值日期).ToShortDateString() + reports.StringDecoder.DecryptString(1250637022) + rankingRecords.Max(r => r.rc_充值日期).ToShortDateString());
             Common.AppState.SetOwnerWindow(Common.AppState.GetInstance().memberPaymentRankReportWindow, App.Current.MainWindow);
             Common.AppState.GetInstance().memberPaymentRankReportWindow.ShowDialog();
         }
@@ -150,26 +150,26 @@ namespace lanvalin.ui.account
         }
         private void mn_本月1_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            MenuItem s = sender as MenuItem;
+            MenuItem item = sender as MenuItem;
             // All eight menu items share this handler. The item is picked by comparing its header
             // text with decoded strings, so a header must match exactly or no branch runs. Month
             // periods go through LoadByMonth, day periods through LoadByDays, and one item loads every record with no
             // date filter.
-            if (s.Header.ToString().Equals(login.StringDecoder.DecodeString(1250636952)))
+            if (item.Header.ToString().Equals(login.StringDecoder.DecodeString(1250636952)))
                 this.LoadByMonth(em_统计查询类别.本月, em_统计动作.排行, this.rankingGrid);
-            else if (s.Header.ToString().Equals(vip_Sell.SellStrings.DecryptString(1250637030)))
+            else if (item.Header.ToString().Equals(vip_Sell.SellStrings.DecryptString(1250637030)))
                 this.LoadByDays(em_统计查询类别.今天, em_统计动作.排行, this.rankingGrid);
-            else if (s.Header.ToString().Equals(Lookup.StringResolver.GetString(1250637035)))
+            else if (item.Header.ToString().Equals(Lookup.StringResolver.GetString(1250637035)))
                 this.LoadByDays(em_统计查询类别.七天, em_统计动作.排行, this.rankingGrid);
-            else if (s.Header.ToString().Equals(vip_recharge.StringDecoder.Decode(1250636959)))
+            else if (item.Header.ToString().Equals(vip_recharge.StringDecoder.Decode(1250636959)))
                 this.LoadByDays(em_统计查询类别.前天, em_统计动作.排行, this.rankingGrid);
-            else if (s.Header.ToString().Equals(reports.StringDecoder.DecryptString(1250636952)))
+            else if (item.Header.ToString().Equals(reports.StringDecoder.DecryptString(1250636952)))
                 this.LoadByDays(em_统计查询类别.三十天, em_统计动作.排行, this.rankingGrid);
-            else if (s.Header.ToString().Equals(setting.StringDecoder.DecryptString(1250637018)))
+            else if (item.Header.ToString().Equals(setting.StringDecoder.DecryptString(1250637018)))
                 this.LoadByMonth(em_统计查询类别.上月, em_统计动作.排行, this.rankingGrid);
-            else if (s.Header.ToString().Equals(login.StringDecoder.DecodeString(1250636957)))
+            else if (item.Header.ToString().Equals(login.StringDecoder.DecodeString(1250636957)))
                 this.LoadRecords(rankingGrid, em_统计动作.排行);
-            else if (s.Header.ToString().Equals(Lookup.StringResolver.GetString(1250637036)))
+            else if (item.Header.ToString().Equals(Lookup.StringResolver.GetString(1250637036)))
                 this.LoadByDays(em_统计查询类别.昨天, em_统计动作.排行, this.rankingGrid);
             // Totals are recomputed even when no header matched. In that case they just reflect
             // the unchanged grid.
@@ -257,17 +257,15 @@ namespace lanvalin.ui.account
                         f赠送积分 = f赠送积分 + item.rc_赠送积分.Value;
                 }
             }
-            // The text blocks are paired by field, not by their number order in the layout. Keep
-            // these pairings if any are renamed.
-            this.rankingSumText1.Text = f交费金额.ToString();
-            this.rankingSumText2.Text = f现金支付.ToString();
-            this.rankingSumText4.Text = f信用卡支付.ToString();
-            this.rankingSumText3.Text = f储值卡支付.ToString();
-            this.rankingSumText5.Text = f代金券支付.ToString();
-            this.rankingSumText6.Text = f充值次数.ToString();
-            this.rankingSumText7.Text = f赠送积分.ToString();
-            this.rankingSumText9.Text = f赠送金额.ToString();
-            this.rankingSumText8.Text = f实存金额.ToString();
+            this.rankingAmountText.Text = f交费金额.ToString();
+            this.rankingCashText.Text = f现金支付.ToString();
+            this.rankingCreditText.Text = f信用卡支付.ToString();
+            this.rankingStoredValueText.Text = f储值卡支付.ToString();
+            this.rankingVoucherText.Text = f代金券支付.ToString();
+            this.rankingTimesText.Text = f充值次数.ToString();
+            this.rankingGiftPointsText.Text = f赠送积分.ToString();
+            this.rankingGiftAmountText.Text = f赠送金额.ToString();
+            this.rankingDepositText.Text = f实存金额.ToString();
         }
         #region 按条件统计
         /// <summary>
@@ -290,7 +288,7 @@ namespace lanvalin.ui.account
                 // Each total scans every loaded record again, so the work grows with members times
                 // records. Sum over a nullable decimal skips nulls and gives 0 when every value is
                 // null.
-                rechargeTable_交费排行 fre = new rechargeTable_交费排行()
+                rechargeTable_交费排行 row = new rechargeTable_交费排行()
                 {
                     vip_会员编号 = item.vip_会员编号,
                     vip_姓名 = item.vip_姓名,
@@ -305,7 +303,7 @@ namespace lanvalin.ui.account
                     rc_赠送金额 = rechargeRecords.Where(r => r.vip_UserTable.vip_会员编号.Equals(item.vip_会员编号)).Sum(x => x.rc_赠送金额),
                     rc_实存金额 = rechargeRecords.Where(r => r.vip_UserTable.vip_会员编号.Equals(item.vip_会员编号)).Sum(x => x.rc_实存金额)
                 };
-                this.rankingRows.Add(fre);
+                this.rankingRows.Add(row);
             }
             // Rows are ranked by paid amount, highest first. The source is a deferred query that
             // runs again each time the grid enumerates it.
@@ -350,12 +348,12 @@ namespace lanvalin.ui.account
             if (detailGrid.Items.Count <= 0)
                 return;
             Common.AppState.GetInstance().memberPaymentDetailReportWindow = new rp_会员交费明细Win();
-            List<rechargeTable> s = new List<rechargeTable>();
+            List<rechargeTable> records = new List<rechargeTable>();
             foreach (object item in detailGrid.Items)
-                s.Add(item as rechargeTable);
+                records.Add(item as rechargeTable);
             // Like the ranking report, the title spans the whole set this tab loaded. The printed
             // rows are only the ones shown in the grid.
-            Common.AppState.GetInstance().memberPaymentDetailReportWindow.LoadReport(s, detailRecords.Min(r => r.rc_充值日期).ToShortDateString() + vip_recharge.StringDecoder.Decode(1250637018) + detailRecords.Max(r => r.rc_充值日期).ToShortDateString());
+            Common.AppState.GetInstance().memberPaymentDetailReportWindow.LoadReport(records, detailRecords.Min(r => r.rc_充值日期).ToShortDateString() + vip_recharge.StringDecoder.Decode(1250637018) + detailRecords.Max(r => r.rc_充值日期).ToShortDateString());
             Common.AppState.SetOwnerWindow(Common.AppState.GetInstance().memberPaymentDetailReportWindow, App.Current.MainWindow);
             Common.AppState.GetInstance().memberPaymentDetailReportWindow.ShowDialog();
         }
@@ -399,22 +397,22 @@ namespace lanvalin.ui.account
         /// </summary>
         private void mn_本月_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            MenuItem s = sender as MenuItem;
-            if (s.Header.ToString().Equals(vip_recharge.StringDecoder.Decode(1250637022)))
+            MenuItem item = sender as MenuItem;
+            if (item.Header.ToString().Equals(vip_recharge.StringDecoder.Decode(1250637022)))
                 this.LoadByMonth(em_统计查询类别.本月, em_统计动作.明细, this.detailGrid);
-            else if (s.Header.ToString().Equals(reports.StringDecoder.DecryptString(1250636995)))
+            else if (item.Header.ToString().Equals(reports.StringDecoder.DecryptString(1250636995)))
                 this.LoadByDays(em_统计查询类别.今天, em_统计动作.明细, this.detailGrid);
-            else if (s.Header.ToString().Equals(setting.StringDecoder.DecryptString(1250636993)))
+            else if (item.Header.ToString().Equals(setting.StringDecoder.DecryptString(1250636993)))
                 this.LoadByDays(em_统计查询类别.七天, em_统计动作.明细, this.detailGrid);
-            else if (s.Header.ToString().Equals(vip_Mg.StringDecoder.Decode(1250637019)))
+            else if (item.Header.ToString().Equals(vip_Mg.StringDecoder.Decode(1250637019)))
                 this.LoadByDays(em_统计查询类别.前天, em_统计动作.明细, this.detailGrid);
-            else if (s.Header.ToString().Equals(Common.StringDecryptor.DecodeString(1250637023)))
+            else if (item.Header.ToString().Equals(Common.StringDecryptor.DecodeString(1250637023)))
                 this.LoadByDays(em_统计查询类别.三十天, em_统计动作.明细, this.detailGrid);
-            else if (s.Header.ToString().Equals(vip_Sell.StringDecryptor.DecodeString(1250636998)))
+            else if (item.Header.ToString().Equals(vip_Sell.StringDecryptor.DecodeString(1250636998)))
                 this.LoadByMonth(em_统计查询类别.上月, em_统计动作.明细, this.detailGrid);
-            else if (s.Header.ToString().Equals(vip_recharge.StringDecoder.Decode(1250637023)))
+            else if (item.Header.ToString().Equals(vip_recharge.StringDecoder.Decode(1250637023)))
                 this.LoadRecords(detailGrid, em_统计动作.明细);
-            else if (s.Header.ToString().Equals(setting.StringDecoder.DecryptString(1250636994)))
+            else if (item.Header.ToString().Equals(setting.StringDecoder.DecryptString(1250636994)))
                 this.LoadByDays(em_统计查询类别.昨天, em_统计动作.明细, this.detailGrid);
             this.ClearDetailSearch();
         }
@@ -491,13 +489,13 @@ namespace lanvalin.ui.account
                 if (f赠送积分 != null && item.rc_赠送积分 != null)
                     f赠送积分 = f赠送积分 + item.rc_赠送积分.Value;
             }
-            this.detailTotalText1.Text = f充值金额.ToString();
-            this.detailTotalText2.Text = f现金支付.ToString();
-            this.detailTotalText4.Text = f信用卡支付.ToString();
-            this.detailTotalText3.Text = f储值卡支付.ToString();
-            this.detailTotalText5.Text = f代金券支付.ToString();
-            this.detailTotalText8.Text = f充值次数.ToString();
-            this.detailTotalText9.Text = f赠送积分.ToString();
+            this.detailAmountText.Text = f充值金额.ToString();
+            this.detailCashText.Text = f现金支付.ToString();
+            this.detailCreditText.Text = f信用卡支付.ToString();
+            this.detailStoredValueText.Text = f储值卡支付.ToString();
+            this.detailVoucherText.Text = f代金券支付.ToString();
+            this.detailTimesText.Text = f充值次数.ToString();
+            this.detailGiftPointsText.Text = f赠送积分.ToString();
         }
         #endregion
     }
