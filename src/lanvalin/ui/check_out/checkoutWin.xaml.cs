@@ -74,12 +74,12 @@ namespace lanvalin.ui.check_out
         }
         #region 对外窗口
 
-        internal void ShowReceipt(decimal GetMoney)
+        internal void ShowReceipt(decimal received)
         {
             StoredValueRadio.IsChecked = true;
             // The change shown is the money received minus the amount due, e.g. 150.00 received
             // against 128 due gives 22.
-            MessageText.Text = "心付:快结(F1)   已收" + CurrentItem.co_消费金额.Value.ToString() + "元，收银额 " + GetMoney.ToString("#0.00") + "元,应找 " + (GetMoney - CurrentItem.co_消费金额.Value).ToString() + "元";
+            MessageText.Text = "心付:快结(F1)   已收" + CurrentItem.co_消费金额.Value.ToString() + "元，收银额 " + received.ToString("#0.00") + "元,应找 " + (received - CurrentItem.co_消费金额.Value).ToString() + "元";
             VisualStateManager.GoToElementState(RootGrid, ActiveVisualState.Name, true);
 
         }
@@ -222,9 +222,9 @@ namespace lanvalin.ui.check_out
 
         private void bt_ok_Click(object sender, RoutedEventArgs e)
         {
-            SetHandle();
+            ConfirmPayment();
         }
-        private void SetHandle()
+        private void ConfirmPayment()
         {
             if (!AppState.GetInstance().IsDecimal(CashBox.Text) ||
                 !AppState.GetInstance().IsDecimal(StoredValueBox.Text) ||

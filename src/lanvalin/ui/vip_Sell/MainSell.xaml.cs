@@ -243,16 +243,16 @@ namespace lanvalin.ui.vip_Sell
             if (this.sellsGrid.SelectedItems.Count != 1)
                 return;
 
-            sellTable s = this.sellsGrid.SelectedItem as sellTable;
+            sellTable sell = this.sellsGrid.SelectedItem as sellTable;
             // Ordinary or stored-value sales reprint with their line details; per-use sales use
             // the sale receipt; any other type prints nothing.
-            if (s.sl_消费类型 == em_消费类型.普通或储值消费.ToString())
+            if (sell.sl_消费类型 == em_消费类型.普通或储值消费.ToString())
             {
-                Common.ReceiptPrinter.Instance().PrintSellDetailReceipt(vi, s);
+                Common.ReceiptPrinter.Instance().PrintSellDetailReceipt(vi, sell);
             }
-            else if (s.sl_消费类型 == em_消费类型.计次消费.ToString())
+            else if (sell.sl_消费类型 == em_消费类型.计次消费.ToString())
             {
-                Common.ReceiptPrinter.Instance().PrintSellReceipt(vi, s);
+                Common.ReceiptPrinter.Instance().PrintSellReceipt(vi, sell);
             }
         }
         /// <summary>

@@ -125,20 +125,20 @@ namespace lanvalin.ui.vip_Sell
         {
             this.SetOriginalMemberNo(member.vip_会员编号);
             this.SetMode(em_AddMode.edit);
-            (cardPanel).IsEnabled = false;
+            cardPanel.IsEnabled = false;
             this.SetCurrentMember(member);
-            int e = 0;
-            while (e < planComboBox.Items.Count)
+            int i = 0;
+            while (i < planComboBox.Items.Count)
             {
-                vip_planTable s = (planComboBox.Items[e] as ComboBoxItem).Tag as vip_planTable;
-                if (s == this.currentMember.vip_planTable)
+                vip_planTable plan = (planComboBox.Items[i] as ComboBoxItem).Tag as vip_planTable;
+                if (plan == this.currentMember.vip_planTable)
                 {
-                    planComboBox.SelectedIndex = e;
+                    planComboBox.SelectedIndex = i;
                     break;
                 }
                 else
                 {
-                    e += 1;
+                    i += 1;
                 }
             }
 

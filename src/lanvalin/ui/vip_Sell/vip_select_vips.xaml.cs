@@ -45,7 +45,7 @@ namespace lanvalin.ui.vip_Sell
 
         private void bt_ok_Click(object sender, RoutedEventArgs e)
         {
-            f_viporno_confirm();
+            f_vipno_confirm();
         }
 
 
@@ -70,7 +70,7 @@ namespace lanvalin.ui.vip_Sell
         {
             if (e.Key == Key.Return)
             {
-                f_viporno_confirm();
+                f_vipno_confirm();
                 return;
             }
 
@@ -120,7 +120,7 @@ namespace lanvalin.ui.vip_Sell
 
         private void dg_vips_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            f_viporno_confirm();
+            f_vipno_confirm();
         }
 
 
@@ -150,10 +150,10 @@ namespace lanvalin.ui.vip_Sell
             }
         }
 
-        // Function: f_viporno_confirm
+        // Function: f_vipno_confirm
         // Description: 选中vipno,存入会员窗体，若有多笔选择错误
         // Arguments: none
-        private void f_viporno_confirm()
+        private void f_vipno_confirm()
         {
             // Only a single selected member is accepted; zero or several selected rows leave the
             // panel open and do nothing.

@@ -131,8 +131,7 @@ namespace lanvalin.ui.vip_recharge
         {
             // Every box wired to this handler is a TextBox or NumTextBox; hooking another control
             // type would make the cast yield null and SelectAll throw.
-            TextBox tmp = sender as TextBox;
-            tmp.SelectAll();
+            (sender as TextBox).SelectAll();
         }
 
         /// <summary>

@@ -123,7 +123,7 @@ namespace lanvalin.ui.vip_recharge
 
         void cbb_计次商品_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            this.SetDouble();
+            this.ApplyProductDefaults();
         }
 
         void rb_储值卡充值_Click(object sender, RoutedEventArgs e)
@@ -144,7 +144,7 @@ namespace lanvalin.ui.vip_recharge
             }
         }
 
-        private void SetDouble()
+        private void ApplyProductDefaults()
         {
             if (this.productComboBox.SelectedItem == null)
             {
