@@ -29,9 +29,9 @@ namespace lanvalin.ui.log
             this.MenuItemThisMonth.Click += new RoutedEventHandler(mn_本月_Click);
             this.MenuItemDayBeforeYesterday.Click += new RoutedEventHandler(mn_本月_Click);
             this.MenuItemLastMonth.Click += new RoutedEventHandler(mn_本月_Click);
-            this.MenuItemThreeDays.Click += new RoutedEventHandler(mn_本月_Click);
+            this.MenuItemLast30Days.Click += new RoutedEventHandler(mn_本月_Click);
             this.MenuItemYesterday.Click += new RoutedEventHandler(mn_本月_Click);
-            this.MenuItemLastWeek.Click += new RoutedEventHandler(mn_本月_Click);
+            this.MenuItemLast7Days.Click += new RoutedEventHandler(mn_本月_Click);
             this.MenuItemAll.Click += new RoutedEventHandler(mn_本月_Click);
 
             this.ut_selectTheTime.ConfirmButton.Click += new RoutedEventHandler(bt_select_时间条件_Click);
@@ -40,8 +40,8 @@ namespace lanvalin.ui.log
             this.bt_delLogs.Click += new RoutedEventHandler(bt_delLogs_Click);
             this.bt_exit.Click += new RoutedEventHandler(bt_exit_Click);
         }
-        //技本信息进行展示
-        private void _freshenBasics(System.Windows.Controls.DataGrid dg)
+        //基本信息进行展示
+        private void _loadLogs(System.Windows.Controls.DataGrid dg)
         {
             // Reads the whole log table into memory; all period filtering is done on the client.
             this.logTable_list = new List<logTable>();
@@ -52,34 +52,31 @@ namespace lanvalin.ui.log
             dg.ItemsSource = this.logTable_list;
         }
 
-        private void _freshenBasics(em_统计查询类别 em_, System.Windows.Controls.DataGrid dg)
+        private void _loadLogs(em_统计查询类别 queryType, System.Windows.Controls.DataGrid dg)
         {
-            logTable e;
             DateTime _now = DateTime.Now.Date;
             // AddMonths(-1) rolls back across the year, so in January this yields December of the
             // previous year. That is why the year is compared as well as the month.
             DateTime _lastMonth = _now.AddMonths(-1);
             this.logTable_list = new List<logTable>();
-            foreach (logTable _log in DatabaseHelper.GetContext().logTableSet)
+            foreach (logTable log in DatabaseHelper.GetContext().logTableSet)
             {
-                e = _log;
-
-                if (em_ == em_统计查询类别.本月)
+                if (queryType == em_统计查询类别.本月)
                 {
-                    if (e.lg_操作日期.Year.Equals(_now.Year))
+                    if (log.lg_操作日期.Year.Equals(_now.Year))
                     {
-                        if (e.lg_操作日期.Month.Equals(_now.Month))
-                        { logTable_list.Add(e); }
+                        if (log.lg_操作日期.Month.Equals(_now.Month))
+                        { logTable_list.Add(log); }
                     }
                     // Only 本月 and 上月 are handled here; any other category leaves the list empty.
                     continue;
                 }
-                if (em_ == em_统计查询类别.上月)
+                if (queryType == em_统计查询类别.上月)
                 {
-                    if (e.lg_操作日期.Year.Equals(_lastMonth.Year))
+                    if (log.lg_操作日期.Year.Equals(_lastMonth.Year))
                     {
-                        if (e.lg_操作日期.Month.Equals(_lastMonth.Month))
-                        { logTable_list.Add(e); }
+                        if (log.lg_操作日期.Month.Equals(_lastMonth.Month))
+                        { logTable_list.Add(log); }
                     }
                     continue;
                 }
@@ -87,40 +84,38 @@ namespace lanvalin.ui.log
             dg.ItemsSource = this.logTable_list;
         }
 
-        private void _freshenBasicsByDay(em_统计查询类别 em_, System.Windows.Controls.DataGrid dg)
+        private void _loadLogsByDay(em_统计查询类别 queryType, System.Windows.Controls.DataGrid dg)
         {
             this.logTable_list = new List<logTable>();
-            logTable e;
             double _day;
-            foreach (logTable _log in DatabaseHelper.GetContext().logTableSet)
+            foreach (logTable log in DatabaseHelper.GetContext().logTableSet)
             {
-                e = _log;
                 // Whole calendar days between today and the entry's date, ignoring time of day. If
                 // today is the 10th, an entry on the 8th gives 2 and falls under 前天. Entries dated
                 // after today give a negative value and match no period.
-                _day = (DateTime.Now.Date - e.lg_操作日期.Date).TotalDays;
+                _day = (DateTime.Now.Date - log.lg_操作日期.Date).TotalDays;
 
-                if (em_ == em_统计查询类别.今天)
+                if (queryType == em_统计查询类别.今天)
                 {
-                    if (_day >= 0 && _day < 1) { logTable_list.Add(e); }
+                    if (_day >= 0 && _day < 1) { logTable_list.Add(log); }
                 }
-                else if (em_ == em_统计查询类别.昨天)
+                else if (queryType == em_统计查询类别.昨天)
                 {
-                    if (_day >= 1 && _day < 2) { logTable_list.Add(e); }
+                    if (_day >= 1 && _day < 2) { logTable_list.Add(log); }
                 }
-                else if (em_ == em_统计查询类别.前天)
+                else if (queryType == em_统计查询类别.前天)
                 {
-                    if (_day >= 2 && _day < 3) { logTable_list.Add(e); }
+                    if (_day >= 2 && _day < 3) { logTable_list.Add(log); }
                 }
-                else if (em_ == em_统计查询类别.七天)
+                else if (queryType == em_统计查询类别.七天)
                 {
                     // Accepts day differences 0 to 6, which is today and the six days before it.
-                    if (_day >= 0 && _day < 7) { logTable_list.Add(e); }
+                    if (_day >= 0 && _day < 7) { logTable_list.Add(log); }
                 }
-                else if (em_ == em_统计查询类别.三十天)
+                else if (queryType == em_统计查询类别.三十天)
                 {
                     // Accepts day differences 0 to 29, which is today and the 29 days before it.
-                    if (_day >= 0 && _day < 30) { logTable_list.Add(e); }
+                    if (_day >= 0 && _day < 30) { logTable_list.Add(log); }
                 }
             }
             dg.ItemsSource = this.logTable_list;
@@ -130,24 +125,21 @@ namespace lanvalin.ui.log
         /// </summary>
         /// <param name="dt_from">起始时间</param>
         /// <param name="dt_to">结束时间</param>
-        private void _freshenBasics(DateTime dt_from, DateTime dt_to, System.Windows.Controls.DataGrid dg)
+        private void _loadLogs(DateTime dt_from, DateTime dt_to, System.Windows.Controls.DataGrid dg)
         {
-            logTable e;
             DateTime time;
             this.logTable_list = new List<logTable>();
-            foreach (logTable _log in DatabaseHelper.GetContext().logTableSet)
+            foreach (logTable log in DatabaseHelper.GetContext().logTableSet)
             {
-                e = _log;
-                time = e.lg_操作日期;
+                time = log.lg_操作日期;
                 // Both ends are compared by date only, so the range includes every entry on the
                 // start day and on the end day.
                 if (time.Date >= dt_from.Date)
                 {
-                    time = e.lg_操作日期;
                     if (!(time.Date <= dt_to.Date))
                     { continue; }
 
-                    this.logTable_list.Add(e);
+                    this.logTable_list.Add(log);
                     continue;
                 }
             }
@@ -219,7 +211,7 @@ namespace lanvalin.ui.log
                 // shows that day.
                 if (this.ut_selectTheTime.StartDatePicker.SelectedDate.Value <= this.ut_selectTheTime.EndDatePicker.SelectedDate.Value)
                 {
-                    this._freshenBasics(this.ut_selectTheTime.StartDatePicker.SelectedDate.Value,
+                    this._loadLogs(this.ut_selectTheTime.StartDatePicker.SelectedDate.Value,
                         this.ut_selectTheTime.EndDatePicker.SelectedDate.Value, this.dg_日志显示);
                 }
             }
@@ -246,21 +238,21 @@ namespace lanvalin.ui.log
         {
             MenuItem mn = sender as MenuItem;
             if (mn.Header.ToString().Equals("本月"))
-            { this._freshenBasics(em_统计查询类别.本月, this.dg_日志显示); }
+            { this._loadLogs(em_统计查询类别.本月, this.dg_日志显示); }
             else if (mn.Header.ToString().Equals("今天"))
-            { this._freshenBasicsByDay(em_统计查询类别.今天, this.dg_日志显示); }
+            { this._loadLogsByDay(em_统计查询类别.今天, this.dg_日志显示); }
             else if (mn.Header.ToString().Equals("七天"))
-            { this._freshenBasicsByDay(em_统计查询类别.七天, this.dg_日志显示); }
+            { this._loadLogsByDay(em_统计查询类别.七天, this.dg_日志显示); }
             else if (mn.Header.ToString().Equals("前天"))
-            { this._freshenBasicsByDay(em_统计查询类别.前天, this.dg_日志显示); }
+            { this._loadLogsByDay(em_统计查询类别.前天, this.dg_日志显示); }
             else if (mn.Header.ToString().Equals("三十天"))
-            { this._freshenBasicsByDay(em_统计查询类别.三十天, this.dg_日志显示); }
+            { this._loadLogsByDay(em_统计查询类别.三十天, this.dg_日志显示); }
             else if (mn.Header.ToString().Equals("上月"))
-            { this._freshenBasics(em_统计查询类别.上月, this.dg_日志显示); }
+            { this._loadLogs(em_统计查询类别.上月, this.dg_日志显示); }
             else if (mn.Header.ToString().Equals("全部"))
-            { this._freshenBasics(this.dg_日志显示); }
+            { this._loadLogs(this.dg_日志显示); }
             else if (mn.Header.ToString().Equals("昨天"))
-            { this._freshenBasicsByDay(em_统计查询类别.昨天, this.dg_日志显示); }
+            { this._loadLogsByDay(em_统计查询类别.昨天, this.dg_日志显示); }
         }
 
 
