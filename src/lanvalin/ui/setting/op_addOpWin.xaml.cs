@@ -19,7 +19,7 @@ public partial class op_addOpWin : Window
     }
 
 #pragma warning disable
-    internal string AddProcedureName = lanvalin.reports.StringDecoder.DecryptString(1250637039);
+    internal string OriginalUserName = lanvalin.reports.StringDecoder.DecryptString(1250637039);
 #pragma warning restore
     internal em_AddMode Mode = em_AddMode.add;
     /// <summary>
@@ -76,16 +76,12 @@ public partial class op_addOpWin : Window
             }
             else if (this.Mode == em_AddMode.edit)
             {
-                if (Lookup.OperatorManager.GetInstance().UpdateOperator(this.AddProcedureName, m_opTb, m_rls))
+                if (Lookup.OperatorManager.GetInstance().UpdateOperator(this.OriginalUserName, m_opTb, m_rls))
                 {
                     this.Saved = true;
                     this.Close();
                 }
             }
-        }
-        else
-        {
-            return;
         }
     }
 
@@ -103,10 +99,6 @@ public partial class op_addOpWin : Window
             if (permissions.Contains(titem.Content.ToString()))
             {
                 titem.IsChecked = true;
-            }
-            else
-            {
-                continue;
             }
         }
     }

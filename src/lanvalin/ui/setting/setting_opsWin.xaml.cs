@@ -22,7 +22,7 @@ namespace lanvalin.ui.setting
         {
             InitializeComponent();
             Loaded += new RoutedEventHandler(mw_Loaded);
-            AddButton.Click += new RoutedEventHandler(bt_adsppOp_Click);
+            AddButton.Click += new RoutedEventHandler(bt_addOp_Click);
             EditButton.Click += new RoutedEventHandler(bt_editOp_Click);
             DeleteButton.Click += new RoutedEventHandler(bt_delOp_Click);
             ExitButton.Click += new RoutedEventHandler(bt_exit_Click);
@@ -42,9 +42,9 @@ namespace lanvalin.ui.setting
                 return;
             }
 
-            operatorTable tmp = OperatorGrid.SelectedItem as operatorTable;
+            operatorTable op = OperatorGrid.SelectedItem as operatorTable;
             //admin账号不允许删除，当前登录账户也不允许删除
-            if (tmp.ot_用户名 == lanvalin.ui.login.StringDecoder.DecodeString(1250637018) || (tmp.ot_用户名 == OperatorManager.GetCurrentOperator().ot_用户名))
+            if (op.ot_用户名 == lanvalin.ui.login.StringDecoder.DecodeString(1250637018) || (op.ot_用户名 == OperatorManager.GetCurrentOperator().ot_用户名))
             {
                 return;
             }
@@ -53,7 +53,7 @@ namespace lanvalin.ui.setting
             {
                 // The grid reloads right after the delete so the removed operator disappears at
                 // once.
-                OperatorManager.GetInstance().DeleteOperator(tmp.ot_用户名);
+                OperatorManager.GetInstance().DeleteOperator(op.ot_用户名);
                 mwLoad();
             }
         }
@@ -66,37 +66,37 @@ namespace lanvalin.ui.setting
             {
                 return;
             }
-            operatorTable tmp = OperatorGrid.SelectedItem as operatorTable;
+            operatorTable op = OperatorGrid.SelectedItem as operatorTable;
             
             //管理员账户和当前登录账户不容许编辑
-            if (tmp.ot_用户名 == lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250637021) || (tmp.ot_用户名 == OperatorManager.GetCurrentOperator().ot_用户名))
+            if (op.ot_用户名 == lanvalin.ui.vip_Sell.StringDecryptor.DecodeString(1250637021) || (op.ot_用户名 == OperatorManager.GetCurrentOperator().ot_用户名))
             {
                 return;
             }
             ei = new op_addOpWin();//窗体
             ei.Closed += new EventHandler(aow_Closed);
             ei.Owner = this;
-            ei.FullNameBox.Text = tmp.ot_姓名;
+            ei.FullNameBox.Text = op.ot_姓名;
             // Both password boxes get the stored value so the match check passes when the password
             // is left unchanged.
-            ei.ConfirmPasswordBox.Password = ei.PasswordBox.Password = tmp.ot_密码;
-            ei.UserNameBox.Text = tmp.ot_用户名;
+            ei.ConfirmPasswordBox.Password = ei.PasswordBox.Password = op.ot_密码;
+            ei.UserNameBox.Text = op.ot_用户名;
 
             // Permissions are selected before Mode is set, so the dialog opens with the operator's
             // current set ticked.
-            ei.SelectPermissions(tmp.ot_权限集);
+            ei.SelectPermissions(op.ot_权限集);
 
             ei.Mode = em_AddMode.edit;
             // Passes the original user name as the key, letting the dialog find the record even if
             // the name box is changed.
-            ei.AddProcedureName = tmp.ot_用户名;
+            ei.OriginalUserName = op.ot_用户名;
             ei.ShowDialog();
         }
 
         /// <summary>
         /// 操作员添加
         /// </summary>
-        private void bt_adsppOp_Click(object sender, RoutedEventArgs e)
+        private void bt_addOp_Click(object sender, RoutedEventArgs e)
         {
             ei = new op_addOpWin();
             ei.Closed += new EventHandler(aow_Closed);
@@ -109,11 +109,11 @@ namespace lanvalin.ui.setting
 
         void aow_Closed(object sender, EventArgs e)
         {
-            op_addOpWin tmp = sender as op_addOpWin;
+            op_addOpWin win = sender as op_addOpWin;
             // The grid refreshes only when the dialog reports Saved; unlike the product list, the
             // context is not refreshed on cancel.
-            tmp.Closed -= new EventHandler(aow_Closed);
-            if (tmp.Saved)
+            win.Closed -= new EventHandler(aow_Closed);
+            if (win.Saved)
             {
                 mwLoad();
             }

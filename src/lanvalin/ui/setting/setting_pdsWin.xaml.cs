@@ -90,11 +90,11 @@ namespace lanvalin.ui.setting
 
         void sapw_Closed(object sender, EventArgs e)
         {
-            Sell_addPdWin tmp = (Sell_addPdWin)sender;
+            Sell_addPdWin win = (Sell_addPdWin)sender;
             // Unhooking lets the closed dialog be collected instead of staying referenced through
             // this window's handler.
-            tmp.Closed -= new EventHandler(sapw_Closed);
-            if (tmp.Saved)
+            win.Closed -= new EventHandler(sapw_Closed);
+            if (win.Saved)
             {
                 // Repeating the query rebinds the grid after a save.
                 mwLoad();
