@@ -96,17 +96,17 @@ namespace lanvalin.ui.login
         {
 
             //先做非空验证
-            BindingExpression txt_yyname_expression = UserNameBox.GetBindingExpression(ComboBox.TextProperty);
+            BindingExpression userNameBinding = UserNameBox.GetBindingExpression(ComboBox.TextProperty);
             // The binding uses UpdateSourceTrigger=Explicit, so the typed user name reaches
             // ld.userName only here; without this call validation and Login would see the stale
             // value.
-            txt_yyname_expression.UpdateSource();
+            userNameBinding.UpdateSource();
 
             // ValidatesOnDataErrors makes UpdateSource run loginData's indexer; a non-null result
             // sets HasError and login stops before any database access.
-            if (txt_yyname_expression.HasError)
+            if (userNameBinding.HasError)
             {
-                UserNameBox.ToolTip = txt_yyname_expression.ValidationError.ErrorContent;
+                UserNameBox.ToolTip = userNameBinding.ValidationError.ErrorContent;
                 return;
             }
 
@@ -116,8 +116,8 @@ namespace lanvalin.ui.login
             }
 
             //验证登陆人员
-            var __user = Lookup.OperatorManager.GetInstance().Login(ld.userName, pb_pwd.Password);
-            if (__user == null)//获取登陆人员信息失败
+            var user = Lookup.OperatorManager.GetInstance().Login(ld.userName, pb_pwd.Password);
+            if (user == null)//获取登陆人员信息失败
             {
                 System.Windows.MessageBox.Show(ui.vip_recharge.StringDecoder.Decode(1250636947));
                 return;
@@ -146,10 +146,10 @@ namespace lanvalin.ui.login
 
         private void 设置头部右侧状态栏显示()
         {
-            MainWindow __mw_mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
+            MainWindow mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
             // Assumes MainWindow is this project's MainWindow and an operator is logged in;
             // otherwise the cast or lookup yields null and this line throws.
-            __mw_mainWindow.titleText.Text = reports.StringDecoder.DecryptString(1250636946) + Lookup.OperatorManager.GetCurrentOperator().ot_用户名;   
+            mainWindow.titleText.Text = reports.StringDecoder.DecryptString(1250636946) + Lookup.OperatorManager.GetCurrentOperator().ot_用户名;   
         }
     }
 
@@ -174,19 +174,19 @@ namespace lanvalin.ui.login
 
         private string 数据验证(string columnName)
         {
-            string __error = null;
+            string error = null;
             if (columnName == Common.StringDecryptor.DecodeString(1250636946))
             {
                 if (string.IsNullOrEmpty(this.userName))
                 {
-                    __error = Common.StringDecryptor.DecodeString(1250636947);
+                    error = Common.StringDecryptor.DecodeString(1250636947);
                 }
                 else if (userName.Length > 25)
                 {
-                    __error = reports.StringDecoder.DecryptString(1250636947);
+                    error = reports.StringDecoder.DecryptString(1250636947);
                 }
             }
-            return __error;
+            return error;
         }
     }
 }

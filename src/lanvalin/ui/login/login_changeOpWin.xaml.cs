@@ -17,7 +17,7 @@ namespace lanvalin.ui.login
     public partial class login_changeOpWin : Window
     {
         /// <summary>
-        /// Filled by CreateGroup before total_clac runs; total_clac sums it without a null check,
+        /// Filled by CreateGroup before total_calc runs; total_calc sums it without a null check,
         /// so CreateGroup must always run first.
         /// </summary>
         List<sellTable> lt_sell = null;
@@ -92,7 +92,7 @@ namespace lanvalin.ui.login
             {
                 return;
             }
-            // Regroup first, then rebuild the range text, then sum; total_clac reads both the
+            // Regroup first, then rebuild the range text, then sum; total_calc reads both the
             // lists and st_time.
             this.CreateGroup( this.StartPicker.Value.Value,this.EndPicker.Value.Value, OperatorManager.GetCurrentOperator().ot_用户名);
             this.st_time = this.StartPicker.Value.ToString()+lanvalin.ui.vip_recharge.StringDecoder.Decode(1250637018) + this.EndPicker.Value.ToString();
@@ -100,7 +100,7 @@ namespace lanvalin.ui.login
 		}
 		
 		/// <summary>
-		/// 取该操作员在时间段内的消费和充值, 供 total_clac 统计
+		/// 取该操作员在时间段内的消费和充值, 供 total_calc 统计
 		/// </summary>
 		void CreateGroup(DateTime from, DateTime to, string operatorName)
 		{
@@ -110,10 +110,10 @@ namespace lanvalin.ui.login
 		
 		void CreateSum()
 		{
-			this.ContentGrid.DataContext = total_clac();
+			this.ContentGrid.DataContext = total_calc();
 		}
 		
-		sum_统计 total_clac()
+		sum_统计 total_calc()
 		{
 			total = new sum_统计();
 			total.op_操作员 = OperatorManager.GetCurrentOperator().ot_用户名;
