@@ -13,7 +13,7 @@ namespace lanvalin.ui.setting
     /// </summary>
     public partial class setting_dbsWin : Window
     {
-        private bool _can = false;
+        private bool _restoreOnly = false;
 
         public setting_dbsWin()
         {
@@ -84,7 +84,7 @@ namespace lanvalin.ui.setting
         private void bt_恢复退出_Click(object sender, RoutedEventArgs e) => this.Close();
 
         /// <summary>
-        /// Restore-only mode disables the backup and initialization tabs. It sets _can, which lets
+        /// Restore-only mode disables the backup and initialization tabs. It sets _restoreOnly, which lets
         /// restore skip the permission check, and it makes closing the window shut the application
         /// down.
         /// </summary>
@@ -92,7 +92,7 @@ namespace lanvalin.ui.setting
         {
             (settingsTabs.Items[0] as TabItem).IsEnabled = false;
             (settingsTabs.Items[2] as TabItem).IsEnabled = false;
-            _can = true;
+            _restoreOnly = true;
             Closed += setting_dbsWin_Closed;
         }
 
@@ -102,7 +102,7 @@ namespace lanvalin.ui.setting
             Closed -= setting_dbsWin_Closed;
             // Only restore-only mode ends the application on close. In normal use the window just
             // closes.
-            if (_can)
+            if (_restoreOnly)
             {
                 global::System.Windows.Application.Current.Shutdown();
             }
@@ -110,9 +110,9 @@ namespace lanvalin.ui.setting
 
         private void bt_开始恢复_Click(object sender, RoutedEventArgs e)
         {
-            // The permission check applies only when _can is false. In restore-only mode anyone
+            // The permission check applies only when _restoreOnly is false. In restore-only mode anyone
             // may restore.
-            if (!Lookup.OperatorManager.GetInstance().HasPermission(qcList.恢复数据库.ToString()) && !_can)
+            if (!Lookup.OperatorManager.GetInstance().HasPermission(qcList.恢复数据库.ToString()) && !_restoreOnly)
             {
                 AppState.GetInstance().ShowAbout();
                 return;

@@ -30,7 +30,7 @@ namespace lanvalin.ui.setting
             this.InitializeComponent();
             this.Loaded += this.vip_planSettingWin_Loaded;
             addPlanButton.Click += this.bt_addPlan_Click;
-            editPlanButton.Click += this.bt__editPlan_Click;
+            editPlanButton.Click += this.bt_editPlan_Click;
             delPlanButton.Click += this.bt_delPlan_Click;
             exitButton.Click += this.bt_exit_Click;
         }
@@ -83,7 +83,7 @@ namespace lanvalin.ui.setting
         /// <param name="e">
         /// 用来传递参数的对象
         /// </param>
-        private void bt__editPlan_Click(object sender, RoutedEventArgs e)
+        private void bt_editPlan_Click(object sender, RoutedEventArgs e)
         {
             if (planGrid.SelectedItems.Count != 1)
             {
