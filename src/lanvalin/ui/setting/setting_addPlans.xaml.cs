@@ -145,10 +145,7 @@ namespace lanvalin.ui.setting
                 }
                 Saved = true;
                 this.Close();
-                return;
             }
-            return;
-
         }
         #endregion
     }

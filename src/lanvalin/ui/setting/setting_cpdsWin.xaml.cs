@@ -49,11 +49,6 @@ namespace lanvalin.ui.setting
                 // The grid is reloaded after a delete, so the removed row leaves it.
                 if (MemberRepository.Instance().DeleteCpdsByCode((cpdGrid.SelectedItem as pd_cpdsTable).pd_编号))
                     this.setData();
-                return;
-            }
-            else
-            {
-                return;
             }
         }
 
@@ -63,9 +58,8 @@ namespace lanvalin.ui.setting
                 return;
             rcacpWin = new rc_addCountPdWin();
             rcacpWin.Owner = this;
-            rcacpWin.CurrentItem = new pd_cpdsTable();
             // The selected row itself is handed over, so edits in the dialog change the tracked
-            // entity directly; the blank item assigned above is discarded.
+            // entity directly.
             rcacpWin.CurrentItem = (cpdGrid.SelectedItem as pd_cpdsTable);
             rcacpWin.SetItemCode(rcacpWin.CurrentItem.pd_编号);
             rcacpWin.SetMode(em_AddMode.edit);
@@ -93,7 +87,6 @@ namespace lanvalin.ui.setting
             if (racpWin.Saved == true)
             {
                 this.setData();
-                return;
             }
             else
             {
@@ -102,7 +95,6 @@ namespace lanvalin.ui.setting
                 DatabaseHelper.GetContext().Refresh(
                     System.Data.Objects.RefreshMode.StoreWins,
                     DatabaseHelper.GetContext().pd_cpdsTableSet);
-                return;
             }
         }
 
