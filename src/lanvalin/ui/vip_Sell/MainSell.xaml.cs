@@ -139,7 +139,7 @@ namespace lanvalin.ui.vip_Sell
             if (vi == null)
                 return;
 
-            if (vi.vip_会员编号 != "散客")
+            if (vi.vip_会员编号 != DShopSet.ds.无卡客户编号)
             {
                 Common.AppState.GetInstance().lookCpdsWindow = new ui.vip_Sell.vip_lookCpdsWin();
                 Common.AppState.GetInstance().lookCpdsWindow.Owner = Application.Current.MainWindow;
@@ -206,7 +206,7 @@ namespace lanvalin.ui.vip_Sell
             if (this.vi == null)
                 return;
 
-            if (this.vi.vip_会员编号 == "散客")
+            if (this.vi.vip_会员编号 == DShopSet.ds.无卡客户编号)
                 return;
 
             Common.AppState.GetInstance().pointPlayWindow = new ui.vip_Sell.vip_pointPlayWin();
@@ -358,13 +358,13 @@ namespace lanvalin.ui.vip_Sell
             this.sellAmountLabel.Text = string.Empty;
             this.sellCashLabel.Text = string.Empty;
             this.sellCardLabel.Text = string.Empty;
-            this.sellCouponLabel.Text = string.Empty;
-            this.sellGiftLabel.Text = string.Empty;
+            this.sellCreditLabel.Text = string.Empty;
+            this.sellVoucherLabel.Text = string.Empty;
             this.sellPointsLabel.Text = string.Empty;
             this.detailTotalLabel.Text = string.Empty;
             this.detailCountLabel.Text = string.Empty;
             this.detailAmountLabel.Text = string.Empty;
-            this.detailPointsLabel.Text = string.Empty;
+            this.detailUsesLabel.Text = string.Empty;
 
             this.memberSearchBox.Focus();
         }
@@ -417,10 +417,10 @@ namespace lanvalin.ui.vip_Sell
                     Common.AppState.GetInstance().checkPwdWindow.ShowDialog();
                 }
                 else
-                    this.setVipInfoWin();
+                    this.showSellOrderWin();
             }
             else
-                this.setVipInfoWin();
+                this.showSellOrderWin();
         }
         void cpw_Closed(object sender, System.EventArgs e)
         {
@@ -431,10 +431,10 @@ namespace lanvalin.ui.vip_Sell
             if (cpw.isUnlocked == false)
                 return;
 
-            this.setVipInfoWin();
+            this.showSellOrderWin();
         }
 
-        private void setVipInfoWin()
+        private void showSellOrderWin()
         {
             Common.AppState.GetInstance().sellOrderWindow = new ui.vip_Sell.vip_sellOrderWin();
             Common.AppState.GetInstance().sellOrderWindow.Owner = Application.Current.MainWindow;
@@ -590,36 +590,36 @@ namespace lanvalin.ui.vip_Sell
 
             // Nullable accumulators start at zero and skip null fields, so a missing amount counts
             // as nothing instead of turning the whole total null.
-            decimal? c = 0;
-            decimal? x = 0;
-            decimal? w = 0;
-            decimal? f = 0;
-            decimal? ul = 0;
-            int? z = 0;
+            decimal? amount = 0;
+            decimal? cash = 0;
+            decimal? storedValue = 0;
+            decimal? credit = 0;
+            decimal? voucher = 0;
+            int? points = 0;
 
-            foreach (sellTable ple in sellsGrid.Items)
+            foreach (sellTable sell in sellsGrid.Items)
             {
-                if (ple.sl_消费金额 != null)
-                    c = c + ple.sl_消费金额;
-                if (ple.sl_现金支付 != null)
-                    x = x + ple.sl_现金支付;
-                if (ple.sl_储值卡支付 != null)
-                    w = w + ple.sl_储值卡支付;
-                if (ple.sl_信用卡支付 != null)
-                    f = f + ple.sl_信用卡支付;
-                if (ple.sl_代金券支付 != null)
-                    ul = ul + ple.sl_代金券支付;
-                if (ple.sl_本次积分 != null)
-                    z = z + ple.sl_本次积分;
+                if (sell.sl_消费金额 != null)
+                    amount = amount + sell.sl_消费金额;
+                if (sell.sl_现金支付 != null)
+                    cash = cash + sell.sl_现金支付;
+                if (sell.sl_储值卡支付 != null)
+                    storedValue = storedValue + sell.sl_储值卡支付;
+                if (sell.sl_信用卡支付 != null)
+                    credit = credit + sell.sl_信用卡支付;
+                if (sell.sl_代金券支付 != null)
+                    voucher = voucher + sell.sl_代金券支付;
+                if (sell.sl_本次积分 != null)
+                    points = points + sell.sl_本次积分;
             }
 
-            sellTotalLabel.Text = c.Value.ToString(vip_Mg.StringDecoder.Decode(1250636950));
-            sellAmountLabel.Text = c.Value.ToString("F2");
-            sellCashLabel.Text = x.Value.ToString("F2");
-            sellCardLabel.Text = w.Value.ToString(vip_Mg.StringDecoder.Decode(1250636950));
-            sellCouponLabel.Text = f.Value.ToString(ui.login.StringDecoder.DecodeString(1250636932));
-            sellGiftLabel.Text = ul.Value.ToString("F2");
-            sellPointsLabel.Text = z.Value.ToString();
+            sellTotalLabel.Text = amount.Value.ToString(vip_Mg.StringDecoder.Decode(1250636950));
+            sellAmountLabel.Text = amount.Value.ToString("F2");
+            sellCashLabel.Text = cash.Value.ToString("F2");
+            sellCardLabel.Text = storedValue.Value.ToString(vip_Mg.StringDecoder.Decode(1250636950));
+            sellCreditLabel.Text = credit.Value.ToString(ui.login.StringDecoder.DecodeString(1250636932));
+            sellVoucherLabel.Text = voucher.Value.ToString("F2");
+            sellPointsLabel.Text = points.Value.ToString();
 
             this.setTextBlockByDgSellProducts();
         }
@@ -630,24 +630,24 @@ namespace lanvalin.ui.vip_Sell
         private void setTextBlockByDgSellProducts()
         {
             // Like the sale totals, these follow the detail grid's current items.
-            int? n = 0;
-            decimal? a = 0;
-            int? u = 0;
+            int? quantity = 0;
+            decimal? subtotal = 0;
+            int? uses = 0;
 
-            foreach (sellDetails d in sellDetailsGrid.Items)
+            foreach (sellDetails detail in sellDetailsGrid.Items)
             {
-                if (d.dt_数量 != null)
-                    n = n + d.dt_数量;
-                if (d.dt_小计 != null)
-                    a = a + d.dt_小计;
-                if (d.dt_使用次数 != null)
-                    u = u + d.dt_使用次数;
+                if (detail.dt_数量 != null)
+                    quantity = quantity + detail.dt_数量;
+                if (detail.dt_小计 != null)
+                    subtotal = subtotal + detail.dt_小计;
+                if (detail.dt_使用次数 != null)
+                    uses = uses + detail.dt_使用次数;
             }
 
             detailTotalLabel.Text = sellDetailsGrid.Items.Count.ToString();
-            detailCountLabel.Text = n.Value.ToString();
-            detailAmountLabel.Text = a.Value.ToString("F2");
-            detailPointsLabel.Text = u.Value.ToString();
+            detailCountLabel.Text = quantity.Value.ToString();
+            detailAmountLabel.Text = subtotal.Value.ToString("F2");
+            detailUsesLabel.Text = uses.Value.ToString();
         }
 
         /// <summary>
@@ -776,11 +776,11 @@ namespace lanvalin.ui.vip_Sell
 
             Common.AppState.GetInstance().memberPaymentReportWindow = new lanvalin.reports.rp_会员交费Win();
 
-            var rechangelist = new List<rechargeTable>();
+            var recharges = new List<rechargeTable>();
             foreach (object item in this.rechargeGrid.Items)
-                rechangelist.Add(item as rechargeTable);
+                recharges.Add(item as rechargeTable);
 
-            Common.AppState.GetInstance().memberPaymentReportWindow.LoadReport(rechangelist, vi.vip_会员编号, vi.vip_姓名);
+            Common.AppState.GetInstance().memberPaymentReportWindow.LoadReport(recharges, vi.vip_会员编号, vi.vip_姓名);
             Common.AppState.SetOwnerWindow(Common.AppState.GetInstance().memberPaymentReportWindow, Application.Current.MainWindow);
             Common.AppState.GetInstance().memberPaymentReportWindow.ShowDialog();
         }
