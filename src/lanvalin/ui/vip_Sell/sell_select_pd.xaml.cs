@@ -69,7 +69,7 @@ namespace lanvalin.ui.vip_Sell
 
         
 
-                var chkIsInList = PdGrid.SelectedItem as pd_pdsTable;
+                var product = PdGrid.SelectedItem as pd_pdsTable;
 
             
 
@@ -85,16 +85,16 @@ namespace lanvalin.ui.vip_Sell
                 // other host fails here.
                 var con = this.Parent as Grid;
                 var main = (vip_sellOrderWin)con.Parent;
-                var v = main.CurrentSale.sellDetails.FirstOrDefault(n => n.dt_商品编号.Equals(chkIsInList.pd_编号));
+                var line = main.CurrentSale.sellDetails.FirstOrDefault(n => n.dt_商品编号.Equals(product.pd_编号));
                 //如果已存在这个项目，就只更改现有的
-                if (v != null)
+                if (line != null)
                 {
 
              
-                    v.dt_数量 += int.Parse(QuantityTextBox.Text);
+                    line.dt_数量 += int.Parse(QuantityTextBox.Text);
                     // The subtotal is recomputed from the picker's current price, e.g. 3 + 2 at
                     // 5.00 gives 25.00.
-                    v.dt_小计= (chkIsInList.pd_单价 * v.dt_数量);
+                    line.dt_小计= (product.pd_单价 * line.dt_数量);
                             
 
 
@@ -106,15 +106,15 @@ namespace lanvalin.ui.vip_Sell
                 {
 
 
-                    var dt = new sellDetails();
+                    var detail = new sellDetails();
 
-                    dt.dt_单价 = chkIsInList.pd_单价;
-                    dt.dt_商品编号 = chkIsInList.pd_编号;
-                    dt.dt_商品名称 = chkIsInList.pd_商品名称;
-                    dt.dt_数量 = int.Parse(QuantityTextBox.Text);
-                    dt.dt_小计 = (chkIsInList.pd_单价 * int.Parse(QuantityTextBox.Text));
+                    detail.dt_单价 = product.pd_单价;
+                    detail.dt_商品编号 = product.pd_编号;
+                    detail.dt_商品名称 = product.pd_商品名称;
+                    detail.dt_数量 = int.Parse(QuantityTextBox.Text);
+                    detail.dt_小计 = (product.pd_单价 * int.Parse(QuantityTextBox.Text));
 
-                    main.CurrentSale.sellDetails.Add(dt);
+                    main.CurrentSale.sellDetails.Add(detail);
 
                 }
 
