@@ -599,8 +599,7 @@ namespace lanvalin.ui.vip_Sell
 
             foreach (sellTable sell in sellsGrid.Items)
             {
-                if (sell.sl_消费金额 != null)
-                    amount = amount + sell.sl_消费金额;
+                amount = amount + sell.sl_消费金额;
                 if (sell.sl_现金支付 != null)
                     cash = cash + sell.sl_现金支付;
                 if (sell.sl_储值卡支付 != null)

@@ -8,7 +8,6 @@ namespace lanvalin.ui.vip_Sell
     using lanvalin.ui.setting;
     using lanvalin.ui.vip_Mg;
     using lanvalin.ui.vip_recharge;
-    using lanvalin.ui.setting;
     
     
     /// <summary>
