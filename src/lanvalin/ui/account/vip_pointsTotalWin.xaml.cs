@@ -150,14 +150,14 @@ namespace lanvalin.ui.account {
         public vip_pointsTotalWin() {
             this.InitializeComponent();
             this.Loaded += new System.Windows.RoutedEventHandler(this.vip_pointsTotalWin_Loaded);
-            this.PeriodMenuItem2.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.PeriodMenuItem5.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.PeriodMenuItem7.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.PeriodMenuItem4.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.PeriodMenuItem3.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.PeriodMenuItem6.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.PeriodMenuItem1.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.PeriodMenuItem8.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
+            this.PeriodMenuItem2.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.PeriodMenuItem5.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.PeriodMenuItem7.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.PeriodMenuItem4.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.PeriodMenuItem3.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.PeriodMenuItem6.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.PeriodMenuItem1.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.PeriodMenuItem8.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
             this.dateRangeSelector.ConfirmButton.Click += new System.Windows.RoutedEventHandler(this.bt_select_时间条件_Click);
             this.searchButton.Click += new System.Windows.RoutedEventHandler(this.bt_编号或姓名_Click);
             this.searchTextBox.KeyDown += new System.Windows.Input.KeyEventHandler(this.tb_编号或姓名_KeyDown);
@@ -220,7 +220,7 @@ namespace lanvalin.ui.account {
         /// <summary>
         /// All eight period menu items share this handler.
         /// </summary>
-        private void mn_本月_Click(object sender, System.Windows.RoutedEventArgs e) {
+        private void mn_时段_Click(object sender, System.Windows.RoutedEventArgs e) {
             System.Windows.Controls.MenuItem mn = sender as System.Windows.Controls.MenuItem;
             // The handler is chosen by the clicked item's Header text, not by which item it is. A
             // header that matches none of these strings only clears the search and refreshes the

@@ -26,14 +26,14 @@ namespace lanvalin.ui.account
             // Each tab's date-range confirm button has its own handler, and each sends its results
             // to its own grid.
             this.detailTimeRange.ConfirmButton.Click += new System.Windows.RoutedEventHandler(this.bt_select_时间条件_Click);
-            this.detailPeriodMenu3.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.detailPeriodMenu8.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.detailPeriodMenu5.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.detailPeriodMenu6.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.detailPeriodMenu4.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.detailPeriodMenu2.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.detailPeriodMenu1.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
-            this.detailPeriodMenu7.Click += new System.Windows.RoutedEventHandler(this.mn_本月_Click);
+            this.detailPeriodMenu3.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.detailPeriodMenu8.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.detailPeriodMenu5.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.detailPeriodMenu6.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.detailPeriodMenu4.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.detailPeriodMenu2.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.detailPeriodMenu1.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
+            this.detailPeriodMenu7.Click += new System.Windows.RoutedEventHandler(this.mn_时段_Click);
             this.detailSearchButton.Click += new System.Windows.RoutedEventHandler(this.bt_明细_编号或姓名_Click);
             this.detailSearchBox.KeyDown += new System.Windows.Input.KeyEventHandler(this.tb_明细_编号或姓名_KeyDown);
             this.detailExitButton.Click += new System.Windows.RoutedEventHandler(this.bt_明细_退出_Click);
@@ -41,15 +41,15 @@ namespace lanvalin.ui.account
             this.payTypeCombo.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.cbb_明细_交费类型_SelectionChanged);
 
 
-            this.rankingTimeRange.ConfirmButton.Click += new System.Windows.RoutedEventHandler(this.bt_select_时间条件1_Click);
-            this.rankingPeriodMenu3.Click += new System.Windows.RoutedEventHandler(this.mn_本月1_Click);
-            this.rankingPeriodMenu8.Click += new System.Windows.RoutedEventHandler(this.mn_本月1_Click);
-            this.rankingPeriodMenu5.Click += new System.Windows.RoutedEventHandler(this.mn_本月1_Click);
-            this.rankingPeriodMenu6.Click += new System.Windows.RoutedEventHandler(this.mn_本月1_Click);
-            this.rankingPeriodMenu4.Click += new System.Windows.RoutedEventHandler(this.mn_本月1_Click);
-            this.rankingPeriodMenu2.Click += new System.Windows.RoutedEventHandler(this.mn_本月1_Click);
-            this.rankingPeriodMenu1.Click += new System.Windows.RoutedEventHandler(this.mn_本月1_Click);
-            this.rankingPeriodMenu7.Click += new System.Windows.RoutedEventHandler(this.mn_本月1_Click);
+            this.rankingTimeRange.ConfirmButton.Click += new System.Windows.RoutedEventHandler(this.bt_select_排行时间条件_Click);
+            this.rankingPeriodMenu3.Click += new System.Windows.RoutedEventHandler(this.mn_排行时段_Click);
+            this.rankingPeriodMenu8.Click += new System.Windows.RoutedEventHandler(this.mn_排行时段_Click);
+            this.rankingPeriodMenu5.Click += new System.Windows.RoutedEventHandler(this.mn_排行时段_Click);
+            this.rankingPeriodMenu6.Click += new System.Windows.RoutedEventHandler(this.mn_排行时段_Click);
+            this.rankingPeriodMenu4.Click += new System.Windows.RoutedEventHandler(this.mn_排行时段_Click);
+            this.rankingPeriodMenu2.Click += new System.Windows.RoutedEventHandler(this.mn_排行时段_Click);
+            this.rankingPeriodMenu1.Click += new System.Windows.RoutedEventHandler(this.mn_排行时段_Click);
+            this.rankingPeriodMenu7.Click += new System.Windows.RoutedEventHandler(this.mn_排行时段_Click);
 
             this.rankingSearchButton.Click += new System.Windows.RoutedEventHandler(this.bt_排行_编号或姓名_Click);
             this.rankingSearchBox.KeyDown += new System.Windows.Input.KeyEventHandler(this.tb_排行_编号或姓名_KeyDown);
@@ -148,7 +148,7 @@ namespace lanvalin.ui.account
             if (e.Key == System.Windows.Input.Key.Return)
                 SearchRanking();
         }
-        private void mn_本月1_Click(object sender, System.Windows.RoutedEventArgs e)
+        private void mn_排行时段_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             MenuItem item = sender as MenuItem;
             // All eight menu items share this handler. The item is picked by comparing its header
@@ -179,7 +179,7 @@ namespace lanvalin.ui.account
         {
             SearchRanking();
         }
-        private void bt_select_时间条件1_Click(object sender, System.Windows.RoutedEventArgs e)
+        private void bt_select_排行时间条件_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             if ((this.rankingTimeRange.StartDatePicker.Text != string.Empty) && (this.rankingTimeRange.EndDatePicker.Text != string.Empty))
             {
@@ -395,7 +395,7 @@ namespace lanvalin.ui.account
         /// <summary>
         /// 按时段统计
         /// </summary>
-        private void mn_本月_Click(object sender, System.Windows.RoutedEventArgs e)
+        private void mn_时段_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             MenuItem item = sender as MenuItem;
             if (item.Header.ToString().Equals(vip_recharge.StringDecoder.Decode(1250637022)))

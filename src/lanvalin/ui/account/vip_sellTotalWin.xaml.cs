@@ -56,14 +56,14 @@ namespace lanvalin.ui.account
             DetailDateRange.ConfirmButton.Click += new RoutedEventHandler(bt_select_时间条件_Click);
             // All eight quick-period items share one handler, which tells them apart by header
             // text.
-            DetailPeriodMenu3.Click += new RoutedEventHandler(mn_本月_Click);
-            DetailPeriodMenu8.Click += new RoutedEventHandler(mn_本月_Click);
-            DetailPeriodMenu5.Click += new RoutedEventHandler(mn_本月_Click);
-            DetailPeriodMenu6.Click += new RoutedEventHandler(mn_本月_Click);
-            DetailPeriodMenu4.Click += new RoutedEventHandler(mn_本月_Click);
-            DetailPeriodMenu2.Click += new RoutedEventHandler(mn_本月_Click);
-            DetailPeriodMenu1.Click += new RoutedEventHandler(mn_本月_Click);
-            DetailPeriodMenu7.Click += new RoutedEventHandler(mn_本月_Click);
+            DetailPeriodMenu3.Click += new RoutedEventHandler(mn_时段_Click);
+            DetailPeriodMenu8.Click += new RoutedEventHandler(mn_时段_Click);
+            DetailPeriodMenu5.Click += new RoutedEventHandler(mn_时段_Click);
+            DetailPeriodMenu6.Click += new RoutedEventHandler(mn_时段_Click);
+            DetailPeriodMenu4.Click += new RoutedEventHandler(mn_时段_Click);
+            DetailPeriodMenu2.Click += new RoutedEventHandler(mn_时段_Click);
+            DetailPeriodMenu1.Click += new RoutedEventHandler(mn_时段_Click);
+            DetailPeriodMenu7.Click += new RoutedEventHandler(mn_时段_Click);
             DetailSearchButton.Click += new RoutedEventHandler(bt_明细_编号或姓名_Click);
             DetailExitButton.Click += new RoutedEventHandler(bt_明细_退出_Click);
             DetailPrintButton.Click += new RoutedEventHandler(bt_明细_打印_Click);
@@ -71,15 +71,15 @@ namespace lanvalin.ui.account
             DetailTypeComboBox.SelectionChanged += new SelectionChangedEventHandler(cbb_明细_消费类型_SelectionChanged);
             DetailSearchTextBox.KeyDown += new KeyEventHandler(tb_明细_编号或姓名_KeyDown);
 
-            RankingDateRange.ConfirmButton.Click += new RoutedEventHandler(bt_select_时间条件1_Click);
-            RankingPeriodMenu3.Click += new RoutedEventHandler(mn_本月1_Click);
-            RankingPeriodMenu8.Click += new RoutedEventHandler(mn_本月1_Click);
-            RankingPeriodMenu5.Click += new RoutedEventHandler(mn_本月1_Click);
-            RankingPeriodMenu6.Click += new RoutedEventHandler(mn_本月1_Click);
-            RankingPeriodMenu4.Click += new RoutedEventHandler(mn_本月1_Click);
-            RankingPeriodMenu2.Click += new RoutedEventHandler(mn_本月1_Click);
-            RankingPeriodMenu1.Click += new RoutedEventHandler(mn_本月1_Click);
-            RankingPeriodMenu7.Click += new RoutedEventHandler(mn_本月1_Click);
+            RankingDateRange.ConfirmButton.Click += new RoutedEventHandler(bt_select_排行时间条件_Click);
+            RankingPeriodMenu3.Click += new RoutedEventHandler(mn_排行时段_Click);
+            RankingPeriodMenu8.Click += new RoutedEventHandler(mn_排行时段_Click);
+            RankingPeriodMenu5.Click += new RoutedEventHandler(mn_排行时段_Click);
+            RankingPeriodMenu6.Click += new RoutedEventHandler(mn_排行时段_Click);
+            RankingPeriodMenu4.Click += new RoutedEventHandler(mn_排行时段_Click);
+            RankingPeriodMenu2.Click += new RoutedEventHandler(mn_排行时段_Click);
+            RankingPeriodMenu1.Click += new RoutedEventHandler(mn_排行时段_Click);
+            RankingPeriodMenu7.Click += new RoutedEventHandler(mn_排行时段_Click);
             RankingByAmountRadio.Click += new RoutedEventHandler(rb_按金额_Click);
             RankingByFrequencyRadio.Click += new RoutedEventHandler(rb_按金额_Click);
             RankingSearchButton.Click += new RoutedEventHandler(bt_消费排行_编号或姓名_Click);
@@ -93,15 +93,15 @@ namespace lanvalin.ui.account
             RecentSearchTextBox.KeyDown += new KeyEventHandler(tb_最近_编号或姓名_KeyDown);
             RecentPrintButton.Click += new RoutedEventHandler(bt_最近_打印_Click);
 
-            ChartPeriodMenu3.Click += new RoutedEventHandler(mn_本月2_Click);
-            ChartPeriodMenu8.Click += new RoutedEventHandler(mn_本月2_Click);
-            ChartPeriodMenu5.Click += new RoutedEventHandler(mn_本月2_Click);
-            ChartPeriodMenu6.Click += new RoutedEventHandler(mn_本月2_Click);
-            ChartPeriodMenu4.Click += new RoutedEventHandler(mn_本月2_Click);
-            ChartPeriodMenu2.Click += new RoutedEventHandler(mn_本月2_Click);
-            ChartPeriodMenu1.Click += new RoutedEventHandler(mn_本月2_Click);
-            ChartPeriodMenu7.Click += new RoutedEventHandler(mn_本月2_Click);
-            ChartDateRange.ConfirmButton.Click += new RoutedEventHandler(bt_select_时间条件2_Click);
+            ChartPeriodMenu3.Click += new RoutedEventHandler(mn_图表时段_Click);
+            ChartPeriodMenu8.Click += new RoutedEventHandler(mn_图表时段_Click);
+            ChartPeriodMenu5.Click += new RoutedEventHandler(mn_图表时段_Click);
+            ChartPeriodMenu6.Click += new RoutedEventHandler(mn_图表时段_Click);
+            ChartPeriodMenu4.Click += new RoutedEventHandler(mn_图表时段_Click);
+            ChartPeriodMenu2.Click += new RoutedEventHandler(mn_图表时段_Click);
+            ChartPeriodMenu1.Click += new RoutedEventHandler(mn_图表时段_Click);
+            ChartPeriodMenu7.Click += new RoutedEventHandler(mn_图表时段_Click);
+            ChartDateRange.ConfirmButton.Click += new RoutedEventHandler(bt_select_图表时间条件_Click);
             ChartTypeComboBox.SelectionChanged += new SelectionChangedEventHandler(cbb_统计_类型_SelectionChanged);
             ChartExitButton.Click += new RoutedEventHandler(bt_统计_退出_Click);
         }
@@ -222,7 +222,7 @@ namespace lanvalin.ui.account
             {
                 // The chart starts as if the third item of the quick menu had been clicked.
                 if (ChartColumnSeries.ItemsSource == null)
-                    mn_本月2_Click(ChartPeriodMenu4, null);
+                    mn_图表时段_Click(ChartPeriodMenu4, null);
             }
         }
 
@@ -252,7 +252,7 @@ namespace lanvalin.ui.account
                 UpdateChartPeriodText(chartQueryType, null);
         }
 
-        private void bt_select_时间条件2_Click(object sender, RoutedEventArgs e)
+        private void bt_select_图表时间条件_Click(object sender, RoutedEventArgs e)
         {
             // Both dates must be set and the start must not be after the end; otherwise nothing
             // happens. The same start and end date gives that one day.
@@ -276,7 +276,7 @@ namespace lanvalin.ui.account
         /// Matches the clicked header against the stored texts. If no text matches, nothing is
         /// reloaded, yet the chart is still redrawn from the current purchases.
         /// </summary>
-        private void mn_本月2_Click(object sender, RoutedEventArgs e)
+        private void mn_图表时段_Click(object sender, RoutedEventArgs e)
         {
             MenuItem item = sender as MenuItem;
             string header = item.Header.ToString();
@@ -770,7 +770,7 @@ namespace lanvalin.ui.account
             Close();
         }
 
-        private void mn_本月_Click(object sender, RoutedEventArgs e)
+        private void mn_时段_Click(object sender, RoutedEventArgs e)
         {
             MenuItem item = sender as MenuItem;
             string header = item.Header.ToString();
@@ -1009,7 +1009,7 @@ namespace lanvalin.ui.account
             FilterRanking();
         }
 
-        private void bt_select_时间条件1_Click(object sender, RoutedEventArgs e)
+        private void bt_select_排行时间条件_Click(object sender, RoutedEventArgs e)
         {
             if (RankingDateRange.StartDatePicker.Text == string.Empty || RankingDateRange.EndDatePicker.Text == string.Empty)
                 return;
@@ -1020,7 +1020,7 @@ namespace lanvalin.ui.account
             }
         }
 
-        private void mn_本月1_Click(object sender, RoutedEventArgs e)
+        private void mn_排行时段_Click(object sender, RoutedEventArgs e)
         {
             MenuItem item = sender as MenuItem;
             string header = item.Header.ToString();

@@ -29,14 +29,14 @@ namespace lanvalin.ui.account
             this.InitializeComponent();
             this.Loaded += new RoutedEventHandler(vip_sumTotalWin_Loaded);
             MainTabs.SelectionChanged += new SelectionChangedEventHandler(tc_main_SelectionChanged);
-            MenuAll.Click += new RoutedEventHandler(mn_本月_Click);
-            MenuDayBeforeYesterday.Click += new RoutedEventHandler(mn_本月_Click);
-            MenuLastMonth.Click += new RoutedEventHandler(mn_本月_Click);
-            MenuLast7Days.Click += new RoutedEventHandler(mn_本月_Click);
-            MenuThisMonth.Click += new RoutedEventHandler(mn_本月_Click);
-            MenuYesterday.Click += new RoutedEventHandler(mn_本月_Click);
-            MenuToday.Click += new RoutedEventHandler(mn_本月_Click);
-            MenuLast30Days.Click += new RoutedEventHandler(mn_本月_Click);
+            MenuAll.Click += new RoutedEventHandler(mn_时段_Click);
+            MenuDayBeforeYesterday.Click += new RoutedEventHandler(mn_时段_Click);
+            MenuLastMonth.Click += new RoutedEventHandler(mn_时段_Click);
+            MenuLast7Days.Click += new RoutedEventHandler(mn_时段_Click);
+            MenuThisMonth.Click += new RoutedEventHandler(mn_时段_Click);
+            MenuYesterday.Click += new RoutedEventHandler(mn_时段_Click);
+            MenuToday.Click += new RoutedEventHandler(mn_时段_Click);
+            MenuLast30Days.Click += new RoutedEventHandler(mn_时段_Click);
             this.TimeSelector.ConfirmButton.Click += new System.Windows.RoutedEventHandler(bt_select_时间条件_Click);
             this.ExitButton.Click += new RoutedEventHandler(bt_退出_Click);
             this.PrintButton.Click += new RoutedEventHandler(bt_打印_Click);
@@ -50,7 +50,7 @@ namespace lanvalin.ui.account
             // Opening the chart tab reloads the data for this month through the menu handler,
             // replacing any range chosen before.
             if (MainTabs.SelectedIndex == 1)
-                mn_本月_Click(MenuThisMonth, null);
+                mn_时段_Click(MenuThisMonth, null);
         }
 
         #region 页面初始化
@@ -140,7 +140,7 @@ namespace lanvalin.ui.account
 
 
         #region 优化时间显示
-        private void mn_本月_Click(object sender, RoutedEventArgs e)
+        private void mn_时段_Click(object sender, RoutedEventArgs e)
         {
             // The period is picked by the menu header text, so changing a Header in the XAML
             // silently stops its query. The cast assumes the sender is a MenuItem.
