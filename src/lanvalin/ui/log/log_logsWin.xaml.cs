@@ -25,14 +25,14 @@ namespace lanvalin.ui.log
         {
             InitializeComponent();
             this.Loaded += new RoutedEventHandler(log_logsWin_Loaded);
-            this.MenuItemToday.Click += new RoutedEventHandler(mn_本月_Click);
-            this.MenuItemThisMonth.Click += new RoutedEventHandler(mn_本月_Click);
-            this.MenuItemDayBeforeYesterday.Click += new RoutedEventHandler(mn_本月_Click);
-            this.MenuItemLastMonth.Click += new RoutedEventHandler(mn_本月_Click);
-            this.MenuItemLast30Days.Click += new RoutedEventHandler(mn_本月_Click);
-            this.MenuItemYesterday.Click += new RoutedEventHandler(mn_本月_Click);
-            this.MenuItemLast7Days.Click += new RoutedEventHandler(mn_本月_Click);
-            this.MenuItemAll.Click += new RoutedEventHandler(mn_本月_Click);
+            this.MenuItemToday.Click += new RoutedEventHandler(mn_时段_Click);
+            this.MenuItemThisMonth.Click += new RoutedEventHandler(mn_时段_Click);
+            this.MenuItemDayBeforeYesterday.Click += new RoutedEventHandler(mn_时段_Click);
+            this.MenuItemLastMonth.Click += new RoutedEventHandler(mn_时段_Click);
+            this.MenuItemLast30Days.Click += new RoutedEventHandler(mn_时段_Click);
+            this.MenuItemYesterday.Click += new RoutedEventHandler(mn_时段_Click);
+            this.MenuItemLast7Days.Click += new RoutedEventHandler(mn_时段_Click);
+            this.MenuItemAll.Click += new RoutedEventHandler(mn_时段_Click);
 
             this.ut_selectTheTime.ConfirmButton.Click += new RoutedEventHandler(bt_select_时间条件_Click);
             this.bt_查询.Click += new RoutedEventHandler(bt_查询_Click);
@@ -226,7 +226,7 @@ namespace lanvalin.ui.log
         {
             // Opens on this month's entries; the event args are passed as null, which this handler
             // never reads.
-            this.mn_本月_Click(this.MenuItemThisMonth, null);
+            this.mn_时段_Click(this.MenuItemThisMonth, null);
         }
 
         /// <summary>
@@ -234,7 +234,7 @@ namespace lanvalin.ui.log
         /// text, so each Header in the XAML must match one of these strings exactly or the click
         /// does nothing.
         /// </summary>
-        private void mn_本月_Click(object sender, RoutedEventArgs e)
+        private void mn_时段_Click(object sender, RoutedEventArgs e)
         {
             MenuItem mn = sender as MenuItem;
             if (mn.Header.ToString().Equals("本月"))
